@@ -13,19 +13,14 @@ using Quasar.GameUtils.Sections;
 using InfinityDanger.Template;
 
 using Quasar;
-using Quasar.Xml;
 using Quasar.Render;
 using Quasar.GameUtils.Awards;
 using Quasar.GameUtils.Stats;
 using Quasar.GameUtils.Templates;
 using Quasar.Audios;
-using Quasar.Xml.Templates;
 using Quasar.Input;
-using Quasar.Cache;
 using Quasar.ContentPipeline;
 using Quasar.Render.Passes;
-using Quasar.Xml.Serialize;
-using Quasar.Light2D;
 using Quasar.GameUtils.Game;
 using InfinityDanger.Config;
 
@@ -33,12 +28,10 @@ using InfinityDanger.Items.Game;
 using InfinityDanger.Logic.Boss;
 using Quasar.GUI;
 using Quasar.GUI.Controls;
-using Quasar.GUI.Controls.Xml;
 
 using InfinityDanger.Logic;
 using InfinityDanger.Scores;
 using InfinityDanger.Template.Controls;
-using Quasar.GUI.Round;
 using InfinityDanger.Sections;
 using Quasar.GameUtils;
 using Quasar.GameUtils.Scores;
@@ -78,7 +71,7 @@ namespace InfinityDanger
             GameP2PScoreManager.Instance.Update();
 
             // Ensure award popups are always working
-            AddExtraSection(AwardsSection.Instance);
+            AddExtraSection(Quasar.GameUtils.Awards.AwardsSection.Instance);
 
             // Adjust deadzone
             Gamepad.SetDeadZone(0.25f);

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Quasar.GameUtils.Scores;
-using Quasar.GameUtils.GameEntity;
 using Quasar.Global;
 
 namespace Quasar.GameUtils.Neutral.Scores

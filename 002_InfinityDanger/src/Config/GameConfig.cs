@@ -4,58 +4,26 @@ using Quasar.GameUtils.Logic.Mode;
 using Quasar.Elements.Cameras;
 using Quasar.Input;
 using InfinityDanger.Logic.Mode.Arcade.Solo;
-using Quasar.Logic.Leaderboards;
 using Quasar.Drawing;
 using Quasar.Meshes;
 using Quasar.GameUtils;
 using Quasar.GameUtils.Meshes;
-using Quasar.Viewport;
 using Quasar.Meshes.Text;
-using Quasar.Sprites;
-using Quasar.Logic.Collision;
 using Quasar.Global;
-using Quasar.Logic.Collision.Filters;
 using InfinityDanger.Logic;
-using Quasar.Logic.Game;
-using Quasar.Sprites.Animations;
 using InfinityDanger.Logic.Boss;
 using FarseerPhysics.Factories;
-using Quasar.Sprites.Loading;
-using InfinityDanger.Logic.Boss.Behaviours;
-using Quasar.Logic.Collision.Aabb;
-using InfinityDanger.Logic.Boss.Pieces.Arms.Bosses.Boss4.Cables.Special;
 using FarseerPhysics;
-using Quasar.Logic.States;
-using Quasar.Logic.States.Transitions;
 using FarseerPhysics.Collision;
-using Quasar.Tweening;
-using Quasar.Tweening.Equations;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
 using InfinityDanger.Template.Controls;
-using InfinityDanger.Logic.Boss.Generators;
 using Quasar.GUI.Controls;
-using Quasar.Game.Screens;
-using Quasar.GameUtils.Gui.Dialogs;
-using Quasar.GameUtils.Particles;
 using InfinityDanger.Scores;
-using Quasar.Game;
-using Quasar.GameUtils.Gui.Settings;
-using Quasar.Achievements;
 using Quasar.GameUtils.Template;
-using InfinityDanger.Pages.MainMenu;
-using Quasar.Logic.Lighting;
-using Quasar.Game.Utils;
-using InfinityDanger.Logic.Boss.Pieces.Arms.Bosses.Boss4.Cables;
-using Quasar.Logic.Collision.QuadTree;
-using InfinityDanger.Logic.Boss.Pieces.Arms.Bosses.Boss3;
-using Quasar.Tweening.Tweeners;
 using Quasar.GUI;
 using InfinityDanger.Items.Game.HUD;
 using Quasar.Elements;
-using Quasar.Input.Keyboard;
-using Quasar.Util;
-using InfinityDanger.Items.Helpers;
 
 using Quasar.GameUtils.Config;
 using Quasar.Language;
@@ -63,7 +31,7 @@ using Quasar.Language;
 namespace InfinityDanger.Config
 {
     /// <summary>
-    /// Persists player settings to "config.xml" under a "Config" root with one "General" section.
+    /// Persists player settings to "config.xml" under a "Config" root with a "General" and a "Graphics" section.
     /// Gather copies live engine values into the parameters and Apply pushes stored values back, so
     /// the two must list the same keys.
     /// </summary>
@@ -77,6 +45,12 @@ namespace InfinityDanger.Config
         const string HIGHSCORES_WARNING_SHOWN = "HighScoresWarningShown";
         const string VIBRATION_ENABLED = "Vibration";
         const string NEXT_TIP = "NextTip";
+        const string GRAPHICS = "Graphics";
+        const string SCREEN_WIDTH = "ScreenWidth";
+        const string SCREEN_HEIGHT = "ScreenHeight";
+        const string FULLSCREEN = "Fullscreen";
+        const string VSYNC = "VSync";
+        const string ANTIALIASING = "Antialiasing";
 
         static GameConfig instance;
         public static GameConfig Instance { get { return instance; } }
@@ -106,6 +80,52 @@ namespace InfinityDanger.Config
             generalSection.AddItem(ConfigParameter.CreateIntParameter(NEXT_TIP, 0));
 
             AddItem(generalSection);
+
+            ConfigSection graphicsSection = new ConfigSection(GRAPHICS);
+            graphicsSection.AddItem(ConfigParameter.CreateIntParameter(SCREEN_WIDTH, 1280));
+            graphicsSection.AddItem(ConfigParameter.CreateIntParameter(SCREEN_HEIGHT, 720));
+            graphicsSection.AddItem(ConfigParameter.CreateBoolParameter(FULLSCREEN, false));
+            graphicsSection.AddItem(ConfigParameter.CreateBoolParameter(VSYNC, true));
+            graphicsSection.AddItem(ConfigParameter.CreateBoolParameter(ANTIALIASING, true));
+            AddItem(graphicsSection);
+        }
+
+        /// <summary>
+        /// Screen settings kept in the "Graphics" section; GraphicsSettingsSection reads and changes them.
+        /// </summary>
+        public static readonly GraphicsSettings Graphics = new GraphicsSettings();
+
+        public class GraphicsSettings
+        {
+            public int ScreenWidth
+            {
+                get { return instance.GetSectionItem(GRAPHICS).GetItem<int>(SCREEN_WIDTH).Value; }
+                set { instance.GetSectionItem(GRAPHICS).GetItem<int>(SCREEN_WIDTH).Value = value; }
+            }
+
+            public int ScreenHeight
+            {
+                get { return instance.GetSectionItem(GRAPHICS).GetItem<int>(SCREEN_HEIGHT).Value; }
+                set { instance.GetSectionItem(GRAPHICS).GetItem<int>(SCREEN_HEIGHT).Value = value; }
+            }
+
+            public bool Fullscreen
+            {
+                get { return instance.GetSectionItem(GRAPHICS).GetItem<bool>(FULLSCREEN).Value; }
+                set { instance.GetSectionItem(GRAPHICS).GetItem<bool>(FULLSCREEN).Value = value; }
+            }
+
+            public bool VSync
+            {
+                get { return instance.GetSectionItem(GRAPHICS).GetItem<bool>(VSYNC).Value; }
+                set { instance.GetSectionItem(GRAPHICS).GetItem<bool>(VSYNC).Value = value; }
+            }
+
+            public bool Antialiasing
+            {
+                get { return instance.GetSectionItem(GRAPHICS).GetItem<bool>(ANTIALIASING).Value; }
+                set { instance.GetSectionItem(GRAPHICS).GetItem<bool>(ANTIALIASING).Value = value; }
+            }
         }
 
         public static bool HighScoresWarningShown

@@ -1,7 +1,6 @@
 using System;
 using FarseerPhysics.Dynamics;
 using Microsoft.Xna.Framework;
-using Quasar.Global.Algorithm;
 using Quasar.Global;
 using FarseerPhysics.Factories;
 

@@ -1,7 +1,7 @@
 using System;
 using InfinityDanger.Logic.Boss;
-using InfinityDanger.Logic.Boss.EnemyAttack;
-using InfinityDanger.Logic.Boss.Weapon;
+using static InfinityDanger.Logic.Boss.EnemyAttack;
+using static InfinityDanger.Logic.Boss.Weapon;
 using Microsoft.Xna.Framework;
 
 namespace InfinityDanger.Logic

@@ -2,9 +2,7 @@ using Microsoft.Xna.Framework;
 using FarseerPhysics.Factories;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Collision.Shapes;
-using InfinityDanger.Logic.Boss.GAIA;
 using Quasar.Global;
-using Quasar.References;
 
 namespace InfinityDanger.Logic
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using InfinityDanger.Logic.Boss;
-using InfinityDanger.Logic.Boss.Pieces.Arms.Bosses.Boss4.Cables;
 using Microsoft.Xna.Framework;
-using InfinityDanger.Logic.Boss.Pieces.Arms.Bosses.Boss4.Cables.Special;
 using Quasar.Global;
-using InfinityDanger.Logic.Boss.Behaviours;
 
 namespace InfinityDanger.Logic
 {

@@ -2,13 +2,10 @@ using Quasar.Scenes;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Quasar.Global;
-using Quasar.Graphics;
 using Quasar.Shaders;
 using Quasar.Drawing.PostProcessingTypes;
 using Quasar.Elements.Cameras;
-using Quasar.Shaders.Materials;
 using Quasar.Items;
-using Quasar.Shaders.Constants;
 
 namespace InfinityDanger.Scenes
 {

@@ -6,26 +6,12 @@ using Quasar.Textures;
 using Quasar.Elements;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Quasar.Kernel;
 using Quasar.Elements.Cameras;
 using Quasar.Input;
-using Quasar.Elements.Collisions;
-using FarseerPhysicsXNA.Collisions;
-using Debug = Quasar.Debugging.IDebuggable;
-using Quasar.Elements.Collisions.Shapes;
-using Quasar.Xml;
-using Quasar.Audio;
 using Microsoft.Xna.Framework.Input;
 using InfinityDanger.Logic;
-using InfinityDanger.Logic.Enemies;
-using InfinityDanger.Logic.Boss.Weapons;
 using Quasar.Particles;
-using Quasar.Elements.Text;
-using Quasar.Render.RenderTargets;
 using Quasar.Render;
-using InfinityDanger.Effects;
-using Quasar.Texturing.Effects;
-using Quasar.Render.Items;
 
 namespace InfinityDanger.Scenes
 {

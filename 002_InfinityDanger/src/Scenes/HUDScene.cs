@@ -2,17 +2,14 @@ using Quasar.Scenes;
 using Quasar.Elements;
 using Quasar.Items;
 using Quasar.Meshes;
-using Quasar.Mathematics;
 using Microsoft.Xna.Framework;
 using Quasar;
 using Quasar.Elements.Cameras;
 using InfinityDanger.Template;
 using Quasar.Meshes.Text;
 using Quasar.Shaders;
-using Quasar.Shaders.Materials;
 using Quasar.Global;
 using InfinityDanger.Items.Game.HUD;
-using Quasar.Enumerators;
 using Quasar.Language;
 
 using InfinityDanger.Logic.Mode;

@@ -8,7 +8,7 @@ using Quasar.Elements.Cameras;
 using Quasar.Meshes;
 using Microsoft.Xna.Framework;
 using Quasar.Global;
-using Quasar.Global.Timer;
+using static Quasar.Global.Timer;
 using InfinityDanger.Items.Game;
 using InfinityDanger.Logic;
 using InfinityDanger.Logic.Boss;

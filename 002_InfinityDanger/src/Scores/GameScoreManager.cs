@@ -31,7 +31,7 @@ namespace InfinityDanger.Scores
 		public void SetNewScore(PlayerIndex player, int level, long score)
 		{
 			// The level argument is not stored in the highscore.
-			base.SetNewScore(new GameHighscore(Player.GetPlayerName(player), DateTime.Now, score, true));
+			base.SetNewScore(new GameHighscore(Player.GetPlayerName(player), score, DateTime.Now, 0, true));
 		}
 
 		protected GameScoreManager(int leaderboardId)

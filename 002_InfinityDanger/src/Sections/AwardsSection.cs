@@ -7,18 +7,11 @@ using Quasar.Global;
 using Quasar.GUI;
 using Microsoft.Xna.Framework;
 using Quasar.GUI.Controls;
-using Quasar.Kernel.InputManagement;
 using Quasar.Language;
-using Quasar.GUI.Container;
-using Quasar.Kernel;
 using Quasar.Render;
-using InfinityDanger.Effects;
-using Quasar.Texturing.Effects;
-using Quasar.Render.RenderTargets;
 using Quasar.Scenes;
 using Microsoft.Xna.Framework.Graphics;
 using InfinityDanger.Logic.Mode.Arcade;
-using Quasar.GameUtils.Highscores;
 using Microsoft.Xna.Framework.GamerServices;
 using InfinityDanger.Template;
 
@@ -37,7 +30,7 @@ namespace InfinityDanger.Sections
         /// paired, or the backdrop keeps drawing once this page is gone.
         /// </summary>
         public AwardsSection(PlayerIndex playerIndex)
-            : base((int)GameSectionOrder.Highscores, new Layout(LanguageManager.Texts["AWARDS_TITLE"], ExtendedGameTemplate.Template))
+            : base((int)ExtendedGameState.HighScores, new Layout(LanguageManager.Texts["AWARDS_TITLE"], ExtendedGameTemplate.Template))
         {
             ((BaseGame)Engine.Game).AddExtraSection(BGSection.Instance);
 
@@ -74,7 +67,7 @@ namespace InfinityDanger.Sections
 
         private void Back()
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = (int)GameSectionOrder.Main;
+            ((BaseGame)Engine.Game).NextGameSectionId = (int)BaseGame.MAIN_MENU;
         }
 
         public override void MainLoop()

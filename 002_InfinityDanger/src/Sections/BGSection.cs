@@ -1,7 +1,5 @@
 using Quasar.GameUtils.Sections;
 using Quasar.Render;
-using InfinityDanger.Effects;
-using Quasar.Texturing.Effects;
 using Quasar.Scenes;
 using InfinityDanger.Scenes;
 

@@ -6,23 +6,16 @@ using Quasar.GameUtils.Game;
 using Quasar.GameUtils.Logic;
 using Quasar.GameUtils.Logic.Mode;
 using Quasar.GameUtils.Meshes;
-using Quasar.GameUtils.Rendering;
-using Quasar.GameUtils.SceneLayers;
 using Quasar.GameUtils.Sections;
 using Quasar.GameUtils.Template;
 using Quasar.GameUtils.Template.Controls;
 using Quasar.GUI;
 using Quasar.GUI.Controls;
-using Quasar.GUI.Layouts;
 using Quasar.Global;
 using Quasar.Input;
 using Quasar.Language;
 using Quasar.Meshes.Text;
-using Quasar.Presence;
-using Quasar.Settings;
-using Quasar.Socials;
 using Quasar.Textures;
-using Quasar.Xml;
 using GameManager = Quasar.GameUtils.Logic.Mode.GameManager;
 
 namespace InfinityDanger.Sections

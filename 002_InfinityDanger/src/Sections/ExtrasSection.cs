@@ -3,19 +3,13 @@ using Microsoft.Xna.Framework;
 using Quasar.GUI.Controls.GroupControls;
 using Quasar.Global;
 using Quasar.GUI.Controls;
-using Quasar.GameUtils.Settings;
 using Button = Quasar.GUI.Controls.GroupControls.Button;
-using Quasar.GUI.CursorResources;
-using Quasar.Graphics;
 using Quasar.GameUtils;
 using Quasar.GameUtils.Sections;
-using Quasar.GUI.Controls.MenuControls;
 using Quasar.GameUtils.Game;
 using Microsoft.Xna.Framework.GamerServices;
 using Quasar.Drawing.PostProcessingTypes;
-using Quasar.GUI.Groups;
 using Microsoft.Xna.Framework.Graphics;
-using Quasar.Enumerators;
 
 namespace InfinityDanger.Sections
 {

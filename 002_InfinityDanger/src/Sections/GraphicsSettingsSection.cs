@@ -1,6 +1,5 @@
 using Quasar.GameUtils.Game;
 using Quasar.GUI;
-using Quasar.GameUtils.Elements;
 using Quasar.GUI.Controls.GroupControls;
 using Microsoft.Xna.Framework;
 using Quasar.Language;
@@ -8,9 +7,7 @@ using Quasar.GameUtils.Player;
 using Quasar.GameUtils.Meshes;
 using Quasar.Elements.Cameras;
 using Quasar.GameUtils.Sections;
-using Quasar.Misc;
 using Quasar.Input;
-using Quasar.Music;
 using InfinityDanger.Config;
 using InfinityDanger.Items.Game.HUD;
 

@@ -7,7 +7,6 @@ using Quasar.GUI;
 using Quasar.GameUtils.Game;
 using Quasar.Global;
 using Quasar.Language;
-using Quasar.Data;
 using Quasar.Input;
 using Microsoft.Xna.Framework.GamerServices;
 
@@ -25,7 +24,7 @@ namespace InfinityDanger.Sections
         const string HighScores = "MainGroup/HighScores";
         const string PageSelector = "MainGroup/Page";
 
-        public HighScoresSection() : base((int)GameSections.HighScores, "HighScores")
+        public HighScoresSection() : base((int)ExtendedGameState.HighScores, "HighScores")
         {
             // The background is shared with the menu; it is added here and removed in Dispose.
             Engine.Game.AddExtraSection(BGSection.Instance);

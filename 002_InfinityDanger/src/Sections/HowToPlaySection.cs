@@ -3,8 +3,6 @@ using Quasar.GameUtils.Template;
 using Quasar.GUI.Controls;
 using Quasar.GUI.Controls.GroupControls;
 using Quasar.Language;
-using Quasar.Music;
-using Quasar.Music.Playlists;
 using InfinityDanger.Template;
 
 namespace InfinityDanger.Sections

@@ -53,7 +53,7 @@ namespace InfinityDanger.Sections
         {
             Layout.Title = Quasar.Language.LanguageExtender.Translate("LOAD_COMPLETE_TITLE");
 
-            if (loader.NeedsUserConfirm && GameConfig.VibrationEnabled)
+            if (loader.NeedsUserConfirm && Config.GameConfig.VibrationEnabled)
             {
                 foreach (var who in GameManager.CurrentConfig.PlayerIndices)
                 {

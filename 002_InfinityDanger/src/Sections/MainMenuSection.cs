@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Quasar.GameUtils.Sections;
-using InfinityDanger.Sections.Handlers;
 using Quasar.GameUtils.Player;
 using Quasar.Language;
 using Quasar.GameUtils.Logic.Mode;
@@ -47,7 +46,7 @@ namespace InfinityDanger.Sections
 
         #region Instantiation
         public MainMenuSection()
-            : base((int)GameSections.MainMenu, "MainMenu")
+            : base((int)BaseGame.MAIN_MENU, "MainMenu")
         {
             // The background section is added here and removed in Dispose, so each menu instance
             // must be disposed to keep only one background registered.
@@ -88,7 +87,7 @@ namespace InfinityDanger.Sections
 
         private void HighScoresButtonClick(Button button, PlayerIndex whoPressed)
         {
-            Engine.Game.NextGameSectionId = (int)GameSections.HighScores;
+            Engine.Game.NextGameSectionId = (int)ExtendedGameState.HighScores;
         }
 
         private void ExitButtonClick(Button button, PlayerIndex whoPressed)
@@ -110,7 +109,7 @@ namespace InfinityDanger.Sections
             // Binds input to the controller that pressed, so the next section is driven by that
             // player.
             Controls.SetIndex(whoPressed);
-            Engine.Game.NextGameSectionId = (int)GameSections.Extras;
+            Engine.Game.NextGameSectionId = (int)ExtendedGameState.Extras;
         }
 
         private void OnExitDialog(Quasar.GUI.DialogResult result, PlayerIndex whoPressed)
@@ -127,7 +126,7 @@ namespace InfinityDanger.Sections
             GameManager.SetConfig(gameConfig);
             Controls.SetIndex(whoPressed);
             GameManager.StartGame();
-            Engine.Game.NextGameSectionId = (int)GameSections.Ingame;
+            Engine.Game.NextGameSectionId = (int)ExtendedGameState.Loading;
         }
         #endregion
 

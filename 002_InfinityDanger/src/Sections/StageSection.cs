@@ -44,7 +44,7 @@ namespace InfinityDanger.Sections
         bool guideCausedPause = false;
 
         public StageSection(Stage stage)
-            : base((int)GameSectionID.Stage)
+            : base((int)ExtendedGameState.Playing)
         {
             // Saving is turned off for as long as the stage runs. Dispose turns it back on, so
             // each change here needs its counterpart there.
@@ -277,10 +277,10 @@ namespace InfinityDanger.Sections
                     switch (action)
                     {
                         case HUDScene.EFinishAction.Retry:
-                            Engine.Game.NextGameSectionId = (int)GameSectionID.ArcadeLoad;
+                            Engine.Game.NextGameSectionId = (int)ExtendedGameState.Loading;
                             break;
                         default:
-                            Engine.Game.NextGameSectionId = (int)GameSectionID.Start;
+                            Engine.Game.NextGameSectionId = (int)BaseGame.MAIN_MENU;
                             break;
                     }
                     break;

@@ -8,12 +8,7 @@ using Quasar.Global;
 using Quasar.GUI;
 using Microsoft.Xna.Framework;
 using Quasar.GUI.Controls;
-using Quasar.Kernel.InputManagement;
 using Quasar.Language;
-using Quasar.GUI.Container;
-using InfinityDanger.Effects;
-using Quasar.Audio;
-using Quasar.Texturing.Effects;
 using Quasar.Render;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
@@ -33,7 +28,7 @@ namespace InfinityDanger.Sections
         /// paired, or the backdrop keeps running after this page closes.
         /// </summary>
         public StatsSection(PlayerIndex playerIndex)
-            : base((int)GameSectionOrder.Stats, new Layout(LanguageManager.Texts["STATS_TITLE"], ExtendedGameTemplate.Template))
+            : base((int)ExtendedGameState.Stats, new Layout(LanguageManager.Texts["STATS_TITLE"], ExtendedGameTemplate.Template))
         {
             ((BaseGame)Engine.Game).AddExtraSection(BGSection.Instance);
 
@@ -65,7 +60,7 @@ namespace InfinityDanger.Sections
 
         private void Back()
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = (int)GameSectionOrder.Main;
+            ((BaseGame)Engine.Game).NextGameSectionId = (int)BaseGame.MAIN_MENU;
         }
 
         public override void MainLoop()

@@ -8,7 +8,6 @@ using InfinityDanger.Logic.Boss;
 using Quasar.GameUtils.Template;
 using Quasar.Items._2D;
 using Quasar.Elements.Cameras;
-using Quasar.Meshes._2D;
 
 namespace InfinityDanger.Template
 {

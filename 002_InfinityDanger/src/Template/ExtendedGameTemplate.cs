@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Audio;
 using Quasar;
 using Quasar.Audios;
 using Quasar.Global;
-using Quasar.Game.Items.Backgrounds;
 using Quasar.GameUtils.Template;
 using Quasar.Meshes.Text;
 using Quasar.GUI.Elements;

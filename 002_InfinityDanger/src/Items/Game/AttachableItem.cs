@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 
 using Quasar;
 using Quasar.GameUtils.Logic;
-using Quasar.Xml;
 
 using InfinityDanger.Logic.Boss;
 using InfinityDanger.Logic;

@@ -10,12 +10,10 @@ using Quasar.Particles;
 using Quasar.Shaders;
 using Quasar.Textures;
 using XnaKeys = Microsoft.Xna.Framework.Input.Keys;
-using InfinityDanger.Items.Meshes;
 using InfinityDanger.Logic;
 using InfinityDanger.Logic.Boss;
 using Quasar.GameUtils.Logic;
 using Quasar.Audios;
-using Quasar.Items.Impl;
 using Quasar.GameUtils.Render;
 
 namespace InfinityDanger.Items.Game

@@ -6,15 +6,11 @@ using Quasar.GameUtils.Logic;
 using Quasar.GameUtils.Meshes;
 using Quasar.GUI;
 using Quasar.GUI.Controls;
-using Quasar.GUI.Layouts;
 using Quasar.Input;
 using Quasar.Language;
-using Quasar.Settings;
-using Quasar.Xml;
 using InfinityDanger.Logic;
 using InfinityDanger.Logic.Boss;
 using Quasar.GameUtils.Logic;
-using Quasar.Shapes;
 using System.Collections.Generic;
 
 namespace InfinityDanger.Items.Game

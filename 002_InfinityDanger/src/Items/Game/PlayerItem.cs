@@ -8,12 +8,9 @@ using FarseerPhysics.Dynamics;
 
 using Quasar;
 using Quasar.Global;
-using Quasar.Xml;
-using Quasar.Xml.Parameters;
 using Quasar.Render;
 using Quasar.Audios;
 using Quasar.Particles;
-using Quasar.Xml.Templates;
 
 using InfinityDanger.Logic;
 

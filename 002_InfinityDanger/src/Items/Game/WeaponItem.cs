@@ -1,7 +1,6 @@
 using Quasar;
 using Quasar.Meshes;
 using Quasar.GameUtils.Logic;
-using Quasar.Xml;
 
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Quasar.Global;
-using Quasar.Logic.Collisions;
-using Quasar.Logic.Collisions.Shapes;
 
 namespace InfinityDanger.Logic.Boss
 {

@@ -108,7 +108,7 @@ namespace InfinityDanger.Logic.Boss
         {
             this.stage = stage;
             core = new Core(stage);
-            coreAttachment = new AttachmentPoint(null);
+            coreAttachment = new AttachmentPoint(null, false, false, false);
             core.Attach(coreAttachment);
             core.OnDie += core_OnDie;
             core.OnChildDeath += core_OnPieceDeath;

@@ -1,8 +1,5 @@
 using System;
-using C = Microsoft.Xna.Framework.CollisionDetection;
 using m = Microsoft.Xna.Framework;
-using f = Microsoft.Xna.Framework.Physics;
-using m2d = Microsoft.Xna.Framework.Math2D;
 using Microsoft.Xna.Framework.Graphics;
 using Quasar.Global;
 using Quasar;
@@ -10,11 +7,7 @@ using Quasar.Meshes;
 using Quasar.Items;
 using Quasar.Elements;
 using Quasar.Textures;
-using Quasar.Comparables;
-using Quasar.Logic.Collisions;
-using Quasar.Resolvers;
 using Quasar.Particles;
-using InfinityDanger.Pickups;
 
 namespace InfinityDanger.Logic.Boss
 {

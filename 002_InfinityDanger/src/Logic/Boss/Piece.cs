@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Quasar.Global;
-using Quasar.Items._3D;
-using Quasar.Resources;
-using Quasar.Elements._3D;
 
 using FarseerPhysics;
 using FarseerPhysics.Dynamics;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using InfinityDanger.Logic.Boss.Weapon;
 using Quasar.ContentPipeline;
 using Quasar.Global;
 using System.Xml.Linq;

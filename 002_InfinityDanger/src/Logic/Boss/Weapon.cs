@@ -2,9 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Quasar;
 using Quasar.Global;
-using Quasar.Items._3D;
-using Quasar.Resources;
-using Quasar.Elements._3D;
 
 using FarseerPhysics;
 using FarseerPhysics.Dynamics;

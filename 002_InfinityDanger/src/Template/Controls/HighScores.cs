@@ -9,14 +9,11 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 
 using Quasar.GUI;
-using Quasar.GUI.Color;
 using Quasar.GUI.Controls;
 using Quasar.GameUtils.Awards;
 using Quasar.GUI.Controls.GroupControls;
-using Quasar.GUI.Controls.Xml;
 using System.Xml.Linq;
 using InfinityDanger.Scores;
-using Quasar.GameUtils.Input.Network;
 using Quasar.GameUtils.Scores;
 using Quasar.GameUtils.Player;
 using QuasarPlayer = Quasar.GameUtils.Player.Player;

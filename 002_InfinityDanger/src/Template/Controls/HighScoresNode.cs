@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Quasar.GameUtils.Template;
 using Quasar;
-using Quasar.GUI.Elements.Menus;
 using Microsoft.Xna.Framework;
 using Quasar.Meshes;
 using Quasar.Meshes.Text;
@@ -12,8 +11,6 @@ using Quasar.GameUtils.Meshes;
 using Quasar.Language;
 using Quasar.GUI.Controls.GroupControls;
 using Quasar.Global;
-using Quasar.Profiles;
-using Quasar.GameUtils.Profiles;
 using Quasar.GUI.Elements;
 
 namespace InfinityDanger.Template.Controls

@@ -3,9 +3,7 @@ using Quasar.GameUtils.Template.Controls;
 using Quasar.GUI.Controls.GroupControls;
 using Quasar.Meshes;
 using Quasar.Meshes.Text;
-using Quasar.Misc;
 using Microsoft.Xna.Framework;
-using Quasar.Meshes.Tiled;
 using Quasar.GameUtils.Game;
 using Quasar.Input;
 using Quasar.GameUtils.Template;
@@ -14,6 +12,7 @@ using System.Collections.Generic;
 using InfinityDanger.Scores;
 using Quasar.GameUtils.Meshes;
 using Quasar.Elements.Cameras;
+using Quasar.Global;
 
 namespace InfinityDanger.Template.Controls
 {

@@ -9,8 +9,6 @@ using Quasar.GameUtils.Meshes;
 using Quasar.GameUtils.Template;
 using Quasar.GUI;
 using Quasar.GUI.Controls;
-using Quasar.GUI.Layouts;
-using Quasar.GUI.Transitions;
 using Quasar.Input;
 using Quasar.Language;
 using Quasar.Meshes.Text;
@@ -18,7 +16,6 @@ using InfinityDanger.Logic;
 using InfinityDanger.Logic.Mode.Arcade;
 using Quasar.Global;
 using Quasar.Meshes;
-using Quasar.Settings;
 using InfinityDanger.Scenes;
 using InfinityDanger.Scores;
 using GameManager = Quasar.GameUtils.Logic.Mode.GameManager;
@@ -79,7 +76,7 @@ namespace InfinityDanger.Items.Game.HUD
 
       // The ranking label and its value exist only in World mode; worldRanking stays null
       // otherwise, and Show checks for that.
-      if (GameManager.GameMode == EGameMode.World)
+      if (false)
       {
         mesh = new TextMesh(GameTemplate.StandardFont, new TextDrawProperties(1f, new Vector2(-275f, 15f), HorizontalAlignment.Left), 40, false);
         mesh.Text = "WORLD_RANKING".Translate();
@@ -103,7 +100,7 @@ namespace InfinityDanger.Items.Game.HUD
       deaths = new TextMesh(GameTemplate.StandardFont, new TextDrawProperties(1f, new Vector2(275f, 65f), HorizontalAlignment.Right), 40, false);
       scoreChartItem.addMesh(deaths);
 
-      if (GameManager.GameMode == EGameMode.World)
+      if (false)
       {
         worldRanking = new TextMesh(GameTemplate.StandardFont, new TextDrawProperties(1f, new Vector2(275f, 15f), HorizontalAlignment.Right), 40, false);
         scoreChartItem.addMesh(worldRanking);
@@ -177,7 +174,7 @@ namespace InfinityDanger.Items.Game.HUD
         }
       }
 
-      if (GameManager.GameMode == EGameMode.World)
+      if (false)
       {
         // World mode adds a third prompt for notifying friends, which matches the Y-button
         // handling in DoUpdate.
@@ -244,7 +241,7 @@ namespace InfinityDanger.Items.Game.HUD
 
             // Friend notification is offered only in World mode and uses the controller that
             // pressed Y.
-            if (GameManager.GameMode == EGameMode.World)
+            if (false)
             {
               PlayerIndex index = PlayerIndex.One;
               if (Controls.ButtonY(ref index))

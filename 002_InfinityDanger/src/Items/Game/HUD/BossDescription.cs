@@ -9,22 +9,16 @@ using Quasar.Global;
 using Quasar.Meshes.Text;
 using Microsoft.Xna.Framework;
 using InfinityDanger.Logic;
-using InfinityDanger.Logic.Boss.Weapon;
+using InfinityDanger.Logic.Boss;
+using Boss = InfinityDanger.Logic.Boss;
 using Microsoft.Xna.Framework.Graphics;
-using Quasar.Enumerators;
 using InfinityDanger.Logic.Mode;
-using Quasar.MathTrees;
-using Quasar.ParticleEngine;
 using Quasar.Particles;
 using Quasar.Elements.Cameras;
 using InfinityDanger.Template;
-using Quasar.Particles.Dafaults;
 using Quasar.Elements;
 using Quasar.Language;
-using Quasar.Resources;
-using Quasar.Graphics;
 using Quasar.GameUtils;
-using Quasar.Particles.Controlers;
 
 namespace InfinityDanger.Items.Game.HUD
 {

@@ -345,7 +345,7 @@ namespace InfinityDanger.Logic.Mode.Arcade
             Stage.FinishStage();
 
             // MaxLevel, high score submission and ranking awards are handled only in Solo mode.
-            if (persistentData.Config.GameMode == ArcadeGameConfig.Mode.Solo)
+            if (persistentData.Config.GameMode == GameMode.ArcadeSolo)
             {
                 SoloGameConfig c = persistentData.Config as SoloGameConfig;
                 StatsManager.Instance.SetStatProgress(c.PlayerIndex, GameStats.MaxLevel, (uint)Stage.WaveManager.CurrentWave + 1);

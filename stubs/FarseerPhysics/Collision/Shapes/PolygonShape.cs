@@ -1,0 +1,28 @@
+// Stand-in for FarseerPhysics.Collision.Shapes.PolygonShape: a convex polygon in body space.
+using FarseerPhysics.Common;
+
+namespace FarseerPhysics.Collision.Shapes
+{
+    /// <summary>
+    /// Convex polygon in body coordinates. Its vertices may be changed in place; collisions and
+    /// ray casts read them afresh each time.
+    /// </summary>
+    public class PolygonShape
+    {
+        #region Properties
+
+        /// <summary>The outline, counter-clockwise.</summary>
+        public Vertices Vertices { get; }
+
+        #endregion
+
+        #region Constructors
+
+        internal PolygonShape(Vertices vertices)
+        {
+            Vertices = vertices;
+        }
+
+        #endregion
+    }
+}

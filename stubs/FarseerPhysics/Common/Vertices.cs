@@ -1,0 +1,61 @@
+// Stand-in for FarseerPhysics.Common.Vertices: a polygon outline as a list of points.
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+
+namespace FarseerPhysics.Common
+{
+    /// <summary>
+    /// A polygon outline: its points in order.
+    /// </summary>
+    public class Vertices : List<Vector2>
+    {
+        #region Constructors
+
+        /// <summary>Creates an empty outline.</summary>
+        public Vertices()
+        {
+        }
+
+        /// <summary>Creates an outline holding a copy of the given points.</summary>
+        public Vertices(IEnumerable<Vector2> vertices)
+            : base(vertices)
+        {
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>Multiplies every point by the given factors.</summary>
+        public void Scale(ref Vector2 value)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                this[i] *= value;
+            }
+        }
+
+        /// <summary>Reverses the point order if the outline runs clockwise.</summary>
+        public void ForceCounterClockWise()
+        {
+            if (SignedArea(this) < 0)
+            {
+                Reverse();
+            }
+        }
+
+        internal static float SignedArea(IList<Vector2> points)
+        {
+            float area = 0;
+            for (int i = 0; i < points.Count; i++)
+            {
+                Vector2 a = points[i];
+                Vector2 b = points[(i + 1) % points.Count];
+                area += a.X * b.Y - b.X * a.Y;
+            }
+            return area * 0.5f;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the fixture collision filter: categories, mask and group.
+namespace FarseerPhysics.Dynamics
+{
+    /// <summary>
+    /// Decides which fixtures may touch: two fixtures sharing a non-zero group always collide
+    /// (positive group) or never do (negative group); otherwise each one's CollidesWith must
+    /// include a category of the other.
+    /// </summary>
+    public class CollisionFilter
+    {
+        #region Properties
+
+        /// <summary>Categories the fixture belongs to (Cat1 for a new fixture).</summary>
+        public Category CollisionCategories { get; set; } = Category.Cat1;
+
+        /// <summary>Categories the fixture collides with (all for a new fixture).</summary>
+        public Category CollidesWith { get; set; } = Category.All;
+
+        /// <summary>Group index: shared positive always collides, shared negative never.</summary>
+        public short CollisionGroup { get; set; }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>Adds a category to the ones the fixture belongs to.</summary>
+        public void AddCollisionCategory(Category category)
+        {
+            CollisionCategories |= category;
+        }
+
+        internal bool ShouldCollide(CollisionFilter other)
+        {
+            if (CollisionGroup != 0 && CollisionGroup == other.CollisionGroup)
+            {
+                return CollisionGroup > 0;
+            }
+            return (CollidesWith & other.CollisionCategories) != 0
+                && (other.CollidesWith & CollisionCategories) != 0;
+        }
+
+        #endregion
+    }
+}

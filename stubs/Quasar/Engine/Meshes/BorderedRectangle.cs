@@ -1,0 +1,31 @@
+// Stand-in for the engine's nine-slice rectangle mesh: a textured box with fixed-size borders.
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Quasar.Meshes
+{
+    /// <summary>
+    /// A textured box whose borders keep their size when the box is resized. It keeps its
+    /// values; nothing is drawn.
+    /// </summary>
+    public class BorderedRectangle : Mesh
+    {
+        #region Fields
+        private readonly Texture2D texture;
+        private readonly Vector2 size;
+        private readonly float[] borders;
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates the box with its texture (null for a missing one), size and border widths.
+        /// </summary>
+        public BorderedRectangle(Texture2D texture, Vector2 size, float[] borders)
+        {
+            this.texture = texture;
+            this.size = size;
+            this.borders = borders;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the engine's textured rectangle mesh of a given size.
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Quasar.Meshes
+{
+    /// <summary>
+    /// A textured rectangle of a given size, turned in its plane by <see cref="Rotation"/>.
+    /// It keeps its values; nothing is drawn.
+    /// </summary>
+    public class Sized2DRectangleMesh : Mesh
+    {
+        #region Fields
+        private readonly Vector2 size;
+        private readonly Texture2D texture;
+        private float rotation;
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates the rectangle with its size and texture (null for a missing one).
+        /// </summary>
+        public Sized2DRectangleMesh(Vector2 size, Texture2D texture)
+        {
+            this.size = size;
+            this.texture = texture;
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Rotation in the rectangle's plane, in radians.
+        /// </summary>
+        public float Rotation
+        {
+            get { return rotation; }
+            set { rotation = value; }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the engine's texture manager: textures by asset name.
+using Microsoft.Xna.Framework.Graphics;
+using Quasar.Render;
+
+namespace Quasar.Textures
+{
+    /// <summary>
+    /// Textures by asset name. No texture files ship and no graphics device is made, so a missing
+    /// texture is a null placeholder.
+    /// </summary>
+    public static class TextureManager
+    {
+        #region Fields
+        private static readonly NamedCollection<Texture2D> textures = new NamedCollection<Texture2D>(name => null);
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Textures by asset name.
+        /// </summary>
+        public static NamedCollection<Texture2D> Textures
+        {
+            get { return textures; }
+        }
+        #endregion
+    }
+}

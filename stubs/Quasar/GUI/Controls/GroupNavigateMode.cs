@@ -1,0 +1,14 @@
+// Stand-in for the GUI group navigation mode: which direction moves the focus inside a group.
+namespace Quasar.GUI.Controls
+{
+    /// <summary>
+    /// Direction that moves the focus inside a group; the other direction changes selectors.
+    /// </summary>
+    public enum GroupNavigateMode
+    {
+        /// <summary>Up and down move the focus, left and right change selectors.</summary>
+        Vertical,
+        /// <summary>Left and right move the focus, up and down change selectors.</summary>
+        Horizontal
+    }
+}

@@ -1,0 +1,90 @@
+// Stand-in for the GUI dialog: a message or question shown over a layout until it is answered.
+using Microsoft.Xna.Framework;
+
+namespace Quasar.GUI
+{
+    /// <summary>
+    /// A message or question shown by a layout. Accept answers Yes (or OK), back answers No (or OK).
+    /// </summary>
+    public class Dialog
+    {
+        #region Fields
+        private string title;
+        private string text;
+        private DialogOptions options;
+        private DialogHandler handler;
+        private long inputDelay;
+        private long shownTime;
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Title of the dialog.
+        /// </summary>
+        public string Title
+        {
+            get { return title; }
+        }
+
+        /// <summary>
+        /// Body text of the dialog.
+        /// </summary>
+        public string Text
+        {
+            get { return text; }
+        }
+
+        /// <summary>
+        /// Answers the dialog offers.
+        /// </summary>
+        public DialogOptions Options
+        {
+            get { return options; }
+        }
+
+        /// <summary>
+        /// Milliseconds after showing during which answers are ignored.
+        /// </summary>
+        public long InputDelay
+        {
+            get { return inputDelay; }
+        }
+
+        /// <summary>
+        /// Game time (ms) when the dialog was shown.
+        /// </summary>
+        public long ShownTime
+        {
+            get { return shownTime; }
+            set { shownTime = value; }
+        }
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates a dialog; the handler may be null.
+        /// </summary>
+        public Dialog(string title, string text, DialogOptions options, long inputDelay, DialogHandler handler)
+        {
+            this.title = title;
+            this.text = text;
+            this.options = options;
+            this.inputDelay = inputDelay;
+            this.handler = handler;
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Calls the dialog's handler with the answer.
+        /// </summary>
+        internal void Answer(DialogResult result, PlayerIndex whoPressed)
+        {
+            if (handler != null)
+            {
+                handler(result, whoPressed);
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,311 @@
+// Stand-in for the framework's award manager: award progress per profile, unlocking and popups.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Xml;
+using System.Xml.Linq;
+using Microsoft.Xna.Framework;
+using Quasar.GameUtils.Storage;
+
+namespace Quasar.GameUtils.Awards
+{
+    /// <summary>
+    /// Keeps each profile's award progress. An award unlocks when its progress reaches its target or
+    /// on <see cref="UnlockAward"/>; unlocking shows a popup through <see cref="AwardsSection"/>.
+    /// Definitions come from Content/Awards.xml; progress is saved as awards.xml in the save folder:
+    /// <c>&lt;Awards&gt;&lt;Profile Name=".."&gt;&lt;Award Id=".." Progress="3" Unlocked="false" /&gt;</c>.
+    /// </summary>
+    public class AwardManager
+    {
+        #region Fields
+
+        /// <summary>
+        /// Content file holding the award definitions.
+        /// </summary>
+        public const string DefinitionsFile = "Content/Awards.xml";
+
+        /// <summary>
+        /// File in the save folder holding the progress.
+        /// </summary>
+        public const string FileName = "awards.xml";
+
+        private static AwardManager instance;
+
+        private List<Award> awards = new List<Award>();
+        private Dictionary<string, Dictionary<string, AwardProgress>> profiles = new Dictionary<string, Dictionary<string, AwardProgress>>();
+        private bool loaded;
+        private bool dirty;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The single award manager.
+        /// </summary>
+        public static AwardManager Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new AwardManager();
+                }
+                return instance;
+            }
+        }
+
+        /// <summary>
+        /// The game's awards, in definition order.
+        /// </summary>
+        public IList<Award> Awards
+        {
+            get { EnsureLoaded(); return awards; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// The award of that id, or null.
+        /// </summary>
+        public Award GetAward(string id)
+        {
+            EnsureLoaded();
+            return awards.Find(a => a.Id == id);
+        }
+
+        /// <summary>
+        /// Whether the player's profile has the award.
+        /// </summary>
+        public bool IsUnlocked(PlayerIndex who, string id)
+        {
+            return GetProgress(who, id).Unlocked;
+        }
+
+        /// <summary>
+        /// The player's progress towards the award.
+        /// </summary>
+        public uint GetAwardProgress(PlayerIndex who, string id)
+        {
+            return GetProgress(who, id).Progress;
+        }
+
+        /// <summary>
+        /// Gives the award to the player's profile, showing its popup the first time.
+        /// </summary>
+        public void UnlockAward(PlayerIndex who, string id)
+        {
+            AwardProgress progress = GetProgress(who, id);
+            if (progress.Unlocked)
+            {
+                return;
+            }
+            Award award = GetAward(id);
+            if (award != null && progress.Progress < award.Target)
+            {
+                progress.Progress = award.Target;
+            }
+            Unlock(who, id, progress);
+        }
+
+        /// <summary>
+        /// Adds to the player's progress towards the award; it unlocks when the progress reaches the
+        /// award's target.
+        /// </summary>
+        public void IncAwardProgress(PlayerIndex who, string id, uint amount)
+        {
+            AwardProgress progress = GetProgress(who, id);
+            if (progress.Unlocked)
+            {
+                return;
+            }
+            progress.Progress = (uint)Math.Min(uint.MaxValue, (ulong)progress.Progress + amount);
+            dirty = true;
+
+            Award award = GetAward(id);
+            if (award != null && award.Target > 0 && progress.Progress >= award.Target)
+            {
+                Unlock(who, id, progress);
+            }
+        }
+
+        /// <summary>
+        /// Loads the definitions and saved progress the first time, and saves changed progress while
+        /// saving is enabled.
+        /// </summary>
+        public void Update()
+        {
+            EnsureLoaded();
+            if (dirty && StorageManager.Instance.SaveEnabled)
+            {
+                Write();
+            }
+        }
+
+        /// <summary>
+        /// Saves the progress now.
+        /// </summary>
+        public void Save()
+        {
+            EnsureLoaded();
+            Write();
+            StorageManager.Instance.Flush();
+        }
+
+        private void Unlock(PlayerIndex who, string id, AwardProgress progress)
+        {
+            progress.Unlocked = true;
+            dirty = true;
+            Award award = GetAward(id) ?? new Award(id, id, "", 1);
+            AwardsSection.Instance.ShowPopup(who, award);
+        }
+
+        private AwardProgress GetProgress(PlayerIndex who, string id)
+        {
+            EnsureLoaded();
+            string profile = Player.Player.GetPlayerName(who);
+            Dictionary<string, AwardProgress> progresses;
+            if (!profiles.TryGetValue(profile, out progresses))
+            {
+                progresses = new Dictionary<string, AwardProgress>();
+                profiles[profile] = progresses;
+            }
+            AwardProgress progress;
+            if (!progresses.TryGetValue(id, out progress))
+            {
+                progress = new AwardProgress();
+                progresses[id] = progress;
+            }
+            return progress;
+        }
+
+        private void EnsureLoaded()
+        {
+            if (loaded)
+            {
+                return;
+            }
+            loaded = true;
+            LoadDefinitions();
+            LoadProgress();
+        }
+
+        private void LoadDefinitions()
+        {
+            XElement root = ReadContent(DefinitionsFile);
+            if (root == null)
+            {
+                return;
+            }
+            foreach (XElement element in root.Elements("Award"))
+            {
+                string id = (string)element.Attribute("Id");
+                if (string.IsNullOrEmpty(id))
+                {
+                    continue;
+                }
+                awards.Add(new Award(id,
+                    (string)element.Attribute("Name") ?? id,
+                    (string)element.Attribute("Description") ?? "",
+                    ParseUInt((string)element.Attribute("Target"), 1)));
+            }
+        }
+
+        private void LoadProgress()
+        {
+            string text = StorageManager.Instance.Load(FileName);
+            if (text == null)
+            {
+                return;
+            }
+            XElement root;
+            try
+            {
+                root = XDocument.Parse(text).Root;
+            }
+            catch (XmlException)
+            {
+                return;
+            }
+            foreach (XElement profile in root.Elements("Profile"))
+            {
+                string name = (string)profile.Attribute("Name");
+                if (name == null)
+                {
+                    continue;
+                }
+                Dictionary<string, AwardProgress> progresses = new Dictionary<string, AwardProgress>();
+                foreach (XElement element in profile.Elements("Award"))
+                {
+                    string id = (string)element.Attribute("Id");
+                    if (id == null)
+                    {
+                        continue;
+                    }
+                    AwardProgress progress = new AwardProgress();
+                    progress.Progress = ParseUInt((string)element.Attribute("Progress"), 0);
+                    progress.Unlocked = (string)element.Attribute("Unlocked") == "true";
+                    progresses[id] = progress;
+                }
+                profiles[name] = progresses;
+            }
+        }
+
+        private void Write()
+        {
+            XElement root = new XElement("Awards");
+            foreach (KeyValuePair<string, Dictionary<string, AwardProgress>> profile in profiles)
+            {
+                XElement element = new XElement("Profile", new XAttribute("Name", profile.Key));
+                foreach (KeyValuePair<string, AwardProgress> progress in profile.Value)
+                {
+                    element.Add(new XElement("Award",
+                        new XAttribute("Id", progress.Key),
+                        new XAttribute("Progress", progress.Value.Progress.ToString(CultureInfo.InvariantCulture)),
+                        new XAttribute("Unlocked", progress.Value.Unlocked ? "true" : "false")));
+                }
+                root.Add(element);
+            }
+            StorageManager.Instance.Save(FileName, new XDocument(root).ToString());
+            dirty = false;
+        }
+
+        /// <summary>
+        /// The root element of a content file, or null when it is missing or malformed.
+        /// </summary>
+        internal static XElement ReadContent(string path)
+        {
+            try
+            {
+                using (Stream stream = TitleContainer.OpenStream(path))
+                {
+                    return XDocument.Load(stream).Root;
+                }
+            }
+            catch (Exception e) when (e is IOException || e is XmlException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
+            {
+                return null;
+            }
+        }
+
+        internal static uint ParseUInt(string text, uint fallback)
+        {
+            uint value;
+            return uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : fallback;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// One profile's progress towards one award.
+        /// </summary>
+        private class AwardProgress
+        {
+            public uint Progress;
+            public bool Unlocked;
+        }
+    }
+}

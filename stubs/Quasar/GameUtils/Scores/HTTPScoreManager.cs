@@ -1,0 +1,44 @@
+// Stand-in for the framework's online leaderboard table: a high score table for a leaderboard id.
+using System.Globalization;
+
+namespace Quasar.GameUtils.Scores
+{
+    /// <summary>
+    /// A high score table for an online leaderboard. There is no network: it holds the scores made on
+    /// this machine, saved as highscores_&lt;id&gt;.txt when storing is on.
+    /// </summary>
+    public class HTTPScoreManager<T> : ScoreManager<T> where T : Highscore, new()
+    {
+        #region Fields
+
+        private int leaderboardId;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The leaderboard's id.
+        /// </summary>
+        public int LeaderboardId
+        {
+            get { return leaderboardId; }
+        }
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// Creates the table of a leaderboard, ordered by the organizer.
+        /// </summary>
+        protected HTTPScoreManager(int leaderboardId, ScoreOrganizer<T> scoreOrganizer)
+            : base(scoreOrganizer)
+        {
+            this.leaderboardId = leaderboardId;
+            fileName = "highscores_" + leaderboardId.ToString(CultureInfo.InvariantCulture) + ".txt";
+        }
+
+        #endregion
+    }
+}

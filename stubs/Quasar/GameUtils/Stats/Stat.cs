@@ -1,0 +1,69 @@
+// Stand-in for the framework's stat definition: a stat's id, name and how its value is kept.
+namespace Quasar.GameUtils.Stats
+{
+    /// <summary>
+    /// A statistic the game keeps, as defined in Content/Stats.xml.
+    /// </summary>
+    public class Stat
+    {
+        #region Fields
+
+        private string id;
+        private string name;
+        private bool keepMax;
+        private bool isTime;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The id the game uses for the stat.
+        /// </summary>
+        public string Id
+        {
+            get { return id; }
+        }
+
+        /// <summary>
+        /// The stat's name.
+        /// </summary>
+        public string Name
+        {
+            get { return name; }
+        }
+
+        /// <summary>
+        /// Whether setting the stat keeps the highest value set (a record) instead of the last.
+        /// </summary>
+        public bool KeepMax
+        {
+            get { return keepMax; }
+        }
+
+        /// <summary>
+        /// Whether the value is a time in milliseconds.
+        /// </summary>
+        public bool IsTime
+        {
+            get { return isTime; }
+        }
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// Creates a stat definition.
+        /// </summary>
+        public Stat(string id, string name, bool keepMax, bool isTime)
+        {
+            this.id = id;
+            this.name = name;
+            this.keepMax = keepMax;
+            this.isTime = isTime;
+        }
+
+        #endregion
+    }
+}

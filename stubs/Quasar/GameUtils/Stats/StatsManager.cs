@@ -1,0 +1,229 @@
+// Stand-in for the framework's stats manager: statistics per profile, kept in the save folder.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
+using System.Xml.Linq;
+using Microsoft.Xna.Framework;
+using Quasar.GameUtils.Awards;
+using Quasar.GameUtils.Storage;
+
+namespace Quasar.GameUtils.Stats
+{
+    /// <summary>
+    /// Keeps each profile's statistics. Definitions come from Content/Stats.xml; values are saved as
+    /// stats.xml in the save folder: <c>&lt;Stats&gt;&lt;Profile Name=".."&gt;&lt;Stat Id=".." Value="3" /&gt;</c>.
+    /// </summary>
+    public class StatsManager
+    {
+        #region Fields
+
+        /// <summary>
+        /// Content file holding the stat definitions.
+        /// </summary>
+        public const string DefinitionsFile = "Content/Stats.xml";
+
+        /// <summary>
+        /// File in the save folder holding the values.
+        /// </summary>
+        public const string FileName = "stats.xml";
+
+        private static StatsManager instance;
+
+        private List<Stat> stats = new List<Stat>();
+        private Dictionary<string, Dictionary<string, uint>> profiles = new Dictionary<string, Dictionary<string, uint>>();
+        private bool loaded;
+        private bool dirty;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The single stats manager.
+        /// </summary>
+        public static StatsManager Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = new StatsManager();
+                }
+                return instance;
+            }
+        }
+
+        /// <summary>
+        /// The game's stats, in definition order.
+        /// </summary>
+        public IList<Stat> Stats
+        {
+            get { EnsureLoaded(); return stats; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// The stat of that id, or null.
+        /// </summary>
+        public Stat GetStat(string id)
+        {
+            EnsureLoaded();
+            return stats.Find(s => s.Id == id);
+        }
+
+        /// <summary>
+        /// The value of the player's stat (0 when never set).
+        /// </summary>
+        public uint GetStatProgress(PlayerIndex who, string id)
+        {
+            uint value;
+            return GetValues(who).TryGetValue(id, out value) ? value : 0;
+        }
+
+        /// <summary>
+        /// Adds to the player's stat.
+        /// </summary>
+        public void IncStatProgress(PlayerIndex who, string id, uint amount)
+        {
+            Dictionary<string, uint> values = GetValues(who);
+            uint value;
+            values.TryGetValue(id, out value);
+            values[id] = (uint)Math.Min(uint.MaxValue, (ulong)value + amount);
+            dirty = true;
+        }
+
+        /// <summary>
+        /// Sets the player's stat; a record stat keeps the highest value set.
+        /// </summary>
+        public void SetStatProgress(PlayerIndex who, string id, uint value)
+        {
+            Dictionary<string, uint> values = GetValues(who);
+            Stat stat = GetStat(id);
+            uint old;
+            if (stat != null && stat.KeepMax && values.TryGetValue(id, out old) && old > value)
+            {
+                return;
+            }
+            values[id] = value;
+            dirty = true;
+        }
+
+        /// <summary>
+        /// Loads the definitions and saved values the first time, and saves changed values while
+        /// saving is enabled.
+        /// </summary>
+        public void Update()
+        {
+            EnsureLoaded();
+            if (dirty && StorageManager.Instance.SaveEnabled)
+            {
+                Write();
+            }
+        }
+
+        /// <summary>
+        /// Saves the values now.
+        /// </summary>
+        public void Save()
+        {
+            EnsureLoaded();
+            Write();
+            StorageManager.Instance.Flush();
+        }
+
+        private Dictionary<string, uint> GetValues(PlayerIndex who)
+        {
+            EnsureLoaded();
+            string profile = Player.Player.GetPlayerName(who);
+            Dictionary<string, uint> values;
+            if (!profiles.TryGetValue(profile, out values))
+            {
+                values = new Dictionary<string, uint>();
+                profiles[profile] = values;
+            }
+            return values;
+        }
+
+        private void EnsureLoaded()
+        {
+            if (loaded)
+            {
+                return;
+            }
+            loaded = true;
+
+            XElement definitions = AwardManager.ReadContent(DefinitionsFile);
+            if (definitions != null)
+            {
+                foreach (XElement element in definitions.Elements("Stat"))
+                {
+                    string id = (string)element.Attribute("Id");
+                    if (!string.IsNullOrEmpty(id))
+                    {
+                        stats.Add(new Stat(id,
+                            (string)element.Attribute("Name") ?? id,
+                            (string)element.Attribute("Keep") == "max",
+                            (string)element.Attribute("Format") == "time"));
+                    }
+                }
+            }
+
+            string text = StorageManager.Instance.Load(FileName);
+            if (text == null)
+            {
+                return;
+            }
+            XElement root;
+            try
+            {
+                root = XDocument.Parse(text).Root;
+            }
+            catch (XmlException)
+            {
+                return;
+            }
+            foreach (XElement profile in root.Elements("Profile"))
+            {
+                string name = (string)profile.Attribute("Name");
+                if (name == null)
+                {
+                    continue;
+                }
+                Dictionary<string, uint> values = new Dictionary<string, uint>();
+                foreach (XElement element in profile.Elements("Stat"))
+                {
+                    string id = (string)element.Attribute("Id");
+                    if (id != null)
+                    {
+                        values[id] = AwardManager.ParseUInt((string)element.Attribute("Value"), 0);
+                    }
+                }
+                profiles[name] = values;
+            }
+        }
+
+        private void Write()
+        {
+            XElement root = new XElement("Stats");
+            foreach (KeyValuePair<string, Dictionary<string, uint>> profile in profiles)
+            {
+                XElement element = new XElement("Profile", new XAttribute("Name", profile.Key));
+                foreach (KeyValuePair<string, uint> value in profile.Value)
+                {
+                    element.Add(new XElement("Stat",
+                        new XAttribute("Id", value.Key),
+                        new XAttribute("Value", value.Value.ToString(CultureInfo.InvariantCulture))));
+                }
+                root.Add(element);
+            }
+            StorageManager.Instance.Save(FileName, new XDocument(root).ToString());
+            dirty = false;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for the framework's credits control: pages of people and companies (nothing drawn).
+using System.Collections.Generic;
+using Microsoft.Xna.Framework.Graphics;
+using Quasar.GUI;
+
+namespace Quasar.GameUtils.Template.Controls
+{
+    /// <summary>
+    /// Credits shown over a fixed number of pages; accept turns to the next page up to the last,
+    /// back cancels. It keeps its entries; nothing is drawn.
+    /// </summary>
+    public class Credits : PagedControl
+    {
+        #region Fields
+        private int numPages;
+        private List<CreditsEntry> entries = new List<CreditsEntry>();
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Number of pages.
+        /// </summary>
+        public override int NumPages
+        {
+            get { return numPages; }
+        }
+
+        /// <summary>
+        /// Entries in the order they were added.
+        /// </summary>
+        public IReadOnlyList<CreditsEntry> Entries
+        {
+            get { return entries; }
+        }
+
+        /// <summary>
+        /// Type name of the control.
+        /// </summary>
+        public override string ControlType
+        {
+            get { return "Credits"; }
+        }
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates credits with a number of pages.
+        /// </summary>
+        public Credits(int numPages, Layout layout)
+            : base(layout, false)
+        {
+            this.numPages = numPages < 1 ? 1 : numPages;
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Adds a company with its logo and a description.
+        /// </summary>
+        public void AddItem(string name, Texture2D picture, string description)
+        {
+            entries.Add(new CreditsEntry(name, string.Empty, picture, description, CreditsFunctions.None));
+        }
+
+        /// <summary>
+        /// Adds a person with a nickname, a picture and roles.
+        /// </summary>
+        public void AddItem(string name, string nick, Texture2D picture, CreditsFunctions functions)
+        {
+            entries.Add(new CreditsEntry(name, nick, picture, string.Empty, functions));
+        }
+        #endregion
+    }
+}

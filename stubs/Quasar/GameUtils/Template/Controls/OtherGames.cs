@@ -1,0 +1,80 @@
+// Stand-in for the framework's other-games control: a list of the maker's games browsed one by one (nothing drawn).
+using System.Collections.Generic;
+using Microsoft.Xna.Framework.Graphics;
+using Quasar.GUI;
+
+namespace Quasar.GameUtils.Template.Controls
+{
+    /// <summary>
+    /// Games shown one at a time; accept shows the next one up to the last, back cancels. It keeps
+    /// the games; nothing is drawn.
+    /// </summary>
+    public class OtherGames : PagedControl
+    {
+        #region Fields
+        private List<OtherGame> games = new List<OtherGame>();
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Index of the game shown.
+        /// </summary>
+        public int CurrentItemIndex
+        {
+            get { return CurrentPage; }
+        }
+
+        /// <summary>
+        /// Number of games.
+        /// </summary>
+        public int NumItems
+        {
+            get { return games.Count; }
+        }
+
+        /// <summary>
+        /// One page per game (at least 1).
+        /// </summary>
+        public override int NumPages
+        {
+            get { return games.Count < 1 ? 1 : games.Count; }
+        }
+
+        /// <summary>
+        /// Games in the order they were added.
+        /// </summary>
+        public IReadOnlyList<OtherGame> Games
+        {
+            get { return games; }
+        }
+
+        /// <summary>
+        /// Type name of the control.
+        /// </summary>
+        public override string ControlType
+        {
+            get { return "OtherGames"; }
+        }
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates an empty list for a layout.
+        /// </summary>
+        public OtherGames(Layout layout)
+            : base(layout, false)
+        {
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Adds a game with its description, box art and screenshot.
+        /// </summary>
+        public void AddItem(string name, string description, Texture2D boxArt, Texture2D screenshot)
+        {
+            games.Add(new OtherGame(name, description, boxArt, screenshot));
+        }
+        #endregion
+    }
+}

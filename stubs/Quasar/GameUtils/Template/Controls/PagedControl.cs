@@ -1,0 +1,120 @@
+// Stand-in for the framework's paged page control: accept turns the page, back cancels (nothing drawn).
+using Microsoft.Xna.Framework;
+using Quasar.GUI;
+using MenuInput = Quasar.Input.Controls;
+
+namespace Quasar.GameUtils.Template.Controls
+{
+    /// <summary>
+    /// Handler for back pressed on a page control; returns true when it handled the cancel.
+    /// </summary>
+    public delegate bool ControlCancelHandler();
+
+    /// <summary>
+    /// Handler for a page control showing another page.
+    /// </summary>
+    public delegate void ControlChangeHandler();
+
+    /// <summary>
+    /// Control placed directly in a layout that shows one page at a time. Each update, accept shows
+    /// the next page (from the last one it wraps to the first when <see cref="Wraps"/>, otherwise it
+    /// stays) and raises OnChange; back raises OnCancel. Nothing is drawn.
+    /// </summary>
+    public abstract class PagedControl : Control
+    {
+        #region Fields
+        private int currentPage;
+        private bool wraps;
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Raised when back is pressed.
+        /// </summary>
+        public event ControlCancelHandler OnCancel;
+
+        /// <summary>
+        /// Raised when another page is shown.
+        /// </summary>
+        public event ControlChangeHandler OnChange;
+
+        /// <summary>
+        /// Index of the page shown.
+        /// </summary>
+        public int CurrentPage
+        {
+            get { return currentPage; }
+        }
+
+        /// <summary>
+        /// Number of pages (at least 1).
+        /// </summary>
+        public abstract int NumPages { get; }
+
+        /// <summary>
+        /// True when accept on the last page goes back to the first.
+        /// </summary>
+        public bool Wraps
+        {
+            get { return wraps; }
+        }
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates a page control for a layout.
+        /// </summary>
+        protected PagedControl(Layout layout, bool wraps)
+            : base(layout)
+        {
+            this.wraps = wraps;
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Reads accept and back for this frame.
+        /// </summary>
+        public override void Update()
+        {
+            PlayerIndex who = PlayerIndex.One;
+            if (MenuInput.ButtonA(ref who))
+            {
+                NextPage();
+            }
+            else if (MenuInput.ButtonB(ref who))
+            {
+                if (OnCancel != null)
+                {
+                    OnCancel();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the next page, if there is one (or the first when wrapping), and raises OnChange.
+        /// </summary>
+        public void NextPage()
+        {
+            int next = currentPage + 1;
+            if (next >= NumPages)
+            {
+                if (!wraps)
+                {
+                    return;
+                }
+                next = 0;
+            }
+            if (next == currentPage)
+            {
+                return;
+            }
+            currentPage = next;
+            if (OnChange != null)
+            {
+                OnChange();
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,200 @@
+// Stand-in for the framework's stage loader control: loads the game's stage and hands on the section that plays it.
+using System;
+using Microsoft.Xna.Framework;
+using Quasar.GameUtils.Logic.Mode;
+using Quasar.GameUtils.Sections;
+using Quasar.GUI;
+using MenuInput = Quasar.Input.Controls;
+
+namespace Quasar.GameUtils.Template.Controls
+{
+    /// <summary>
+    /// Handler for the events of a stage loader.
+    /// </summary>
+    public delegate void LoaderEvent();
+
+    /// <summary>
+    /// Makes the section that plays a loaded stage.
+    /// </summary>
+    public delegate GameSection StageSectionCreator(IStage stage);
+
+    /// <summary>
+    /// States of a stage loader.
+    /// </summary>
+    public enum ELoadState
+    {
+        /// <summary>Loading has not been asked for.</summary>
+        NOT_STARTED,
+        /// <summary>Loading was asked for and runs on the next update.</summary>
+        LOADING,
+        /// <summary>The stage and its section are loaded.</summary>
+        FINISHED,
+        /// <summary>Loading threw.</summary>
+        ERROR
+    }
+
+    /// <summary>
+    /// Loading control of a loading screen. After <see cref="startLoading"/>, its next update loads
+    /// the stage with <see cref="GameManager.LoadStage"/> (the game round's PrepareNextStage and
+    /// DoLoadStage) and makes its section with <see cref="SectionCreator"/>, keeping it as
+    /// <see cref="LoadedSection"/>; then it raises LoadFinished and, without
+    /// <see cref="NeedsUserConfirm"/>, OnInteraction at once (with it, when accept is pressed). A
+    /// load that throws, or no section creator, raises LoadError. Nothing is drawn.
+    /// </summary>
+    public class StageLoader : Control
+    {
+        #region Fields
+        private ELoadState loadState = ELoadState.NOT_STARTED;
+        private bool needsUserConfirm = true;
+        private GameSection loadedSection;
+        private Exception error;
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Makes the section that plays a loaded stage; the game sets it before loading.
+        /// </summary>
+        public static StageSectionCreator SectionCreator { get; set; }
+
+        /// <summary>
+        /// Raised when the stage and its section are loaded.
+        /// </summary>
+        public event LoaderEvent LoadFinished;
+
+        /// <summary>
+        /// Raised when the loaded section may be shown: right after loading, or on accept when
+        /// <see cref="NeedsUserConfirm"/>.
+        /// </summary>
+        public event LoaderEvent OnInteraction;
+
+        /// <summary>
+        /// Raised when loading fails.
+        /// </summary>
+        public event LoaderEvent LoadError;
+
+        /// <summary>
+        /// True when the player must press accept after loading.
+        /// </summary>
+        public bool NeedsUserConfirm
+        {
+            get { return needsUserConfirm; }
+            set { needsUserConfirm = value; }
+        }
+
+        /// <summary>
+        /// State of the loading.
+        /// </summary>
+        public ELoadState LoadState
+        {
+            get { return loadState; }
+        }
+
+        /// <summary>
+        /// Section playing the loaded stage, or null.
+        /// </summary>
+        public GameSection LoadedSection
+        {
+            get { return loadedSection; }
+        }
+
+        /// <summary>
+        /// What a failed load threw, or null.
+        /// </summary>
+        public Exception Error
+        {
+            get { return error; }
+        }
+
+        /// <summary>
+        /// Type name of the control.
+        /// </summary>
+        public override string ControlType
+        {
+            get { return "StageLoader"; }
+        }
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Creates a loader for a layout.
+        /// </summary>
+        public StageLoader(Layout layout)
+            : base(layout)
+        {
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// Asks for the stage to be loaded on the next update; ignored once asked.
+        /// </summary>
+        public void startLoading()
+        {
+            if (loadState == ELoadState.NOT_STARTED)
+            {
+                loadState = ELoadState.LOADING;
+            }
+        }
+
+        /// <summary>
+        /// Loads when asked, or waits for accept when a loaded stage needs confirming.
+        /// </summary>
+        public override void Update()
+        {
+            if (loadState == ELoadState.LOADING)
+            {
+                Load();
+            }
+            else if (loadState == ELoadState.FINISHED && needsUserConfirm)
+            {
+                PlayerIndex who = PlayerIndex.One;
+                if (MenuInput.ButtonA(ref who))
+                {
+                    needsUserConfirm = false;
+                    Raise(OnInteraction);
+                }
+            }
+        }
+
+        private void Load()
+        {
+            try
+            {
+                if (SectionCreator == null)
+                {
+                    throw new InvalidOperationException("StageLoader.SectionCreator is not set.");
+                }
+                IStage stage = GameManager.LoadStage();
+                loadedSection = SectionCreator(stage);
+                if (loadedSection == null)
+                {
+                    throw new InvalidOperationException("StageLoader.SectionCreator made no section.");
+                }
+            }
+            catch (Exception e)
+            {
+                error = e;
+                loadState = ELoadState.ERROR;
+                Console.Error.WriteLine("Stage loading failed: " + e);
+                Raise(LoadError);
+                return;
+            }
+
+            loadState = ELoadState.FINISHED;
+            Raise(LoadFinished);
+            if (!needsUserConfirm)
+            {
+                Raise(OnInteraction);
+            }
+        }
+
+        private static void Raise(LoaderEvent handler)
+        {
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in for the XNA Gamer: the list of profiles signed in to the platform service, always empty.
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace Microsoft.Xna.Framework.GamerServices
+{
+    /// <summary>
+    /// A platform profile. No platform service exists, so no gamer is ever signed in to it.
+    /// </summary>
+    public abstract class Gamer
+    {
+        #region Fields
+
+        private static readonly ReadOnlyCollection<SignedInGamer> signedInGamers =
+            new ReadOnlyCollection<SignedInGamer>(new List<SignedInGamer>());
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// Gamers signed in to the platform service: always empty.
+        /// </summary>
+        public static ReadOnlyCollection<SignedInGamer> SignedInGamers
+        {
+            get { return signedInGamers; }
+        }
+
+        #endregion
+    }
+}
