@@ -13,11 +13,18 @@ namespace InfinityDanger
         {
             // Starts the game at a 1280x720 back buffer.
             XNAGame XNAGame = new XNAGame(1280, 720, true, true, true);
-            // Local profiles only: trial as the platform reports it, and no purchase address.
+            XNAGame.Run(CreateGame(XNAGame));
+        }
+
+        /// <summary>
+        /// Joins the local platform layer: trial as the platform reports it, no purchase address,
+        /// and the local profile signed in from config.xml when the game loads its config.
+        /// </summary>
+        internal static InfinityDangerGame CreateGame(XNAGame XNAGame)
+        {
             NeutralPlatformInterface.Init(XNAGame, Guide.IsTrialMode, "", true);
-            // The local profile signs in from config.xml when the game loads its config.
             GameConfig.Instance.AddItem(new NeutralConfigSection());
-            XNAGame.Run(new InfinityDangerGame());
+            return new InfinityDangerGame();
         }
         #endregion Static Methods
     }

@@ -27,6 +27,9 @@ namespace InfinityDanger.Sections
             ((BaseGame)Quasar.Global.Engine.Game).AddExtraSection(BGSection.Instance);
 
             loader = new StageLoader(Layout);
+            // The loaded stage is handed on as its section with its scenes built; the game sets up
+            // its render processes when it switches to it.
+            StageLoader.SectionCreator = stage => { StageSection section = new StageSection((Logic.Stage)stage); section.InitScenes(); return section; };
             // With confirmation off, the vibration in OnFinishLoad never runs.
             loader.NeedsUserConfirm = false;
 
