@@ -28,16 +28,15 @@ namespace InfinityDanger.Tests
             Stage stage = StartSoloGame(driver);
             ArcadeGameData data = (ArcadeGameData)GameManager.CurrentGame;
             Weapon destroyed = null;
-            long scoreBefore = 0;
             stage.Boss.Core.OnChildDeath += (piece, isSibling) =>
             {
                 if (destroyed == null && piece is Weapon)
                 {
                     destroyed = (Weapon)piece;
-                    scoreBefore = data.Score.Score;
                 }
             };
             driver.StepUntil(() => stage.Boss.State == Boss.BossState.Fighting, 2000);
+            long scoreBefore = data.Score.Score;
 
             driver.Hold(Keys.Up);
             driver.StepUntil(() => destroyed != null, 4000);
