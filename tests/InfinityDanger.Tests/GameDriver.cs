@@ -135,6 +135,10 @@ namespace InfinityDanger.Tests
             {
                 Press(Keys.Down);
             }
+            for (int i = 0; i < 10 && Layout.FocusedControl?.Id != id; i++)
+            {
+                Press(Keys.Up);
+            }
             Assert.Equal(id, Layout.FocusedControl?.Id);
         }
     }
