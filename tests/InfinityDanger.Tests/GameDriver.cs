@@ -26,6 +26,9 @@ namespace InfinityDanger.Tests
 
         internal InfinityDangerGame Game { get; private set; }
 
+        /// <summary>Title of the dialog shown on the first main menu of this process ("" for none).</summary>
+        internal string FirstMenuDialogTitle { get; private set; }
+
         public static GameDriver Instance
         {
             get
@@ -65,6 +68,7 @@ namespace InfinityDanger.Tests
             Step();
             Assert.Equal(1, Game.State);
             StepUntil(() => Game.CurrentSection is Sections.MainMenuSection, 200);
+            FirstMenuDialogTitle ??= Layout.ActiveDialog?.Title ?? string.Empty;
             Assert.NotEqual(1, Game.State);
         }
 
