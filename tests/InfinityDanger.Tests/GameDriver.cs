@@ -112,7 +112,7 @@ namespace InfinityDanger.Tests
             InputManager.KeyboardOverride = new KeyboardState();
         }
 
-        /// <summary>Back to the main menu from wherever the last test left the game.</summary>
+        /// <summary>A new main menu, from wherever the last test left the game.</summary>
         internal void ToMainMenu()
         {
             if (Game.IsFinished)
@@ -121,11 +121,9 @@ namespace InfinityDanger.Tests
                 return;
             }
             Release();
-            if (!(Section is Sections.MainMenuSection))
-            {
-                Game.GoToMainMenu();
-                StepUntil(() => Section is Sections.MainMenuSection);
-            }
+            var last = Section;
+            Game.GoToMainMenu();
+            StepUntil(() => Section is Sections.MainMenuSection && Section != last);
             while (Layout.IsDialogShown)
             {
                 Press(Keys.Escape);
