@@ -50,7 +50,7 @@ namespace InfinityDanger.Scores
             {
                 // Uses integer division and long arithmetic. A change to this formula rejects
                 // every score encoded by the old one.
-                return Score * maxLevel / 7 + When.Ticks / 13687124537 + Gamer.GetHashCode() / 4;
+                return Score * maxLevel / 7 + When.Ticks / 13687124537 + Gamer.Aggregate(0, (h, c) => h * 31 + c) / 4;
             }
         }
 

@@ -87,6 +87,7 @@ namespace InfinityDanger.Sections
 
         private void HighScoresButtonClick(Button button, PlayerIndex whoPressed)
         {
+            Controls.SetIndex(whoPressed);
             Engine.Game.NextGameSectionId = (int)ExtendedGameState.HighScores;
         }
 
