@@ -41,14 +41,6 @@ namespace Quasar.GameUtils.Audio
             set { volume = value; }
         }
 
-        /// <summary>
-        /// Whether the jukebox is playing.
-        /// </summary>
-        public bool IsPlaying
-        {
-            get { return playing; }
-        }
-
         #endregion
 
         #region Methods

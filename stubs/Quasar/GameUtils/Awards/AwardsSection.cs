@@ -20,14 +20,6 @@ namespace Quasar.GameUtils.Awards
         #region Properties
 
         /// <summary>
-        /// The player who earned the award.
-        /// </summary>
-        public PlayerIndex Who
-        {
-            get { return who; }
-        }
-
-        /// <summary>
         /// The award earned.
         /// </summary>
         public Award Award
@@ -88,22 +80,6 @@ namespace Quasar.GameUtils.Awards
                 }
                 return instance;
             }
-        }
-
-        /// <summary>
-        /// The popup showing now, or null.
-        /// </summary>
-        public AwardPopup CurrentPopup
-        {
-            get { return current; }
-        }
-
-        /// <summary>
-        /// The popups waiting to show.
-        /// </summary>
-        public int PendingPopups
-        {
-            get { return waiting.Count; }
         }
 
         #endregion

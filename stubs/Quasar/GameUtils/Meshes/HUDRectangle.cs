@@ -24,14 +24,6 @@ namespace Quasar.GameUtils.Meshes
             get { return size; }
             set { size = value; }
         }
-
-        /// <summary>
-        /// Border sizes (left, right, top, bottom), copied from <see cref="GameTemplate.HUDRectangleMargins"/>.
-        /// </summary>
-        public float[] Margins
-        {
-            get { return margins; }
-        }
         #endregion
 
         #region Constructors

@@ -17,14 +17,6 @@ namespace Quasar.GameUtils.Scores
 
         #region Properties
 
-        /// <summary>
-        /// The leaderboard's id.
-        /// </summary>
-        public int LeaderboardId
-        {
-            get { return leaderboardId; }
-        }
-
         #endregion
 
         #region Constructors

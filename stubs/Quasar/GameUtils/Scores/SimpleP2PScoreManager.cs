@@ -19,14 +19,6 @@ namespace Quasar.GameUtils.Scores
 
         #region Properties
 
-        /// <summary>
-        /// The session properties that identify the table's sessions.
-        /// </summary>
-        public NetworkSessionProperties Identifier
-        {
-            get { return identifier; }
-        }
-
         #endregion
 
         #region Constructors

@@ -41,14 +41,6 @@ namespace Quasar.GameUtils.Stats
             get { return keepMax; }
         }
 
-        /// <summary>
-        /// Whether the value is a time in milliseconds.
-        /// </summary>
-        public bool IsTime
-        {
-            get { return isTime; }
-        }
-
         #endregion
 
         #region Constructors

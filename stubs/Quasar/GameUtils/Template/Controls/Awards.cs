@@ -27,14 +27,6 @@ namespace Quasar.GameUtils.Template.Controls
         }
 
         /// <summary>
-        /// Number of awards on a page.
-        /// </summary>
-        public int AwardsPerPage
-        {
-            get { return awardsPerPage; }
-        }
-
-        /// <summary>
         /// Number of pages (at least 1).
         /// </summary>
         public override int NumPages

@@ -17,7 +17,7 @@ namespace Quasar.GameUtils.Template.Controls
 
     /// <summary>
     /// Control placed directly in a layout that shows one page at a time. Each update, accept shows
-    /// the next page (from the last one it wraps to the first when <see cref="Wraps"/>, otherwise it
+    /// the next page (from the last one it wraps to the first when it wraps, otherwise it
     /// stays) and raises OnChange; back raises OnCancel. Nothing is drawn.
     /// </summary>
     public abstract class PagedControl : Control
@@ -50,14 +50,6 @@ namespace Quasar.GameUtils.Template.Controls
         /// Number of pages (at least 1).
         /// </summary>
         public abstract int NumPages { get; }
-
-        /// <summary>
-        /// True when accept on the last page goes back to the first.
-        /// </summary>
-        public bool Wraps
-        {
-            get { return wraps; }
-        }
         #endregion
 
         #region Constructors

@@ -27,14 +27,6 @@ namespace Quasar.GameUtils.Template.Controls
         }
 
         /// <summary>
-        /// Number of stats on a page.
-        /// </summary>
-        public int StatsPerPage
-        {
-            get { return statsPerPage; }
-        }
-
-        /// <summary>
         /// Number of pages (at least 1).
         /// </summary>
         public override int NumPages
