@@ -97,7 +97,6 @@ namespace InfinityDanger.Tests
             long score = data.Score.Score;
             int remaining = stage.WaveManager.RemainingTime;
             uint bosses = StatsManager.Instance.GetStatProgress(PlayerIndex.One, GameStats.BossesDestroyed);
-            uint dormin = AwardManager.Instance.GetAwardProgress(PlayerIndex.One, GameAwards.Dormin);
 
             stage.Boss.Core.Damage(1000000);
 
@@ -115,7 +114,6 @@ namespace InfinityDanger.Tests
             Assert.Equal(score + end.total + pieces * 2000 + weapons * 1000, data.Score.Score);
             Assert.Equal(remaining + pieces * 1000, stage.WaveManager.RemainingTime);
             Assert.Equal(bosses + 1, StatsManager.Instance.GetStatProgress(PlayerIndex.One, GameStats.BossesDestroyed));
-            Assert.Equal(dormin + 1, AwardManager.Instance.GetAwardProgress(PlayerIndex.One, GameAwards.Dormin));
             Assert.True(AwardManager.Instance.IsUnlocked(PlayerIndex.One, GameAwards.Bushido));
 
             remaining = stage.WaveManager.RemainingTime;

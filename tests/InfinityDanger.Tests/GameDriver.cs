@@ -121,6 +121,8 @@ namespace InfinityDanger.Tests
                 return;
             }
             Release();
+            // A test may leave a paused stage, which keeps input on the pausing pad.
+            Controls.ClearForcedPlayerIndex();
             var last = Section;
             Game.GoToMainMenu();
             StepUntil(() => Section is Sections.MainMenuSection && Section != last);

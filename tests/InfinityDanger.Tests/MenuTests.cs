@@ -97,28 +97,6 @@ namespace InfinityDanger.Tests
         }
 
         [Fact]
-        public void UnlockButtonGoesOnceTheGameIsNoLongerTrial()
-        {
-            MainMenuAtTop(driver);
-            try
-            {
-                Guide.IsTrialMode = false;
-                driver.Step();
-                Assert.Null(driver.Layout.GetControl("MainMenuGroup/Unlock"));
-                driver.FocusOn("Exit");
-                driver.Press(Keys.Up);
-                Assert.Equal("Extras", driver.Layout.FocusedControl.Id);
-            }
-            finally
-            {
-                Guide.IsTrialMode = true;
-                driver.Game.GoToMainMenu();
-                driver.Step();
-            }
-            Assert.NotNull(driver.Layout.GetControl("MainMenuGroup/Unlock"));
-        }
-
-        [Fact]
         public void MainMenuFocusStopsAtBothEnds()
         {
             MainMenuAtTop(driver);

@@ -13,7 +13,7 @@ namespace InfinityDanger.Tests
         readonly GameDriver driver = GameDriver.Instance;
 
         [Fact]
-        public void StartSignsInTheProfileAndReachesTheMainMenuWithTheTrialNotice()
+        public void StartSignsInTheProfileAndReachesTheMainMenu()
         {
             driver.ToMainMenu();
             Assert.IsType<MainMenuSection>(driver.Section);

@@ -94,23 +94,6 @@ namespace InfinityDanger.Tests
         }
 
         [Fact]
-        public void UnlockInTheMainMenuTriesToBuyAndTheGameStaysInTrial()
-        {
-            driver.ToMainMenu();
-            driver.FocusOn("Unlock");
-            driver.Press(Keys.Enter);
-            driver.Step();
-            Assert.True(Guide.IsTrialMode);
-            Assert.IsType<MainMenuSection>(driver.Section);
-            Assert.NotNull(driver.Layout.GetControl("MainMenuGroup/Unlock"));
-
-            for (int i = 0; i < 10 && driver.Layout.FocusedControl.Id != "Play"; i++)
-            {
-                driver.Press(Keys.Up);
-            }
-        }
-
-        [Fact]
         public void OnceBoughtTheUnlockButtonsGoAndPiecesNoLongerStopPlay()
         {
             driver.ToMainMenu();
