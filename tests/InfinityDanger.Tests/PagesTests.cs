@@ -39,7 +39,7 @@ namespace InfinityDanger.Tests
             for (int page = 0; page < awards.NumPages; page++)
             {
                 Assert.Equal(page, awards.CurrentPage);
-                seen.AddRange(awards.PageAwards.Select(a => a.Id));
+                seen.AddRange(awards.PageItems.Select(a => a.Id));
                 driver.Press(Keys.Enter);
             }
             Assert.Equal(0, awards.CurrentPage);
@@ -57,7 +57,7 @@ namespace InfinityDanger.Tests
             List<string> seen = new List<string>();
             for (int page = 0; page < stats.NumPages; page++)
             {
-                seen.AddRange(stats.PageStats.Select(s => s.Id));
+                seen.AddRange(stats.PageItems.Select(s => s.Id));
                 driver.Press(Keys.Enter);
             }
             Assert.Equal(StatsManager.Instance.Stats.Select(s => s.Id), seen);

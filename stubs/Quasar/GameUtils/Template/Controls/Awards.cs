@@ -7,52 +7,17 @@ using Quasar.GUI;
 namespace Quasar.GameUtils.Template.Controls
 {
     /// <summary>
-    /// The game's awards and whether a player has them, a number per page; accept turns the page
-    /// (wrapping), back cancels. Nothing is drawn.
+    /// The game's awards and whether a player has them, a number per page.
     /// </summary>
-    public class Awards : PagedControl
+    public class Awards : PlayerPages<Award>
     {
-        #region Fields
-        private int awardsPerPage;
-        private PlayerIndex player;
-        #endregion
-
         #region Properties
         /// <summary>
-        /// Player whose awards are shown.
+        /// The game's awards, in definition order.
         /// </summary>
-        public PlayerIndex Player
+        protected override IList<Award> Items
         {
-            get { return player; }
-        }
-
-        /// <summary>
-        /// Number of pages (at least 1).
-        /// </summary>
-        public override int NumPages
-        {
-            get
-            {
-                int count = AwardManager.Instance.Awards.Count;
-                return count == 0 ? 1 : (count + awardsPerPage - 1) / awardsPerPage;
-            }
-        }
-
-        /// <summary>
-        /// Awards on the page shown.
-        /// </summary>
-        public List<Award> PageAwards
-        {
-            get
-            {
-                IList<Award> all = AwardManager.Instance.Awards;
-                List<Award> page = new List<Award>();
-                for (int i = CurrentPage * awardsPerPage; i < all.Count && i < (CurrentPage + 1) * awardsPerPage; i++)
-                {
-                    page.Add(all[i]);
-                }
-                return page;
-            }
+            get { return AwardManager.Instance.Awards; }
         }
 
         /// <summary>
@@ -69,10 +34,8 @@ namespace Quasar.GameUtils.Template.Controls
         /// Creates the awards pages of a player.
         /// </summary>
         public Awards(int awardsPerPage, Layout layout, PlayerIndex player)
-            : base(layout, true)
+            : base(awardsPerPage, layout, player)
         {
-            this.awardsPerPage = awardsPerPage < 1 ? 1 : awardsPerPage;
-            this.player = player;
         }
         #endregion
     }

@@ -7,52 +7,17 @@ using Quasar.GUI;
 namespace Quasar.GameUtils.Template.Controls
 {
     /// <summary>
-    /// The game's stats with a player's values, a number per page; accept turns the page (wrapping),
-    /// back cancels. Nothing is drawn.
+    /// The game's stats with a player's values, a number per page.
     /// </summary>
-    public class Stats : PagedControl
+    public class Stats : PlayerPages<Stat>
     {
-        #region Fields
-        private int statsPerPage;
-        private PlayerIndex player;
-        #endregion
-
         #region Properties
         /// <summary>
-        /// Player whose stats are shown.
+        /// The game's stats, in definition order.
         /// </summary>
-        public PlayerIndex Player
+        protected override IList<Stat> Items
         {
-            get { return player; }
-        }
-
-        /// <summary>
-        /// Number of pages (at least 1).
-        /// </summary>
-        public override int NumPages
-        {
-            get
-            {
-                int count = StatsManager.Instance.Stats.Count;
-                return count == 0 ? 1 : (count + statsPerPage - 1) / statsPerPage;
-            }
-        }
-
-        /// <summary>
-        /// Stats on the page shown.
-        /// </summary>
-        public List<Stat> PageStats
-        {
-            get
-            {
-                IList<Stat> all = StatsManager.Instance.Stats;
-                List<Stat> page = new List<Stat>();
-                for (int i = CurrentPage * statsPerPage; i < all.Count && i < (CurrentPage + 1) * statsPerPage; i++)
-                {
-                    page.Add(all[i]);
-                }
-                return page;
-            }
+            get { return StatsManager.Instance.Stats; }
         }
 
         /// <summary>
@@ -69,10 +34,8 @@ namespace Quasar.GameUtils.Template.Controls
         /// Creates the stats pages of a player.
         /// </summary>
         public Stats(int statsPerPage, Layout layout, PlayerIndex player)
-            : base(layout, true)
+            : base(statsPerPage, layout, player)
         {
-            this.statsPerPage = statsPerPage < 1 ? 1 : statsPerPage;
-            this.player = player;
         }
         #endregion
     }
