@@ -2,8 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework;
 using Quasar.GameUtils.Storage;
@@ -166,13 +164,7 @@ namespace Quasar.GameUtils.Awards
         private AwardProgress GetProgress(PlayerIndex who, string id)
         {
             EnsureLoaded();
-            string profile = Player.Player.GetPlayerName(who);
-            Dictionary<string, AwardProgress> progresses;
-            if (!profiles.TryGetValue(profile, out progresses))
-            {
-                progresses = new Dictionary<string, AwardProgress>();
-                profiles[profile] = progresses;
-            }
+            Dictionary<string, AwardProgress> progresses = ProfileFile.Of(profiles, who);
             AwardProgress progress;
             if (!progresses.TryGetValue(id, out progress))
             {
@@ -195,7 +187,7 @@ namespace Quasar.GameUtils.Awards
 
         private void LoadDefinitions()
         {
-            XElement root = ReadContent(DefinitionsFile);
+            XElement root = ProfileFile.ReadContent(DefinitionsFile);
             if (root == null)
             {
                 return;
@@ -210,91 +202,29 @@ namespace Quasar.GameUtils.Awards
                 awards.Add(new Award(id,
                     (string)element.Attribute("Name") ?? id,
                     (string)element.Attribute("Description") ?? "",
-                    ParseUInt((string)element.Attribute("Target"), 1)));
+                    ProfileFile.ParseUInt((string)element.Attribute("Target"), 1)));
             }
         }
 
         private void LoadProgress()
         {
-            string text = StorageManager.Instance.Load(FileName);
-            if (text == null)
+            ProfileFile.Load(FileName, "Award", profiles, element =>
             {
-                return;
-            }
-            XElement root;
-            try
-            {
-                root = XDocument.Parse(text).Root;
-            }
-            catch (XmlException)
-            {
-                return;
-            }
-            foreach (XElement profile in root.Elements("Profile"))
-            {
-                string name = (string)profile.Attribute("Name");
-                if (name == null)
-                {
-                    continue;
-                }
-                Dictionary<string, AwardProgress> progresses = new Dictionary<string, AwardProgress>();
-                foreach (XElement element in profile.Elements("Award"))
-                {
-                    string id = (string)element.Attribute("Id");
-                    if (id == null)
-                    {
-                        continue;
-                    }
-                    AwardProgress progress = new AwardProgress();
-                    progress.Progress = ParseUInt((string)element.Attribute("Progress"), 0);
-                    progress.Unlocked = (string)element.Attribute("Unlocked") == "true";
-                    progresses[id] = progress;
-                }
-                profiles[name] = progresses;
-            }
+                AwardProgress progress = new AwardProgress();
+                progress.Progress = ProfileFile.ParseUInt((string)element.Attribute("Progress"), 0);
+                progress.Unlocked = (string)element.Attribute("Unlocked") == "true";
+                return progress;
+            });
         }
 
         private void Write()
         {
-            XElement root = new XElement("Awards");
-            foreach (KeyValuePair<string, Dictionary<string, AwardProgress>> profile in profiles)
+            ProfileFile.Save(FileName, "Awards", "Award", profiles, (element, progress) =>
             {
-                XElement element = new XElement("Profile", new XAttribute("Name", profile.Key));
-                foreach (KeyValuePair<string, AwardProgress> progress in profile.Value)
-                {
-                    element.Add(new XElement("Award",
-                        new XAttribute("Id", progress.Key),
-                        new XAttribute("Progress", progress.Value.Progress.ToString(CultureInfo.InvariantCulture)),
-                        new XAttribute("Unlocked", progress.Value.Unlocked ? "true" : "false")));
-                }
-                root.Add(element);
-            }
-            StorageManager.Instance.Save(FileName, new XDocument(root).ToString());
+                element.Add(new XAttribute("Progress", progress.Progress.ToString(CultureInfo.InvariantCulture)),
+                    new XAttribute("Unlocked", progress.Unlocked ? "true" : "false"));
+            });
             dirty = false;
-        }
-
-        /// <summary>
-        /// The root element of a content file, or null when it is missing or malformed.
-        /// </summary>
-        internal static XElement ReadContent(string path)
-        {
-            try
-            {
-                using (Stream stream = TitleContainer.OpenStream(path))
-                {
-                    return XDocument.Load(stream).Root;
-                }
-            }
-            catch (Exception e) when (e is IOException || e is XmlException || e is UnauthorizedAccessException || e is ArgumentException || e is NotSupportedException)
-            {
-                return null;
-            }
-        }
-
-        internal static uint ParseUInt(string text, uint fallback)
-        {
-            uint value;
-            return uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : fallback;
         }
 
         #endregion

@@ -2,10 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Xml;
 using System.Xml.Linq;
 using Microsoft.Xna.Framework;
-using Quasar.GameUtils.Awards;
 using Quasar.GameUtils.Storage;
 
 namespace Quasar.GameUtils.Stats
@@ -138,14 +136,7 @@ namespace Quasar.GameUtils.Stats
         private Dictionary<string, uint> GetValues(PlayerIndex who)
         {
             EnsureLoaded();
-            string profile = Player.Player.GetPlayerName(who);
-            Dictionary<string, uint> values;
-            if (!profiles.TryGetValue(profile, out values))
-            {
-                values = new Dictionary<string, uint>();
-                profiles[profile] = values;
-            }
-            return values;
+            return ProfileFile.Of(profiles, who);
         }
 
         private void EnsureLoaded()
@@ -156,7 +147,7 @@ namespace Quasar.GameUtils.Stats
             }
             loaded = true;
 
-            XElement definitions = AwardManager.ReadContent(DefinitionsFile);
+            XElement definitions = ProfileFile.ReadContent(DefinitionsFile);
             if (definitions != null)
             {
                 foreach (XElement element in definitions.Elements("Stat"))
@@ -172,55 +163,15 @@ namespace Quasar.GameUtils.Stats
                 }
             }
 
-            string text = StorageManager.Instance.Load(FileName);
-            if (text == null)
-            {
-                return;
-            }
-            XElement root;
-            try
-            {
-                root = XDocument.Parse(text).Root;
-            }
-            catch (XmlException)
-            {
-                return;
-            }
-            foreach (XElement profile in root.Elements("Profile"))
-            {
-                string name = (string)profile.Attribute("Name");
-                if (name == null)
-                {
-                    continue;
-                }
-                Dictionary<string, uint> values = new Dictionary<string, uint>();
-                foreach (XElement element in profile.Elements("Stat"))
-                {
-                    string id = (string)element.Attribute("Id");
-                    if (id != null)
-                    {
-                        values[id] = AwardManager.ParseUInt((string)element.Attribute("Value"), 0);
-                    }
-                }
-                profiles[name] = values;
-            }
+            ProfileFile.Load(FileName, "Stat", profiles, element => ProfileFile.ParseUInt((string)element.Attribute("Value"), 0));
         }
 
         private void Write()
         {
-            XElement root = new XElement("Stats");
-            foreach (KeyValuePair<string, Dictionary<string, uint>> profile in profiles)
+            ProfileFile.Save(FileName, "Stats", "Stat", profiles, (element, value) =>
             {
-                XElement element = new XElement("Profile", new XAttribute("Name", profile.Key));
-                foreach (KeyValuePair<string, uint> value in profile.Value)
-                {
-                    element.Add(new XElement("Stat",
-                        new XAttribute("Id", value.Key),
-                        new XAttribute("Value", value.Value.ToString(CultureInfo.InvariantCulture))));
-                }
-                root.Add(element);
-            }
-            StorageManager.Instance.Save(FileName, new XDocument(root).ToString());
+                element.Add(new XAttribute("Value", value.ToString(CultureInfo.InvariantCulture)));
+            });
             dirty = false;
         }
 
