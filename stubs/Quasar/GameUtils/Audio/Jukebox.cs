@@ -2,7 +2,7 @@
 namespace Quasar.GameUtils.Audio
 {
     /// <summary>
-    /// Plays the game's music. No music is played; the volume and playing state are kept.
+    /// Plays the game's music. No music is played; the volume is kept.
     /// </summary>
     public class Jukebox
     {
@@ -11,7 +11,6 @@ namespace Quasar.GameUtils.Audio
         private static Jukebox instance;
 
         private float volume = 1f;
-        private bool playing;
 
         #endregion
 
@@ -50,7 +49,6 @@ namespace Quasar.GameUtils.Audio
         /// </summary>
         public void Start()
         {
-            playing = true;
         }
 
         /// <summary>
@@ -58,7 +56,6 @@ namespace Quasar.GameUtils.Audio
         /// </summary>
         public void Stop()
         {
-            playing = false;
         }
 
         #endregion

@@ -6,13 +6,12 @@ using Quasar.GameUtils.Sections;
 namespace Quasar.GameUtils.Awards
 {
     /// <summary>
-    /// An award popup: the award and the player who earned it.
+    /// An award popup: the award earned.
     /// </summary>
     public class AwardPopup
     {
         #region Fields
 
-        private PlayerIndex who;
         private Award award;
 
         #endregion
@@ -34,9 +33,8 @@ namespace Quasar.GameUtils.Awards
         /// <summary>
         /// Creates a popup for the award.
         /// </summary>
-        public AwardPopup(PlayerIndex who, Award award)
+        public AwardPopup(Award award)
         {
-            this.who = who;
             this.award = award;
         }
 
@@ -103,7 +101,7 @@ namespace Quasar.GameUtils.Awards
         /// </summary>
         public void ShowPopup(PlayerIndex who, Award award)
         {
-            waiting.Enqueue(new AwardPopup(who, award));
+            waiting.Enqueue(new AwardPopup(award));
             if (current == null)
             {
                 NextPopup();

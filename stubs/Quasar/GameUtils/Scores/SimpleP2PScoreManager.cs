@@ -11,16 +11,6 @@ namespace Quasar.GameUtils.Scores
     /// </summary>
     public abstract class SimpleP2PScoreManager : ScoreManager<SimpleHighscore>
     {
-        #region Fields
-
-        private NetworkSessionProperties identifier;
-
-        #endregion
-
-        #region Properties
-
-        #endregion
-
         #region Constructors
 
         /// <summary>
@@ -29,7 +19,6 @@ namespace Quasar.GameUtils.Scores
         protected SimpleP2PScoreManager(NetworkSessionProperties identifier)
             : base(new SimpleScoreOrganizer<SimpleHighscore>())
         {
-            this.identifier = identifier;
         }
 
         #endregion

@@ -11,7 +11,6 @@ namespace Quasar.GameUtils.Stats
         private string id;
         private string name;
         private bool keepMax;
-        private bool isTime;
 
         #endregion
 
@@ -48,12 +47,11 @@ namespace Quasar.GameUtils.Stats
         /// <summary>
         /// Creates a stat definition.
         /// </summary>
-        public Stat(string id, string name, bool keepMax, bool isTime)
+        public Stat(string id, string name, bool keepMax)
         {
             this.id = id;
             this.name = name;
             this.keepMax = keepMax;
-            this.isTime = isTime;
         }
 
         #endregion

@@ -157,8 +157,7 @@ namespace Quasar.GameUtils.Stats
                     {
                         stats.Add(new Stat(id,
                             (string)element.Attribute("Name") ?? id,
-                            (string)element.Attribute("Keep") == "max",
-                            (string)element.Attribute("Format") == "time"));
+                            (string)element.Attribute("Keep") == "max"));
                     }
                 }
             }
