@@ -162,6 +162,7 @@ namespace InfinityDanger.Tests
             long score = data.Score.Score;
             Assert.Equal(weapons * 1000, score);
             uint totalScore = StatsManager.Instance.GetStatProgress(PlayerIndex.One, GameStats.TotalScore);
+            var scores = GameP2PScoreManager.Instance.Highscores.ToList();
             uint totalDeaths = StatsManager.Instance.GetStatProgress(PlayerIndex.One, GameStats.TotalDeaths);
 
             var reasons = new List<Player.DeathReason>();
@@ -187,7 +188,8 @@ namespace InfinityDanger.Tests
             Assert.Equal(totalScore + (uint)score, StatsManager.Instance.GetStatProgress(PlayerIndex.One, GameStats.TotalScore));
             Assert.True(StatsManager.Instance.GetStatProgress(PlayerIndex.One, GameStats.MaxLevel) >= 1);
             string name = Profile.GetPlayerName(PlayerIndex.One);
-            Assert.Contains(GameP2PScoreManager.Instance.Highscores, h => h.Gamer == name && h.Score == score && ((GameHighscore)h).MaxLevel == 1);
+            GameHighscore made = HighScoresTests.NewEntry(scores);
+            Assert.Equal((name, score, 1u), (made.Gamer, made.Score, made.MaxLevel));
 
             // The results take no answer for their first three seconds.
             driver.Step(2);
@@ -206,7 +208,7 @@ namespace InfinityDanger.Tests
             Assert.Equal(0, round.Score.Score);
             Assert.Equal(0, round.DeathCount);
             // Saving, held while the stage ran, has written the new high score.
-            Assert.Contains(name, File.ReadAllText(Path.Combine(driver.SaveFolder, "highscores.txt")));
+            Assert.Contains(name + ";" + made.When.Ticks + ";", File.ReadAllText(Path.Combine(driver.SaveFolder, "highscores.txt")));
             driver.Step();
             Assert.Equal(150000, retry.WaveManager.RemainingTime);
 

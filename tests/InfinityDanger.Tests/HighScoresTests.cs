@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -11,6 +12,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Quasar.GameUtils.Awards;
 using Quasar.GameUtils.Logic.Mode;
+using Quasar.GameUtils.Scores;
 using Quasar.GameUtils.Storage;
 using Quasar.GUI.Controls.GroupControls;
 using Xunit;
@@ -34,6 +36,12 @@ namespace InfinityDanger.Tests
             }
         }
 
+        /// <summary>The one entry of the game's table that is not in <paramref name="before"/>, a copy taken earlier.</summary>
+        internal static GameHighscore NewEntry(List<SimpleHighscore> before)
+        {
+            return (GameHighscore)Assert.Single(GameP2PScoreManager.Instance.Highscores, h => !before.Contains(h, ReferenceEqualityComparer.Instance));
+        }
+
         [Fact]
         public void FinishedGameScoreIsSavedAfterTheStageAndLoadedByTheNextStart()
         {
@@ -41,14 +49,16 @@ namespace InfinityDanger.Tests
             ArcadeGameData data = (ArcadeGameData)GameManager.CurrentGame;
             string file = Path.Combine(driver.SaveFolder, "highscores.txt");
             string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            var entries = GameP2PScoreManager.Instance.Highscores.ToList();
 
             driver.Hold(Keys.Up);
             driver.StepUntil(() => data.Score.Score > 0, 4000);
             driver.Release();
             driver.StepUntil(() => stage.StageState == StageState.Finished, 6000);
             string name = QuasarPlayer.GetPlayerName(PlayerIndex.One);
-            GameHighscore made = GameP2PScoreManager.Instance.LocalAggregateHighscores
-                .Cast<GameHighscore>().Single(h => h.Gamer == name && h.Score == data.Score.Score && h.MaxLevel == data.CurrentLevel + 1);
+            GameHighscore made = NewEntry(entries);
+            Assert.Equal((name, data.Score.Score, (uint)data.CurrentLevel + 1), (made.Gamer, made.Score, made.MaxLevel));
+            Assert.Contains(made, GameP2PScoreManager.Instance.LocalAggregateHighscores);
             Assert.False(StorageManager.Instance.SaveEnabled);
             Assert.Equal(before, File.Exists(file) ? File.ReadAllText(file) : null);
 
@@ -107,7 +117,7 @@ namespace InfinityDanger.Tests
             Assert.Equal("Amy", table.Highscores[2].Gamer);
             Assert.Equal(new long[] { 9000, 7000, 3000 }, table.AggregateHighscores.Select(h => h.Score));
             Assert.Equal(new long[] { 7000, 3000 }, table.LocalAggregateHighscores.Select(h => h.Score));
-            var friends = new System.Collections.Generic.List<GameHighscore>();
+            var friends = new List<GameHighscore>();
             Assert.Equal(1, table.GetFriendHighScores(friends, PlayerIndex.One));
             Assert.Equal(7000, friends[0].Score);
 

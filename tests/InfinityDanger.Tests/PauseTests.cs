@@ -82,6 +82,7 @@ namespace InfinityDanger.Tests
             long score = data.Score.Score;
             Assert.True(score > 0);
             bool results = false;
+            var entries = GameP2PScoreManager.Instance.Highscores.ToList();
             data.OnStageFinished += d => results = true;
 
             driver.Press(Keys.P);
@@ -98,13 +99,14 @@ namespace InfinityDanger.Tests
             Assert.True(data.IsFinished);
             Assert.True(stage.IsFinished);
             Assert.Equal(score, data.Score.Score);
-            Assert.Contains(GameP2PScoreManager.Instance.Highscores, h => h.Score == score);
+            GameHighscore made = HighScoresTests.NewEntry(entries);
+            Assert.Equal(score, made.Score);
 
             driver.StepUntil(() => driver.Section is MainMenuSection, 100);
             Assert.Contains(File.ReadAllLines(Path.Combine(driver.SaveFolder, "highscores.txt")), line =>
             {
                 GameHighscore saved = new GameHighscore();
-                return saved.Decode(line.Substring(2)) && saved.Score == score;
+                return saved.Decode(line.Substring(2)) && saved.Score == score && saved.When.Ticks == made.When.Ticks;
             });
         }
 
