@@ -4,19 +4,14 @@ using Microsoft.Xna.Framework;
 
 namespace FarseerPhysics.Common
 {
-    /// <summary>
-    /// A polygon outline: its points in order.
-    /// </summary>
     public class Vertices : List<Vector2>
     {
         #region Constructors
 
-        /// <summary>Creates an empty outline.</summary>
         public Vertices()
         {
         }
 
-        /// <summary>Creates an outline holding a copy of the given points.</summary>
         public Vertices(IEnumerable<Vector2> vertices)
             : base(vertices)
         {
@@ -26,7 +21,6 @@ namespace FarseerPhysics.Common
 
         #region Methods
 
-        /// <summary>Multiplies every point by the given factors.</summary>
         public void Scale(ref Vector2 value)
         {
             for (int i = 0; i < Count; i++)
@@ -35,7 +29,6 @@ namespace FarseerPhysics.Common
             }
         }
 
-        /// <summary>Reverses the point order if the outline runs clockwise.</summary>
         public void ForceCounterClockWise()
         {
             if (SignedArea(this) < 0)

@@ -10,20 +10,14 @@ namespace FarseerPhysics.Dynamics
     /// </summary>
     public enum BodyType
     {
-        /// <summary>Does not move.</summary>
         Static,
 
-        /// <summary>Moves by its velocity only.</summary>
         Kinematic,
 
-        /// <summary>Moves by its velocity and the world's gravity.</summary>
         Dynamic
     }
 
-    /// <summary>
-    /// A position and angle in a world with a linear velocity, carrying fixtures. A disabled body
-    /// neither moves, collides nor is hit by ray casts.
-    /// </summary>
+    /// <summary>A disabled body neither moves, collides nor is hit by ray casts.</summary>
     public class Body
     {
         #region Fields
@@ -36,24 +30,21 @@ namespace FarseerPhysics.Dynamics
 
         #region Properties
 
-        /// <summary>Position in world units.</summary>
+        /// <summary>World units.</summary>
         public Vector2 Position { get; set; }
 
-        /// <summary>Angle in radians, counter-clockwise (as from (1, 0) towards (0, 1)).</summary>
+        /// <summary>Radians, counter-clockwise (as from (1, 0) towards (0, 1)).</summary>
         public float Rotation { get; private set; }
 
-        /// <summary>Velocity in world units per second, applied by each world step.</summary>
+        /// <summary>World units per second, applied by each world step.</summary>
         public Vector2 LinearVelocity { get; set; }
 
-        /// <summary>Whether the world's gravity leaves this body alone.</summary>
         public bool IgnoreGravity { get; set; }
 
-        /// <summary>How the body moves.</summary>
         public BodyType BodyType { get; set; }
 
         /// <summary>
-        /// Whether the body takes part in the world. Disabling it ends its contacts, so enabling it
-        /// again over another fixture is a new contact.
+        /// Disabling it ends its contacts, so enabling it again over another fixture is a new contact.
         /// </summary>
         public bool Enabled
         {
@@ -87,7 +78,6 @@ namespace FarseerPhysics.Dynamics
 
         #region Methods
 
-        /// <summary>Places the body at a position and angle (radians).</summary>
         public void SetTransform(Vector2 position, float rotation)
         {
             Position = position;

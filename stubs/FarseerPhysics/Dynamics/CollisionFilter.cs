@@ -10,20 +10,16 @@ namespace FarseerPhysics.Dynamics
     {
         #region Properties
 
-        /// <summary>Categories the fixture belongs to (Cat1 for a new fixture).</summary>
         public Category CollisionCategories { get; set; } = Category.Cat1;
 
-        /// <summary>Categories the fixture collides with (all for a new fixture).</summary>
         public Category CollidesWith { get; set; } = Category.All;
 
-        /// <summary>Group index: shared positive always collides, shared negative never.</summary>
         public short CollisionGroup { get; set; }
 
         #endregion
 
         #region Methods
 
-        /// <summary>Adds a category to the ones the fixture belongs to.</summary>
         public void AddCollisionCategory(Category category)
         {
             CollisionCategories |= category;

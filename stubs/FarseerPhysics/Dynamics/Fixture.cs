@@ -33,26 +33,20 @@ namespace FarseerPhysics.Dynamics
 
         #region Properties
 
-        /// <summary>The body carrying the fixture.</summary>
         public Body Body { get; }
 
-        /// <summary>The polygon, in body coordinates.</summary>
         public PolygonShape Shape { get; }
 
-        /// <summary>Any object the game attaches (the owner, for collision handlers).</summary>
         public object UserData { get; set; }
 
-        /// <summary>Whether the fixture only reports overlaps (all fixtures do here).</summary>
         public bool IsSensor { get; set; }
 
-        /// <summary>Categories, mask and group deciding what the fixture collides with.</summary>
         public CollisionFilter CollisionFilter { get; } = new CollisionFilter();
 
         #endregion
 
         #region Events
 
-        /// <summary>Raised as a contact with another fixture begins (see the delegate).</summary>
         public event OnCollisionEventHandler OnCollision;
 
         #endregion

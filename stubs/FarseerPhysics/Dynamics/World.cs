@@ -33,7 +33,7 @@ namespace FarseerPhysics.Dynamics
 
         #region Constructors
 
-        /// <summary>Creates an empty world with the given gravity (units per second squared).</summary>
+        /// <summary>Gravity in units per second squared.</summary>
         public World(Vector2 gravity)
         {
             this.gravity = gravity;
@@ -44,8 +44,8 @@ namespace FarseerPhysics.Dynamics
         #region Methods
 
         /// <summary>
-        /// Advances the world by dt seconds: moves bodies, then updates contacts and raises
-        /// OnCollision for the ones that begin or are not yet accepted.
+        /// dt in seconds: moves bodies, then updates contacts and raises OnCollision for the ones that
+        /// begin or are not yet accepted.
         /// </summary>
         public void Step(float dt)
         {

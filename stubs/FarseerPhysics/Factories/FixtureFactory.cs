@@ -7,16 +7,14 @@ using Microsoft.Xna.Framework;
 
 namespace FarseerPhysics.Factories
 {
-    /// <summary>
-    /// Creates fixtures. Densities are accepted but unused: bodies here have no mass.
-    /// </summary>
+    /// <summary>Densities are accepted but unused: bodies here have no mass.</summary>
     public static class FixtureFactory
     {
         #region Methods
 
         /// <summary>
-        /// Creates a width by height box centred on offset (body coordinates), its four corners
-        /// counter-clockwise from (-width/2, -height/2).
+        /// Box centred on offset (body coordinates), its four corners counter-clockwise from
+        /// (-width/2, -height/2).
         /// </summary>
         public static Fixture CreateRectangle(float width, float height, float density, Vector2 offset, Body body)
         {
@@ -32,10 +30,7 @@ namespace FarseerPhysics.Factories
             return new Fixture(body, new PolygonShape(box));
         }
 
-        /// <summary>
-        /// Creates one fixture per convex part (each a copy) on the body, all with the given user
-        /// data.
-        /// </summary>
+        /// <summary>One fixture per convex part (each a copy), all with the given user data.</summary>
         public static List<Fixture> CreateCompoundPolygon(List<Vertices> list, float density, Body body, object userData)
         {
             List<Fixture> fixtures = new List<Fixture>(list.Count);

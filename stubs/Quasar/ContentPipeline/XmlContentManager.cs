@@ -8,11 +8,11 @@ using Microsoft.Xna.Framework.Content;
 namespace Quasar.ContentPipeline
 {
     /// <summary>
-    /// Content manager of the engine. <c>Load&lt;XmlSource&gt;("Pieces")</c> reads <c>Pieces.xml</c>
-    /// from the content folder (<see cref="ContentManager.RootDirectory"/>, "Content" by default,
-    /// under the program's folder). Any other asset type has no file: it loads as a blank object
-    /// made with the type's parameterless constructor, or null for types that have none
-    /// (MonoGame's textures, sounds, songs, effects and fonts). Loaded assets are kept by name.
+    /// <c>Load&lt;XmlSource&gt;("Pieces")</c> reads <c>Pieces.xml</c> from the content folder
+    /// (<see cref="ContentManager.RootDirectory"/>, "Content" by default, under the program's folder). Any
+    /// other asset type has no file: it loads as a blank object made with the type's parameterless
+    /// constructor, or null for types that have none (MonoGame's textures, sounds, songs, effects and fonts).
+    /// Loaded assets are kept by name.
     /// </summary>
     public class XmlContentManager : ContentManager
     {
@@ -24,9 +24,6 @@ namespace Quasar.ContentPipeline
 
         #region Properties
 
-        /// <summary>
-        /// Full path of the content folder.
-        /// </summary>
         private string FullRootDirectory
         {
             get { return Path.Combine(AppContext.BaseDirectory, RootDirectory); }
@@ -36,9 +33,6 @@ namespace Quasar.ContentPipeline
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a content manager for the "Content" folder under the program's folder.
-        /// </summary>
         public XmlContentManager()
             : base(new GameServiceContainer(), "Content")
         {
@@ -49,8 +43,8 @@ namespace Quasar.ContentPipeline
         #region Methods
 
         /// <summary>
-        /// Loads an asset by its name relative to the content folder, without extension.
-        /// Throws <see cref="ContentLoadException"/> when an XML file is missing.
+        /// Name relative to the content folder, without extension. Throws <see cref="ContentLoadException"/>
+        /// when an XML file is missing.
         /// </summary>
         public override T Load<T>(string assetName)
         {
@@ -66,8 +60,8 @@ namespace Quasar.ContentPipeline
         }
 
         /// <summary>
-        /// Loads every asset of the given type found directly in a folder of the content folder
-        /// (XML files for <see cref="XmlSource"/>). A missing folder loads nothing.
+        /// Loads every asset of the type found directly in a folder of the content folder (XML files for
+        /// <see cref="XmlSource"/>). A missing folder loads nothing.
         /// </summary>
         public void PreloadDirectory<T>(string directory)
         {
@@ -89,9 +83,6 @@ namespace Quasar.ContentPipeline
             }
         }
 
-        /// <summary>
-        /// Forgets every loaded asset.
-        /// </summary>
         public override void Unload()
         {
             assets.Clear();

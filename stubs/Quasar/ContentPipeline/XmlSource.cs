@@ -1,9 +1,6 @@
 // Stand-in for the engine's XmlSource content type: the text of one XML content file.
 namespace Quasar.ContentPipeline
 {
-    /// <summary>
-    /// An XML content file as loaded by <see cref="XmlContentManager"/>: its whole text.
-    /// </summary>
     public class XmlSource
     {
         #region Fields
@@ -14,9 +11,6 @@ namespace Quasar.ContentPipeline
 
         #region Properties
 
-        /// <summary>
-        /// The XML text of the file.
-        /// </summary>
         public string XmlCode
         {
             get { return xmlCode; }
@@ -26,9 +20,6 @@ namespace Quasar.ContentPipeline
 
         #region Constructors
 
-        /// <summary>
-        /// Wraps the given XML text.
-        /// </summary>
         public XmlSource(string xmlCode)
         {
             this.xmlCode = xmlCode;

@@ -4,15 +4,13 @@ using Quasar.Meshes;
 namespace Quasar
 {
     /// <summary>
-    /// Loads render items from model definitions. No model files ship, so a loaded item holds a
-    /// blank mesh whose first material has one float parameter (the models' shader value).
+    /// No model files ship, so a loaded item holds a blank mesh whose first material has one float
+    /// parameter (the models' shader value).
     /// </summary>
     public static class ModelLoader
     {
         #region Methods
-        /// <summary>
-        /// Loads the model definition of a path as a new render item with its own mesh.
-        /// </summary>
+        /// <summary>Each call gives a new render item with its own mesh.</summary>
         public static RenderItem LoadModelDefinition(string path)
         {
             Mesh mesh = new Mesh();

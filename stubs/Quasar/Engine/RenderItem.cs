@@ -6,9 +6,7 @@ using Quasar.Meshes;
 
 namespace Quasar
 {
-    /// <summary>
-    /// Element holding meshes and a tint. It keeps them; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its meshes and tint; nothing is drawn.</summary>
     public class RenderItem : Element
     {
         #region Fields
@@ -17,16 +15,10 @@ namespace Quasar
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an item with no mesh.
-        /// </summary>
         public RenderItem()
         {
         }
 
-        /// <summary>
-        /// Creates an item holding one mesh.
-        /// </summary>
         public RenderItem(Mesh mesh)
         {
             addMesh(mesh);
@@ -34,17 +26,12 @@ namespace Quasar
         #endregion
 
         #region Properties
-        /// <summary>
-        /// First mesh of the item, or null.
-        /// </summary>
+        /// <summary>First mesh, or null when there is none.</summary>
         public Mesh Mesh
         {
             get { return meshes.Count > 0 ? meshes[0] : null; }
         }
 
-        /// <summary>
-        /// Colour tint applied to the item.
-        /// </summary>
         public Vector3 Diffuse
         {
             get { return diffuse; }
@@ -53,9 +40,7 @@ namespace Quasar
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds a mesh to the item.
-        /// </summary>
+        /// <summary>A null mesh is ignored.</summary>
         public void addMesh(Mesh mesh)
         {
             if (mesh != null)

@@ -3,14 +3,8 @@ using System.Xml.Linq;
 
 namespace Quasar.GUI
 {
-    /// <summary>
-    /// Handler for events about one control, such as its removal from the layout.
-    /// </summary>
     public delegate void ControlHandler(Control control);
 
-    /// <summary>
-    /// Base of everything a layout holds: groups, group controls and controls added in code.
-    /// </summary>
     public class Control
     {
         #region Fields
@@ -20,49 +14,34 @@ namespace Quasar.GUI
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Raised when the control is removed from its layout.
-        /// </summary>
         public event ControlHandler OnRemoved;
 
-        /// <summary>
-        /// Layout that owns the control.
-        /// </summary>
         public Layout Layout
         {
             get { return layout; }
             set { layout = value; }
         }
 
-        /// <summary>
-        /// Id used in control paths ("Group/Control").
-        /// </summary>
+        /// <summary>Used in control paths ("Group/Control").</summary>
         public string Id
         {
             get { return id; }
             set { id = value ?? string.Empty; }
         }
 
-        /// <summary>
-        /// Group holding the control, or null for a control placed directly in the layout.
-        /// </summary>
+        /// <summary>The holding group, or null for a control placed directly in the layout.</summary>
         public Control Parent
         {
             get { return parent; }
             set { parent = value; }
         }
 
-        /// <summary>
-        /// Type name the templates use to choose how the control looks.
-        /// </summary>
+        /// <summary>Templates choose how the control looks by this name.</summary>
         public virtual string ControlType
         {
             get { return "Control"; }
         }
 
-        /// <summary>
-        /// True while the control holds the layout's focus.
-        /// </summary>
         public virtual bool Focused
         {
             get { return layout != null && layout.FocusedControl == this; }
@@ -70,9 +49,6 @@ namespace Quasar.GUI
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates a control belonging to a layout.
-        /// </summary>
         public Control(Layout layout)
         {
             this.layout = layout;
@@ -80,9 +56,6 @@ namespace Quasar.GUI
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Reads the control's attributes from its layout XML element.
-        /// </summary>
         public virtual void parseXml(XElement xe)
         {
             XAttribute attribute = xe.Attribute("Id");
@@ -92,16 +65,11 @@ namespace Quasar.GUI
             }
         }
 
-        /// <summary>
-        /// Called once per layout update while no dialog is shown.
-        /// </summary>
+        /// <summary>Called once per layout update while no dialog is shown.</summary>
         public virtual void Update()
         {
         }
 
-        /// <summary>
-        /// Raises OnRemoved; called by the layout when the control is taken out.
-        /// </summary>
         internal void RaiseRemoved()
         {
             if (OnRemoved != null)
@@ -110,9 +78,6 @@ namespace Quasar.GUI
             }
         }
 
-        /// <summary>
-        /// Releases the control.
-        /// </summary>
         public virtual void Dispose()
         {
         }

@@ -3,9 +3,7 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.GUI
 {
-    /// <summary>
-    /// A message or question shown by a layout. Accept answers Yes (or OK), back answers No (or OK).
-    /// </summary>
+    /// <summary>Accept answers Yes (or OK), back answers No (or OK).</summary>
     public class Dialog
     {
         #region Fields
@@ -18,41 +16,28 @@ namespace Quasar.GUI
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Title of the dialog.
-        /// </summary>
         public string Title
         {
             get { return title; }
         }
 
-        /// <summary>
-        /// Body text of the dialog.
-        /// </summary>
         public string Text
         {
             get { return text; }
         }
 
-        /// <summary>
-        /// Answers the dialog offers.
-        /// </summary>
         public DialogOptions Options
         {
             get { return options; }
         }
 
-        /// <summary>
-        /// Milliseconds after showing during which answers are ignored.
-        /// </summary>
+        /// <summary>Milliseconds after showing during which answers are ignored.</summary>
         public long InputDelay
         {
             get { return inputDelay; }
         }
 
-        /// <summary>
-        /// Game time (ms) when the dialog was shown.
-        /// </summary>
+        /// <summary>Game time in ms.</summary>
         public long ShownTime
         {
             get { return shownTime; }
@@ -61,9 +46,7 @@ namespace Quasar.GUI
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates a dialog; the handler may be null.
-        /// </summary>
+        /// <summary>The handler may be null.</summary>
         public Dialog(string title, string text, DialogOptions options, long inputDelay, DialogHandler handler)
         {
             this.title = title;
@@ -75,9 +58,6 @@ namespace Quasar.GUI
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Calls the dialog's handler with the answer.
-        /// </summary>
         internal void Answer(DialogResult result, PlayerIndex whoPressed)
         {
             if (handler != null)

@@ -13,9 +13,7 @@ using MenuInput = Quasar.Input.Controls;
 
 namespace Quasar.GUI
 {
-    /// <summary>
-    /// Handler for back pressed on a layout; returns true when it handled the cancel.
-    /// </summary>
+    /// <summary>Returns true when it handled the cancel.</summary>
     public delegate bool LayoutCancelHandler(Layout layout, PlayerIndex whoPressed);
 
     /// <summary>
@@ -37,63 +35,44 @@ namespace Quasar.GUI
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Raised when back is pressed and no group handled it.
-        /// </summary>
+        /// <summary>Raised when back is pressed and no group handled it.</summary>
         public event LayoutCancelHandler OnCancel;
 
-        /// <summary>
-        /// Name of the layout file it was loaded from, or empty for a layout made in code.
-        /// </summary>
+        /// <summary>File it was loaded from, or empty for a layout made in code.</summary>
         public string Name
         {
             get { return name; }
         }
 
-        /// <summary>
-        /// Title shown for the layout.
-        /// </summary>
         public string Title
         {
             get { return title; }
             set { title = value; }
         }
 
-        /// <summary>
-        /// Name of the template that gives the layout its look.
-        /// </summary>
         public string Template
         {
             get { return template; }
         }
 
-        /// <summary>
-        /// Groups and controls of the layout, in the order they were added.
-        /// </summary>
+        /// <summary>In the order they were added.</summary>
         public IReadOnlyList<Control> Controls
         {
             get { return controls; }
         }
 
-        /// <summary>
-        /// Dialog currently shown, or null.
-        /// </summary>
+        /// <summary>Null when no dialog is shown.</summary>
         public Dialog ActiveDialog
         {
             get { return activeDialog; }
         }
 
-        /// <summary>
-        /// True while a message or dialog is shown.
-        /// </summary>
         public bool IsDialogShown
         {
             get { return activeDialog != null; }
         }
 
-        /// <summary>
-        /// Group that receives the navigation: the first group holding a control.
-        /// </summary>
+        /// <summary>Receives the navigation: the first group with a focused control, or null.</summary>
         public Group FocusedGroup
         {
             get
@@ -110,9 +89,6 @@ namespace Quasar.GUI
             }
         }
 
-        /// <summary>
-        /// Control holding the focus, or null.
-        /// </summary>
         public GroupControl FocusedControl
         {
             get
@@ -124,9 +100,6 @@ namespace Quasar.GUI
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty layout with a title and a template name, to be filled in code.
-        /// </summary>
         public Layout(string title, string template)
         {
             this.title = title;
@@ -165,9 +138,6 @@ namespace Quasar.GUI
             return layout;
         }
 
-        /// <summary>
-        /// Adds a group or a control to the layout.
-        /// </summary>
         public void AddControl(Control control)
         {
             control.Layout = this;
@@ -211,17 +181,11 @@ namespace Quasar.GUI
             }
         }
 
-        /// <summary>
-        /// Shows a message answered with accept or back.
-        /// </summary>
         public void ShowMessage(string title, string text)
         {
             ShowDialog(title, text, DialogOptions.OK, 0, null);
         }
 
-        /// <summary>
-        /// Shows a dialog; the handler gets the answer and who gave it.
-        /// </summary>
         public void ShowDialog(string title, string text, DialogOptions options, DialogHandler handler)
         {
             ShowDialog(title, text, options, 0, handler);
@@ -318,9 +282,7 @@ namespace Quasar.GUI
             }
         }
 
-        /// <summary>
-        /// Disposes the controls and drops the dialogs.
-        /// </summary>
+        /// <summary>Disposes the controls and drops the dialogs.</summary>
         public void Dispose()
         {
             foreach (Control control in controls)

@@ -6,17 +6,15 @@ using System.Xml.Linq;
 namespace Quasar.Language
 {
     /// <summary>
-    /// Current language and its strings. The strings of a language are read from
-    /// <c>Content/Language/&lt;Language&gt;.xml</c> under the program's folder, made of
-    /// <c>&lt;Text key="..."&gt;text&lt;/Text&gt;</c> elements. A language with no file falls back to English.
+    /// A language's strings are read from <c>Content/Language/&lt;Language&gt;.xml</c> under the program's
+    /// folder, made of <c>&lt;Text key="..."&gt;text&lt;/Text&gt;</c> elements. A language with no file falls
+    /// back to English.
     /// </summary>
     public static class LanguageManager
     {
         #region Fields
 
-        /// <summary>
-        /// The language used when none is set and when a language has no strings file.
-        /// </summary>
+        /// <summary>Used when none is set and when a language has no strings file.</summary>
         public const string DefaultLanguage = "English";
 
         private static string language = DefaultLanguage;
@@ -26,9 +24,7 @@ namespace Quasar.Language
 
         #region Properties
 
-        /// <summary>
-        /// Name of the current language; setting it loads that language's strings.
-        /// </summary>
+        /// <summary>Setting it loads that language's strings.</summary>
         public static string Language
         {
             get { return language; }
@@ -39,9 +35,7 @@ namespace Quasar.Language
             }
         }
 
-        /// <summary>
-        /// Strings of the current language by key, loaded on first use.
-        /// </summary>
+        /// <summary>Loaded on first use.</summary>
         public static LanguageTexts Texts
         {
             get

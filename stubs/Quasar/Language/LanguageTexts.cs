@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 namespace Quasar.Language
 {
-    /// <summary>
-    /// Strings of one language by key. A key with no string reads as the key itself.
-    /// </summary>
     public class LanguageTexts
     {
         #region Fields
@@ -16,9 +13,7 @@ namespace Quasar.Language
 
         #region Properties
 
-        /// <summary>
-        /// The text for the key, or the key itself when the language has no such string.
-        /// </summary>
+        /// <summary>The key itself when the language has no such string.</summary>
         public string this[string key]
         {
             get
@@ -36,9 +31,6 @@ namespace Quasar.Language
 
         #region Methods
 
-        /// <summary>
-        /// Sets the text of a key, replacing any earlier one.
-        /// </summary>
         public void Set(string key, string text)
         {
             texts[key] = text;

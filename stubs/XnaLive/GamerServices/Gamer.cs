@@ -4,9 +4,6 @@ using System.Collections.ObjectModel;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
-    /// <summary>
-    /// A platform profile. No platform service exists, so no gamer is ever signed in to it.
-    /// </summary>
     public abstract class Gamer
     {
         #region Fields
@@ -18,9 +15,7 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         #region Properties
 
-        /// <summary>
-        /// Gamers signed in to the platform service: always empty.
-        /// </summary>
+        /// <summary>Always empty: no platform service exists.</summary>
         public static ReadOnlyCollection<SignedInGamer> SignedInGamers
         {
             get { return signedInGamers; }

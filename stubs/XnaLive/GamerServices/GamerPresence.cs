@@ -4,8 +4,8 @@ using System;
 namespace Microsoft.Xna.Framework.GamerServices
 {
     /// <summary>
-    /// Rich presence of a signed-in gamer. The mode is the game's own presence enum
-    /// (<c>Quasar.GameUtils.Game.GamerPresenceMode</c>), kept as an <see cref="Enum"/> value.
+    /// The mode is the game's own presence enum (<c>Quasar.GameUtils.Game.GamerPresenceMode</c>),
+    /// kept as an <see cref="Enum"/> value.
     /// </summary>
     public class GamerPresence
     {
@@ -18,18 +18,13 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         #region Properties
 
-        /// <summary>
-        /// The presence mode shown to friends.
-        /// </summary>
         public Enum PresenceMode
         {
             get { return presenceMode; }
             set { presenceMode = value; }
         }
 
-        /// <summary>
-        /// The number some presence modes show, such as the current score.
-        /// </summary>
+        /// <summary>Number some presence modes show, such as the current score.</summary>
         public int PresenceValue
         {
             get { return presenceValue; }

@@ -1,9 +1,6 @@
 // Stand-in for the XNA Guide: no system overlay and an unpaid game that stays in trial.
 namespace Microsoft.Xna.Framework.GamerServices
 {
-    /// <summary>
-    /// System guide with no overlay and no marketplace: the game is never bought.
-    /// </summary>
     public static class Guide
     {
         #region Fields
@@ -14,18 +11,13 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         #region Properties
 
-        /// <summary>
-        /// True while the game is unpaid, which it always is here. Only a test's own call sets it.
-        /// </summary>
+        /// <summary>Always true here; only a test's own call sets it.</summary>
         public static bool IsTrialMode
         {
             get { return isTrialMode; }
             set { isTrialMode = value; }
         }
 
-        /// <summary>
-        /// The guide overlay is never open.
-        /// </summary>
         public static bool IsVisible
         {
             get { return false; }
@@ -35,9 +27,7 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         #region Methods
 
-        /// <summary>
-        /// Opens no store: the purchase never happens and the game stays in trial.
-        /// </summary>
+        /// <summary>Opens no store: the game stays in trial.</summary>
         public static void ShowMarketplace(PlayerIndex player)
         {
         }

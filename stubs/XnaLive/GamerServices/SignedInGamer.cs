@@ -1,9 +1,6 @@
 // Stand-in for the XNA SignedInGamer: a platform profile holding its rich presence values.
 namespace Microsoft.Xna.Framework.GamerServices
 {
-    /// <summary>
-    /// A gamer signed in to the platform service, with the presence shown to friends.
-    /// </summary>
     public class SignedInGamer : Gamer
     {
         #region Fields
@@ -14,9 +11,6 @@ namespace Microsoft.Xna.Framework.GamerServices
 
         #region Properties
 
-        /// <summary>
-        /// The presence this gamer shows to friends.
-        /// </summary>
         public GamerPresence Presence
         {
             get { return presence; }

@@ -3,16 +3,11 @@ using System.IO;
 
 namespace Microsoft.Xna.Framework.Net
 {
-    /// <summary>
-    /// Packet being read, in the order its values were written by a <see cref="PacketWriter"/>.
-    /// </summary>
+    /// <summary>Values are read in the order a <see cref="PacketWriter"/> wrote them.</summary>
     public class PacketReader : BinaryReader
     {
         #region Constructors
 
-        /// <summary>
-        /// Reads the given packet bytes, such as those of <see cref="PacketWriter.ToArray"/>.
-        /// </summary>
         public PacketReader(byte[] data)
             : base(new MemoryStream(data, false))
         {

@@ -3,16 +3,11 @@ using System.IO;
 
 namespace Microsoft.Xna.Framework.Net
 {
-    /// <summary>
-    /// Packet being written, one value after another, in binary form. No session sends it.
-    /// </summary>
+    /// <summary>Binary, in memory; no session sends it.</summary>
     public class PacketWriter : BinaryWriter
     {
         #region Constructors
 
-        /// <summary>
-        /// Creates an empty packet.
-        /// </summary>
         public PacketWriter()
             : base(new MemoryStream())
         {
@@ -22,9 +17,7 @@ namespace Microsoft.Xna.Framework.Net
 
         #region Methods
 
-        /// <summary>
-        /// The bytes written so far, for a <see cref="PacketReader"/> to read back.
-        /// </summary>
+        /// <summary>Bytes written so far, for a <see cref="PacketReader"/> to read back.</summary>
         public byte[] ToArray()
         {
             Flush();

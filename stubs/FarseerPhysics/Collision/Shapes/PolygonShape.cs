@@ -3,15 +3,12 @@ using FarseerPhysics.Common;
 
 namespace FarseerPhysics.Collision.Shapes
 {
-    /// <summary>
-    /// Convex polygon in body coordinates. Its vertices may be changed in place; collisions and
-    /// ray casts read them afresh each time.
-    /// </summary>
+    /// <summary>Vertices may be changed in place; collisions and ray casts read them afresh each time.</summary>
     public class PolygonShape
     {
         #region Properties
 
-        /// <summary>The outline, counter-clockwise.</summary>
+        /// <summary>Counter-clockwise, in body coordinates.</summary>
         public Vertices Vertices { get; }
 
         #endregion

@@ -2,8 +2,8 @@
 namespace FarseerPhysics.Dynamics.Contacts
 {
     /// <summary>
-    /// The overlap of two fixtures, handed to their OnCollision handlers. It lives while the two
-    /// overlap and remembers which side's handler has accepted it.
+    /// Handed to both fixtures' OnCollision handlers. It lives while the two overlap and remembers
+    /// which side's handler has accepted it.
     /// </summary>
     public class Contact
     {

@@ -5,9 +5,6 @@ using Quasar.GameUtils.Sections;
 
 namespace Quasar.Global
 {
-    /// <summary>
-    /// Engine-wide services.
-    /// </summary>
     public static class Engine
     {
         #region Fields
@@ -21,9 +18,7 @@ namespace Quasar.Global
 
         #region Properties
 
-        /// <summary>
-        /// The content manager of the engine, created on first use for the "Content" folder.
-        /// </summary>
+        /// <summary>Created on first use.</summary>
         public static XmlContentManager ContentManager
         {
             get
@@ -36,36 +31,27 @@ namespace Quasar.Global
             }
         }
 
-        /// <summary>
-        /// The running game (set when it starts).
-        /// </summary>
+        /// <summary>Set when the game starts.</summary>
         public static BaseGame Game
         {
             get { return game; }
             internal set { game = value; }
         }
 
-        /// <summary>
-        /// The window running the game, or null when the game is stepped without one.
-        /// </summary>
+        /// <summary>Null when the game is stepped without a window.</summary>
         internal static XNAGame XNAGame
         {
             get { return xnaGame; }
             set { xnaGame = value; }
         }
 
-        /// <summary>
-        /// Size of the back buffer in pixels (1280x720 until a window sets it).
-        /// </summary>
+        /// <summary>Pixels; 1280x720 until a window sets it.</summary>
         public static Point BackBufferSize
         {
             get { return backBufferSize; }
             internal set { backBufferSize = value; }
         }
 
-        /// <summary>
-        /// Width of the back buffer divided by its height.
-        /// </summary>
         public static float AspectRatio
         {
             get { return (float)backBufferSize.X / backBufferSize.Y; }

@@ -6,9 +6,8 @@ using Microsoft.Xna.Framework;
 namespace Quasar.Global
 {
     /// <summary>
-    /// Maths helpers. Angles are radians, measured from +X towards +Y
-    /// (<see cref="VectorFromAngle(float)"/> gives (cos, sin)). Numbers are formatted with the
-    /// invariant culture.
+    /// Angles are radians, measured from +X towards +Y (<see cref="VectorFromAngle(float)"/> gives
+    /// (cos, sin)). Numbers are formatted with the invariant culture.
     /// </summary>
     public static class GameMath
     {
@@ -20,9 +19,6 @@ namespace Quasar.Global
 
         #region Properties
 
-        /// <summary>
-        /// The shared random generator.
-        /// </summary>
         public static RandomGenerator Random
         {
             get { return random; }
@@ -32,9 +28,7 @@ namespace Quasar.Global
 
         #region Methods
 
-        /// <summary>
-        /// Wraps an angle into (-pi, pi].
-        /// </summary>
+        /// <summary>Into (-pi, pi].</summary>
         public static float WrapAngle(float angle)
         {
             return MathHelper.WrapAngle(angle);
@@ -63,8 +57,8 @@ namespace Quasar.Global
         }
 
         /// <summary>
-        /// Moves an angle towards a target the short way, keeping the fraction <paramref name="damping"/>
-        /// of the difference per second of <paramref name="elapsedSeconds"/>.
+        /// Moves an angle towards a target the short way, keeping the fraction <paramref name="damping"/> of
+        /// the difference per second of <paramref name="elapsedSeconds"/>.
         /// </summary>
         public static float AngleDamping(float current, float target, float damping, float elapsedSeconds)
         {
@@ -73,81 +67,55 @@ namespace Quasar.Global
         }
 
         /// <summary>
-        /// Moves a value towards a target, keeping the fraction <paramref name="factor"/> of the
-        /// difference (one step per call).
+        /// Keeps the fraction <paramref name="factor"/> of the difference to the target (one step per call).
         /// </summary>
         public static float Damping(float current, float target, float factor)
         {
             return target + (current - target) * factor;
         }
 
-        /// <summary>
-        /// Linear interpolation from <paramref name="from"/> (t = 0) to <paramref name="to"/> (t = 1).
-        /// </summary>
         public static float Interpolate(float from, float to, float t)
         {
             return from + (to - from) * t;
         }
 
-        /// <summary>
-        /// Limits <paramref name="value"/> to the range [min, max].
-        /// </summary>
         public static float Clamp(float min, float max, float value)
         {
             return value < min ? min : (value > max ? max : value);
         }
 
-        /// <summary>
-        /// Whether the vector is exactly zero.
-        /// </summary>
+        /// <summary>Exactly zero, no tolerance.</summary>
         public static bool ZeroLength(this Vector2 v)
         {
             return v.X == 0f && v.Y == 0f;
         }
 
-        /// <summary>
-        /// The vector with both components made positive.
-        /// </summary>
         public static Vector2 VectorAbs(Vector2 v)
         {
             return new Vector2(Math.Abs(v.X), Math.Abs(v.Y));
         }
 
-        /// <summary>
-        /// Angle of a vector, atan2(y, x).
-        /// </summary>
         public static float VectorAngle(Vector2 v)
         {
             return (float)Math.Atan2(v.Y, v.X);
         }
 
-        /// <summary>
-        /// Angle of a vector, atan2(y, x).
-        /// </summary>
         public static float VectorAngle(ref Vector2 v)
         {
             return (float)Math.Atan2(v.Y, v.X);
         }
 
-        /// <summary>
-        /// Unit vector at the given angle: (cos, sin).
-        /// </summary>
         public static Vector2 VectorFromAngle(float angle)
         {
             return new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle));
         }
 
-        /// <summary>
-        /// Vector of the given length at the given angle.
-        /// </summary>
         public static Vector2 VectorFromAngle(float angle, float length)
         {
             return VectorFromAngle(angle) * length;
         }
 
-        /// <summary>
-        /// The vector scaled to the given length (zero stays zero).
-        /// </summary>
+        /// <summary>Zero stays zero.</summary>
         public static Vector2 VectorSetLength(Vector2 v, float length)
         {
             Vector2 result;
@@ -155,9 +123,7 @@ namespace Quasar.Global
             return result;
         }
 
-        /// <summary>
-        /// The vector scaled to the given length (zero stays zero).
-        /// </summary>
+        /// <summary>Zero stays zero.</summary>
         public static void VectorSetLength(ref Vector2 v, float length, out Vector2 result)
         {
             float current = v.Length();
@@ -165,7 +131,8 @@ namespace Quasar.Global
         }
 
         /// <summary>
-        /// Distance from <paramref name="point"/> to the segment from <paramref name="a"/> to <paramref name="b"/>.
+        /// Distance from <paramref name="point"/> to the segment from <paramref name="a"/> to
+        /// <paramref name="b"/>, not to the infinite line.
         /// </summary>
         public static float DistancePointToLine(Vector2 a, Vector2 b, Vector2 point)
         {
@@ -180,7 +147,7 @@ namespace Quasar.Global
         }
 
         /// <summary>
-        /// Whether <paramref name="point"/> lies in the box of the given full size centred on <paramref name="center"/>.
+        /// <paramref name="size"/> is the box's full size (not half), centred on <paramref name="center"/>.
         /// </summary>
         public static bool InsideBox(Vector2 center, Vector2 size, Vector2 point)
         {
@@ -189,9 +156,8 @@ namespace Quasar.Global
         }
 
         /// <summary>
-        /// Unit direction a shot of speed <paramref name="speed"/> fired from <paramref name="shooter"/>
-        /// must take to meet a target at <paramref name="targetPosition"/> moving at
-        /// <paramref name="targetVelocity"/>. Aims straight at the target when it cannot be met.
+        /// Unit direction a shot of speed <paramref name="speed"/> from <paramref name="shooter"/> must take
+        /// to meet the moving target. Aims straight at the target when it cannot be met.
         /// </summary>
         public static Vector2 Intercept(Vector2 targetPosition, Vector2 targetVelocity, Vector2 shooter, float speed)
         {
@@ -231,97 +197,67 @@ namespace Quasar.Global
             return aim;
         }
 
-        /// <summary>
-        /// A random angle in [0, 2pi).
-        /// </summary>
+        /// <summary>In [0, 2pi).</summary>
         public static float RandomAngle()
         {
             return random.NextFloat(MathHelper.TwoPi);
         }
 
-        /// <summary>
-        /// A vector with each component random in [0, 1).
-        /// </summary>
+        /// <summary>Each component in [0, 1).</summary>
         public static Vector2 RandomVector2()
         {
             return new Vector2(random.NextFloat(1f), random.NextFloat(1f));
         }
 
-        /// <summary>
-        /// A vector with each component random in [0, 1).
-        /// </summary>
+        /// <summary>Each component in [0, 1).</summary>
         public static Vector3 RandomVector3()
         {
             return new Vector3(random.NextFloat(1f), random.NextFloat(1f), random.NextFloat(1f));
         }
 
-        /// <summary>
-        /// Colour from 0-255 components, as a vector with components 0-1.
-        /// </summary>
+        /// <summary>0-255 components to 0-1.</summary>
         public static Vector3 RGBToVector(int r, int g, int b)
         {
             return new Vector3(r / 255f, g / 255f, b / 255f);
         }
 
-        /// <summary>
-        /// Opaque colour from 0-255 components, as a vector with components 0-1 and alpha 1.
-        /// </summary>
+        /// <summary>0-255 components to 0-1, alpha 1.</summary>
         public static Vector4 RGBAToVector(int r, int g, int b)
         {
             return new Vector4(r / 255f, g / 255f, b / 255f, 1f);
         }
 
-        /// <summary>
-        /// The number as text.
-        /// </summary>
         public static string IntToString(this int value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// The number as text in a .NET number format (e.g. "#,0").
-        /// </summary>
         public static string IntToString(this int value, string format)
         {
             return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// The number as text.
-        /// </summary>
         public static string UIntToString(this uint value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// The number as text in a .NET number format (e.g. "#,0").
-        /// </summary>
         public static string UIntToString(this uint value, string format)
         {
             return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// The number as text.
-        /// </summary>
         public static string LongToString(this long value)
         {
             return value.ToString(CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// The number as text in a .NET number format (e.g. "#,0").
-        /// </summary>
         public static string LongToString(this long value, string format)
         {
             return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// English ordinal suffix for a position: "st", "nd", "rd" or "th".
-        /// </summary>
+        /// <summary>English ordinal suffix only: "st", "nd", "rd" or "th".</summary>
         public static string OrdinalFor(this int value)
         {
             int lastTwo = Math.Abs(value) % 100;
@@ -342,18 +278,14 @@ namespace Quasar.Global
             }
         }
 
-        /// <summary>
-        /// Parses a whole number (0 when the text is not one).
-        /// </summary>
+        /// <summary>0 when the text is not a whole number.</summary>
         public static long ParseLong(string text)
         {
             long value;
             return long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0L;
         }
 
-        /// <summary>
-        /// Parses a positive whole number (0 when the text is not one).
-        /// </summary>
+        /// <summary>0 when the text is not a non-negative whole number.</summary>
         public static uint ParseUInt(string text)
         {
             uint value;

@@ -5,25 +5,19 @@ using Microsoft.Xna.Framework;
 namespace Quasar.Global
 {
     /// <summary>
-    /// 2D transform as a 3x3 matrix applied to row vectors (x, y, 1), like XNA's matrices:
-    /// <c>a * b</c> applies <c>a</c> first, then <c>b</c>. The third row holds the translation.
+    /// Applied to row vectors (x, y, 1), like XNA's matrices: <c>a * b</c> applies <c>a</c> first, then
+    /// <c>b</c>. The third row holds the translation.
     /// </summary>
     public struct Matrix3
     {
         #region Fields
 
-        /// <summary>
-        /// Matrix elements, row by row.
-        /// </summary>
         public float M11, M12, M13, M21, M22, M23, M31, M32, M33;
 
         #endregion
 
         #region Properties
 
-        /// <summary>
-        /// The identity transform.
-        /// </summary>
         public static Matrix3 Identity
         {
             get
@@ -36,25 +30,18 @@ namespace Quasar.Global
             }
         }
 
-        /// <summary>
-        /// Where the origin ends up.
-        /// </summary>
         public Vector2 Translation
         {
             get { return new Vector2(M31, M32); }
         }
 
-        /// <summary>
-        /// Angle in radians of the transformed X axis.
-        /// </summary>
+        /// <summary>Radians; angle of the transformed X axis.</summary>
         public float Rotation
         {
             get { return (float)Math.Atan2(M12, M11); }
         }
 
-        /// <summary>
-        /// The transformed X axis.
-        /// </summary>
+        /// <summary>The transformed X axis.</summary>
         public Vector2 Right
         {
             get { return new Vector2(M11, M12); }
@@ -64,9 +51,7 @@ namespace Quasar.Global
 
         #region Methods
 
-        /// <summary>
-        /// Rotation by an angle in radians followed by a translation.
-        /// </summary>
+        /// <summary>Rotates (radians), then translates.</summary>
         public static Matrix3 CreateTransform(float rotation, Vector2 translation)
         {
             float c = (float)Math.Cos(rotation);
@@ -81,17 +66,11 @@ namespace Quasar.Global
             return m;
         }
 
-        /// <summary>
-        /// Applies the matrix to a point.
-        /// </summary>
         public Vector2 TransformPoint(Vector2 point)
         {
             return new Vector2(point.X * M11 + point.Y * M21 + M31, point.X * M12 + point.Y * M22 + M32);
         }
 
-        /// <summary>
-        /// Combines two transforms: <paramref name="a"/> first, then <paramref name="b"/>.
-        /// </summary>
         public static Matrix3 operator *(Matrix3 a, Matrix3 b)
         {
             Matrix3 r;

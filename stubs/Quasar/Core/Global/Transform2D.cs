@@ -5,8 +5,8 @@ using Microsoft.Xna.Framework;
 namespace Quasar.Global
 {
     /// <summary>
-    /// A translation and a rotation (radians) relative to a parent matrix. The parent is a value:
-    /// assigning another transform copies that transform's world matrix at that moment.
+    /// Rotation is in radians. The parent is a value: assigning another transform copies that transform's
+    /// world matrix at that moment.
     /// </summary>
     public class Transform2D
     {
@@ -20,52 +20,37 @@ namespace Quasar.Global
 
         #region Properties
 
-        /// <summary>
-        /// Position relative to the parent.
-        /// </summary>
         public Vector2 Translation
         {
             get { return translation; }
             set { translation = value; }
         }
 
-        /// <summary>
-        /// Rotation in radians relative to the parent.
-        /// </summary>
         public float Rotation
         {
             get { return rotation; }
             set { rotation = value; }
         }
 
-        /// <summary>
-        /// The parent's world matrix (identity by default).
-        /// </summary>
+        /// <summary>Identity by default.</summary>
         public Matrix3 Parent
         {
             get { return parent; }
             set { parent = value; }
         }
 
-        /// <summary>
-        /// The local matrix: rotation, then translation.
-        /// </summary>
+        /// <summary>Local: rotation, then translation.</summary>
         public Matrix3 Matrix
         {
             get { return Matrix3.CreateTransform(rotation, translation); }
         }
 
-        /// <summary>
-        /// The local matrix followed by the parent matrix.
-        /// </summary>
+        /// <summary>The local matrix followed by the parent matrix.</summary>
         public Matrix3 WorldMatrix
         {
             get { return Matrix * parent; }
         }
 
-        /// <summary>
-        /// Position in world space.
-        /// </summary>
         public Vector2 WorldTranslation
         {
             get { return parent.TransformPoint(translation); }
@@ -75,17 +60,12 @@ namespace Quasar.Global
 
         #region Methods
 
-        /// <summary>
-        /// Moves a local point to world space.
-        /// </summary>
+        /// <summary>Local point to world space.</summary>
         public void TransformPoint(ref Vector2 point, out Vector2 result)
         {
             result = WorldMatrix.TransformPoint(point);
         }
 
-        /// <summary>
-        /// Copies translation, rotation and parent from another transform.
-        /// </summary>
         public void Assign(Transform2D other)
         {
             translation = other.translation;
@@ -94,8 +74,8 @@ namespace Quasar.Global
         }
 
         /// <summary>
-        /// Reads the transform from attributes of an element: <c>translation="x,y"</c> and
-        /// <c>rotation="degrees"</c>; an absent attribute reads as zero. The parent is not changed.
+        /// Reads <c>translation="x,y"</c> and <c>rotation="degrees"</c>; an absent attribute reads as zero.
+        /// The parent is not changed.
         /// </summary>
         public void FromXml(XElement element)
         {
@@ -103,9 +83,6 @@ namespace Quasar.Global
             rotation = MathHelper.ToRadians(XDocHelper.ParseXMLFloatAttribute(element, "rotation", 0f));
         }
 
-        /// <summary>
-        /// A transform used as a parent gives its world matrix.
-        /// </summary>
         public static implicit operator Matrix3(Transform2D transform)
         {
             return transform.WorldMatrix;

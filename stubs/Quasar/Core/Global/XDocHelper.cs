@@ -8,9 +8,9 @@ using Microsoft.Xna.Framework;
 namespace Quasar.Global
 {
     /// <summary>
-    /// Reads typed attributes of an element. Numbers use '.' as decimal point. A vector is two
-    /// numbers separated by a comma and/or spaces ("10,-5"); a vector list is such pairs separated by
-    /// ';' or spaces ("0,0 10,0 10,10"). An absent attribute gives the default.
+    /// Numbers use '.' as decimal point. A vector is two numbers separated by a comma and/or spaces
+    /// ("10,-5"); a vector list is such pairs separated by ';' or spaces ("0,0 10,0 10,10"). An absent
+    /// attribute gives the default.
     /// </summary>
     public static class XDocHelper
     {
@@ -22,18 +22,14 @@ namespace Quasar.Global
 
         #region Methods
 
-        /// <summary>
-        /// The attribute's text, or null when absent.
-        /// </summary>
+        /// <summary>Null when absent.</summary>
         public static string GetXMLAttribute(XElement element, string name)
         {
             XAttribute attribute = element.Attribute(name);
             return attribute == null ? null : attribute.Value;
         }
 
-        /// <summary>
-        /// "true" or "1" read as true; false when absent.
-        /// </summary>
+        /// <summary>"true" or "1" read as true; false when absent.</summary>
         public static bool ParseXMLBoolAttribute(XElement element, string name)
         {
             string text = GetXMLAttribute(element, name);
@@ -45,9 +41,6 @@ namespace Quasar.Global
             return text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>
-        /// The attribute as a float, or <paramref name="defaultValue"/> when absent.
-        /// </summary>
         public static float ParseXMLFloatAttribute(XElement element, string name, float defaultValue)
         {
             string text = GetXMLAttribute(element, name);
@@ -58,18 +51,14 @@ namespace Quasar.Global
             return float.Parse(text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>
-        /// The attribute as a vector "x,y", or zero when absent.
-        /// </summary>
+        /// <summary>Zero when absent.</summary>
         public static Vector2 ParseXMLVector2Attribute(XElement element, string name)
         {
             List<float> numbers = ParseNumbers(GetXMLAttribute(element, name));
             return numbers.Count >= 2 ? new Vector2(numbers[0], numbers[1]) : Vector2.Zero;
         }
 
-        /// <summary>
-        /// The attribute as a list of vectors "x,y x,y ...", or an empty list when absent.
-        /// </summary>
+        /// <summary>Empty when absent.</summary>
         public static List<Vector2> ParseXMLVector2ListAttribute(XElement element, string name)
         {
             List<float> numbers = ParseNumbers(GetXMLAttribute(element, name));

@@ -7,10 +7,10 @@ using Quasar.Input;
 namespace Quasar.Global
 {
     /// <summary>
-    /// The game window. <see cref="Run(BaseGame)"/> starts the game once the window is up; each
-    /// update steps it by the frame's real time (whole milliseconds, the remainder carried to the
-    /// next frame) and reads the real keyboard and pads; each draw only clears the screen.
-    /// Closing the window disposes the game if it has not finished.
+    /// <see cref="Run(BaseGame)"/> starts the game once the window is up; each update steps it by the frame's
+    /// real time (whole milliseconds, the remainder carried to the next frame) and reads the real keyboard
+    /// and pads; each draw only clears the screen. Closing the window disposes the game if it has not
+    /// finished.
     /// </summary>
     public class XNAGame : Microsoft.Xna.Framework.Game
     {
@@ -25,10 +25,7 @@ namespace Quasar.Global
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a window with a back buffer of the given size, with or without vertical sync,
-        /// a fixed time step (60 updates a second) and a visible mouse cursor.
-        /// </summary>
+        /// <summary>A fixed time step runs 60 updates a second.</summary>
         public XNAGame(int width, int height, bool verticalSync, bool fixedTimeStep, bool mouseVisible)
         {
             graphics = new GraphicsDeviceManager(this);
@@ -46,9 +43,7 @@ namespace Quasar.Global
 
         #region Methods
 
-        /// <summary>
-        /// Runs the window with the given game until the game finishes or the window closes.
-        /// </summary>
+        /// <summary>Returns when the game finishes or the window closes.</summary>
         public void Run(BaseGame game)
         {
             this.game = game;
@@ -56,9 +51,6 @@ namespace Quasar.Global
             Run();
         }
 
-        /// <summary>
-        /// Starts the game once the graphics device exists.
-        /// </summary>
         protected override void Initialize()
         {
             base.Initialize();
@@ -67,9 +59,6 @@ namespace Quasar.Global
             game.Start();
         }
 
-        /// <summary>
-        /// Steps the game by this frame's time.
-        /// </summary>
         protected override void Update(GameTime gameTime)
         {
             realMilliseconds += gameTime.ElapsedGameTime.TotalMilliseconds;
@@ -83,9 +72,6 @@ namespace Quasar.Global
             base.Update(gameTime);
         }
 
-        /// <summary>
-        /// Clears the screen; nothing else is drawn.
-        /// </summary>
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.Black);

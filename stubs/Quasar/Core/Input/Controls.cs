@@ -7,12 +7,11 @@ using Microsoft.Xna.Framework.Input;
 namespace Quasar.Input
 {
     /// <summary>
-    /// Player input read from <see cref="InputManager"/>. A button or menu direction counts as
-    /// pressed in the frame it goes down. Calls taking <c>ref PlayerIndex</c> set it to the pad that
-    /// pressed. Which pads may answer: the forced pad if set; otherwise, while
-    /// <see cref="IgnoreIndices"/> is on, only the pads in <see cref="PlayerIndices"/>; otherwise
-    /// all four. Menu directions come from the D-pad or the left stick pushed past half way (keyboard: arrows
-    /// or WASD).
+    /// A button or menu direction counts as pressed in the frame it goes down. Calls taking
+    /// <c>ref PlayerIndex</c> set it to the pad that pressed. Which pads may answer: the forced pad if set;
+    /// otherwise, while <see cref="IgnoreIndices"/> is on and <see cref="PlayerIndices"/> is not empty, only
+    /// those pads; otherwise all four. Menu directions come from the D-pad or the left stick pushed past half
+    /// way (keyboard: arrows or WASD).
     /// </summary>
     public static class Controls
     {
@@ -33,18 +32,11 @@ namespace Quasar.Input
 
         #region Properties
 
-        /// <summary>
-        /// The pads bound to the game with <see cref="SetIndex"/>.
-        /// </summary>
         public static List<PlayerIndex> PlayerIndices
         {
             get { return playerIndices; }
         }
 
-        /// <summary>
-        /// When true, input from pads not in <see cref="PlayerIndices"/> is ignored; when false any
-        /// pad answers.
-        /// </summary>
         public static bool IgnoreIndices
         {
             get { return ignoreIndices; }
@@ -55,18 +47,14 @@ namespace Quasar.Input
 
         #region Methods
 
-        /// <summary>
-        /// Forgets the bound pads, so any pad answers.
-        /// </summary>
+        /// <summary>Also turns <see cref="IgnoreIndices"/> off, so any pad answers.</summary>
         public static void ClearIndices()
         {
             playerIndices.Clear();
             ignoreIndices = false;
         }
 
-        /// <summary>
-        /// Binds input to one pad: only it answers from now on.
-        /// </summary>
+        /// <summary>Only this pad answers from now on (turns <see cref="IgnoreIndices"/> on).</summary>
         public static void SetIndex(PlayerIndex index)
         {
             playerIndices.Clear();
@@ -74,123 +62,81 @@ namespace Quasar.Input
             ignoreIndices = true;
         }
 
-        /// <summary>
-        /// Makes only the given pad answer until <see cref="ClearForcedPlayerIndex"/>.
-        /// </summary>
         public static void SetForcedPlayerIndex(PlayerIndex index)
         {
             forcedPlayerIndex = index;
         }
 
-        /// <summary>
-        /// Ends <see cref="SetForcedPlayerIndex"/>.
-        /// </summary>
         public static void ClearForcedPlayerIndex()
         {
             forcedPlayerIndex = null;
         }
 
-        /// <summary>
-        /// Left stick of a pad (keyboard: WASD), Y up.
-        /// </summary>
+        /// <summary>Left stick (keyboard: WASD), Y up.</summary>
         public static Vector2 Movement(PlayerIndex index)
         {
             return InputManager.GetState(index).ThumbSticks.Left;
         }
 
-        /// <summary>
-        /// Right stick of a pad (keyboard: arrow keys), Y up.
-        /// </summary>
+        /// <summary>Right stick (keyboard: arrow keys), Y up.</summary>
         public static Vector2 Aim(PlayerIndex index)
         {
             return InputManager.GetState(index).ThumbSticks.Right;
         }
 
-        /// <summary>
-        /// Whether Start was pressed on the given pad (keyboard: P).
-        /// </summary>
+        /// <summary>On the given pad only, not the answering pads (keyboard: P).</summary>
         public static bool Start(PlayerIndex index)
         {
             return Pressed(index, Buttons.Start);
         }
 
-        /// <summary>
-        /// Whether A (accept) was pressed on an answering pad.
-        /// </summary>
         public static bool ButtonA()
         {
             PlayerIndex who = PlayerIndex.One;
             return ButtonA(ref who);
         }
 
-        /// <summary>
-        /// Whether A (accept) was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool ButtonA(ref PlayerIndex who)
         {
             return AnyPressed(Buttons.A, ref who);
         }
 
-        /// <summary>
-        /// Whether B (back) was pressed on an answering pad.
-        /// </summary>
         public static bool ButtonB()
         {
             PlayerIndex who = PlayerIndex.One;
             return ButtonB(ref who);
         }
 
-        /// <summary>
-        /// Whether B (back) was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool ButtonB(ref PlayerIndex who)
         {
             return AnyPressed(Buttons.B, ref who);
         }
 
-        /// <summary>
-        /// Whether X was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool ButtonX(ref PlayerIndex who)
         {
             return AnyPressed(Buttons.X, ref who);
         }
 
-        /// <summary>
-        /// Whether Y was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool ButtonY(ref PlayerIndex who)
         {
             return AnyPressed(Buttons.Y, ref who);
         }
 
-        /// <summary>
-        /// Whether menu up was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool MenuUp(ref PlayerIndex who)
         {
             return AnyPressed(s => s.IsButtonDown(Buttons.DPadUp) || s.ThumbSticks.Left.Y >= StickThreshold, ref who);
         }
 
-        /// <summary>
-        /// Whether menu down was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool MenuDown(ref PlayerIndex who)
         {
             return AnyPressed(s => s.IsButtonDown(Buttons.DPadDown) || s.ThumbSticks.Left.Y <= -StickThreshold, ref who);
         }
 
-        /// <summary>
-        /// Whether menu left was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool MenuLeft(ref PlayerIndex who)
         {
             return AnyPressed(s => s.IsButtonDown(Buttons.DPadLeft) || s.ThumbSticks.Left.X <= -StickThreshold, ref who);
         }
 
-        /// <summary>
-        /// Whether menu right was pressed on an answering pad; sets <paramref name="who"/>.
-        /// </summary>
         public static bool MenuRight(ref PlayerIndex who)
         {
             return AnyPressed(s => s.IsButtonDown(Buttons.DPadRight) || s.ThumbSticks.Left.X >= StickThreshold, ref who);

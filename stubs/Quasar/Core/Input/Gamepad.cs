@@ -5,10 +5,6 @@ using XnaGamePad = Microsoft.Xna.Framework.Input.GamePad;
 
 namespace Quasar.Input
 {
-    /// <summary>
-    /// One of the four pads, read through <see cref="InputManager"/>. Pad one also stands for the
-    /// keyboard, so it always counts as connected.
-    /// </summary>
     public class Gamepad
     {
         #region Fields
@@ -32,7 +28,8 @@ namespace Quasar.Input
         #region Properties
 
         /// <summary>
-        /// Whether <see cref="vibrateFor"/> shakes the pads. Turning it off stops any vibration.
+        /// When off, <see cref="vibrateFor"/> does nothing and running vibrations stop at the next
+        /// <see cref="InputManager.Update"/>.
         /// </summary>
         public static bool VibrationEnabled
         {
@@ -40,17 +37,13 @@ namespace Quasar.Input
             set { vibrationEnabled = value; }
         }
 
-        /// <summary>
-        /// Radial dead zone applied to both sticks.
-        /// </summary>
+        /// <summary>Radial; applies to both sticks.</summary>
         internal static float DeadZone
         {
             get { return deadZone; }
         }
 
-        /// <summary>
-        /// Whether the pad is plugged in (always true for pad one, the keyboard's pad).
-        /// </summary>
+        /// <summary>Always true for pad one, which the keyboard also drives.</summary>
         public bool Connected
         {
             get { return index == PlayerIndex.One || InputManager.GetState(index).IsConnected; }
@@ -69,25 +62,18 @@ namespace Quasar.Input
 
         #region Methods
 
-        /// <summary>
-        /// The pad of a player.
-        /// </summary>
         public static Gamepad Instance(PlayerIndex index)
         {
             return pads[(int)index];
         }
 
-        /// <summary>
-        /// Sets the radial dead zone (0 to 1) of the sticks; smaller deflections read as zero.
-        /// </summary>
+        /// <summary>Clamped to [0, 0.99]; smaller stick deflections read as zero.</summary>
         public static void SetDeadZone(float value)
         {
             deadZone = MathHelper.Clamp(value, 0f, 0.99f);
         }
 
-        /// <summary>
-        /// How far a trigger is pressed, from 0 to 1.
-        /// </summary>
+        /// <summary>0 (released) to 1.</summary>
         public float TriggerPosition(Trigger trigger)
         {
             Microsoft.Xna.Framework.Input.GamePadTriggers triggers = InputManager.GetState(index).Triggers;
@@ -95,8 +81,7 @@ namespace Quasar.Input
         }
 
         /// <summary>
-        /// Runs the left and right motors (0 to 1) for the given milliseconds of the frame clock,
-        /// when vibration is enabled.
+        /// Motors 0 to 1, for the given milliseconds of the frame clock; nothing when vibration is disabled.
         /// </summary>
         public void vibrateFor(float left, float right, int milliseconds)
         {
@@ -108,9 +93,7 @@ namespace Quasar.Input
             SetMotors(left, right);
         }
 
-        /// <summary>
-        /// Stops the vibrations whose time is over; called by <see cref="InputManager.Update"/>.
-        /// </summary>
+        /// <summary>Stops the vibrations whose time is over; called by <see cref="InputManager.Update"/>.</summary>
         internal static void UpdateAll()
         {
             foreach (Gamepad pad in pads)

@@ -7,26 +7,21 @@ using XnaKeyboard = Microsoft.Xna.Framework.Input.Keyboard;
 namespace Quasar.Input
 {
     /// <summary>
-    /// Reads the keyboard and the four pads once per frame (<see cref="Update"/>) and keeps this
-    /// frame's and last frame's state of each pad. Pad one also takes the keyboard:
-    /// WASD left stick, arrow keys right stick and D-pad, Enter/Space A, Escape/Backspace B,
-    /// X key X, Y key Y, P Start, Q left trigger, E right trigger.
-    /// Sticks get the radial dead zone set with <see cref="Gamepad.SetDeadZone"/>.
-    /// Tests feed input through <see cref="KeyboardOverride"/> and <see cref="GamePadOverrides"/>;
-    /// without a running <see cref="Quasar.Global.XNAGame"/> the real devices are not read.
+    /// Reads the keyboard and the four pads once per frame (<see cref="Update"/>) and keeps this frame's and
+    /// last frame's state of each pad. Pad one also takes the keyboard: WASD left stick, arrow keys right
+    /// stick and D-pad, Enter/Space A, Escape/Backspace B, X key X, Y key Y, P Start, Q left trigger, E right
+    /// trigger. Sticks get the radial dead zone set with <see cref="Gamepad.SetDeadZone"/>. Tests feed input
+    /// through <see cref="KeyboardOverride"/> and <see cref="GamePadOverrides"/>; without a running
+    /// <see cref="Quasar.Global.XNAGame"/> the real devices are not read.
     /// </summary>
     public static class InputManager
     {
         #region Fields
 
-        /// <summary>
-        /// When set, used instead of the real keyboard (tests only).
-        /// </summary>
+        /// <summary>When set, used instead of the real keyboard (tests only).</summary>
         public static KeyboardState? KeyboardOverride;
 
-        /// <summary>
-        /// Per pad (index 0 to 3): when set, used instead of the real pad (tests only).
-        /// </summary>
+        /// <summary>Per pad (index 0 to 3): when set, used instead of the real pad (tests only).</summary>
         public static readonly GamePadState?[] GamePadOverrides = new GamePadState?[4];
 
         private static readonly GamePadState[] current = new GamePadState[4];
@@ -44,9 +39,6 @@ namespace Quasar.Input
 
         #region Properties
 
-        /// <summary>
-        /// Whether the real keyboard and pads are read; set while the window runs.
-        /// </summary>
         internal static bool DevicesEnabled
         {
             get { return devicesEnabled; }
@@ -57,9 +49,7 @@ namespace Quasar.Input
 
         #region Methods
 
-        /// <summary>
-        /// Reads this frame's input; the states of the frame before become the previous states.
-        /// </summary>
+        /// <summary>The states of the frame before become the previous states.</summary>
         public static void Update()
         {
             KeyboardState keyboard = KeyboardOverride ?? (devicesEnabled ? XnaKeyboard.GetState() : new KeyboardState());
@@ -76,25 +66,17 @@ namespace Quasar.Input
             Gamepad.UpdateAll();
         }
 
-        /// <summary>
-        /// This frame's state of a pad.
-        /// </summary>
         public static GamePadState GetState(PlayerIndex index)
         {
             return current[(int)index];
         }
 
-        /// <summary>
-        /// Last frame's state of a pad.
-        /// </summary>
         public static GamePadState GetPreviousState(PlayerIndex index)
         {
             return previous[(int)index];
         }
 
-        /// <summary>
-        /// Text naming the key or button of a menu input, such as "[Left]".
-        /// </summary>
+        /// <summary>Text, not an image: the keyboard key in brackets, such as "[Enter]".</summary>
         public static string GetInputGlyph(MenuInputCodes code)
         {
             switch (code)
@@ -205,9 +187,6 @@ namespace Quasar.Input
 
         #endregion
 
-        /// <summary>
-        /// Menu inputs that have a glyph.
-        /// </summary>
         public enum MenuInputCodes
         {
             Up,

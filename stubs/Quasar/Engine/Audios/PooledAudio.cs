@@ -3,9 +3,7 @@ using Microsoft.Xna.Framework.Audio;
 
 namespace Quasar.Audios
 {
-    /// <summary>
-    /// A sound that can overlap itself up to a number of voices. Nothing is played.
-    /// </summary>
+    /// <summary>Overlaps itself up to <c>voices</c> times; nothing is played.</summary>
     public class PooledAudio : Quasar.Global.Audio
     {
         #region Fields
@@ -14,9 +12,7 @@ namespace Quasar.Audios
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the sound from a sound effect (null for a missing one) and its voice count.
-        /// </summary>
+        /// <summary><paramref name="soundEffect"/> is null for a missing sound.</summary>
         public PooledAudio(SoundEffect soundEffect, int voices)
         {
             this.soundEffect = soundEffect;

@@ -3,9 +3,7 @@ using Microsoft.Xna.Framework.Audio;
 
 namespace Quasar.Audios
 {
-    /// <summary>
-    /// A sound with one voice made from a sound effect. Nothing is played.
-    /// </summary>
+    /// <summary>One voice; nothing is played.</summary>
     public class SimpleAudio : Quasar.Global.Audio
     {
         #region Fields
@@ -13,9 +11,7 @@ namespace Quasar.Audios
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the sound from a sound effect (null for a missing one).
-        /// </summary>
+        /// <summary><paramref name="soundEffect"/> is null for a missing sound.</summary>
         public SimpleAudio(SoundEffect soundEffect)
         {
             this.soundEffect = soundEffect;

@@ -6,8 +6,8 @@ using Quasar.Render;
 namespace Quasar.Audios
 {
     /// <summary>
-    /// Sound effects by asset name. No sound files ship, so a missing sound is a short silent
-    /// placeholder, or null where no audio device can be opened.
+    /// No sound files ship, so a missing name gets a 0.1 s silent placeholder, or null where no audio
+    /// device can be opened.
     /// </summary>
     public static class SoundEffectManager
     {
@@ -16,9 +16,6 @@ namespace Quasar.Audios
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Sound effects by asset name.
-        /// </summary>
         public static NamedCollection<SoundEffect> SoundEffects
         {
             get { return soundEffects; }

@@ -5,20 +5,14 @@ using Quasar.Global;
 namespace Quasar.Elements
 {
     /// <summary>
-    /// Element a scene is viewed from. Subclasses set <see cref="cameraTransform"/> (the view)
-    /// and <see cref="projection"/>; the values are kept, nothing is drawn.
+    /// Subclasses set <see cref="cameraTransform"/> (the view) and <see cref="projection"/>; the values
+    /// are kept, nothing is drawn.
     /// </summary>
     public class Camera : Element
     {
         #region Fields
-        /// <summary>
-        /// Projection matrix.
-        /// </summary>
         protected Matrix projection = Matrix.Identity;
 
-        /// <summary>
-        /// View transform of the camera.
-        /// </summary>
         protected Transform cameraTransform = new Transform();
         #endregion
     }

@@ -4,9 +4,7 @@ using Quasar.Global;
 
 namespace Quasar.Elements
 {
-    /// <summary>
-    /// A light placed in a scene. It keeps its colour; nothing is lit.
-    /// </summary>
+    /// <summary>Keeps its colour; nothing is lit.</summary>
     public class Light : Element
     {
         #region Fields
@@ -14,9 +12,6 @@ namespace Quasar.Elements
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Ambient colour of the light.
-        /// </summary>
         public Vector3 Ambient
         {
             get { return ambient; }

@@ -3,10 +3,7 @@ using System;
 
 namespace Quasar.Global
 {
-    /// <summary>
-    /// A sound the game starts and stops, with the global sound and music volumes. It keeps the
-    /// values set on it; nothing is played.
-    /// </summary>
+    /// <summary>Keeps the values set on it; nothing is played.</summary>
     public class Audio : IDisposable
     {
         #region Fields
@@ -18,45 +15,34 @@ namespace Quasar.Global
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Global volume of sound effects, 0 to 1.
-        /// </summary>
+        /// <summary>Global volume of sound effects, 0 to 1.</summary>
         public static float SoundVolume
         {
             get { return soundVolume; }
             set { soundVolume = value; }
         }
 
-        /// <summary>
-        /// Global volume of music, 0 to 1.
-        /// </summary>
+        /// <summary>Global volume of music, 0 to 1.</summary>
         public static float MusicVolume
         {
             get { return musicVolume; }
             set { musicVolume = value; }
         }
 
-        /// <summary>
-        /// Whether the sound repeats until stopped.
-        /// </summary>
         public bool Loop
         {
             get { return loop; }
             set { loop = value; }
         }
 
-        /// <summary>
-        /// Volume of this sound, 0 to 1.
-        /// </summary>
+        /// <summary>0 to 1.</summary>
         public float Volume
         {
             get { return volume; }
             set { volume = value; }
         }
 
-        /// <summary>
-        /// Playback speed; 1 is normal.
-        /// </summary>
+        /// <summary>1 is normal speed.</summary>
         public float Speed
         {
             get { return speed; }
@@ -65,23 +51,14 @@ namespace Quasar.Global
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Starts the sound; plays nothing.
-        /// </summary>
         public virtual void Start()
         {
         }
 
-        /// <summary>
-        /// Stops the sound; nothing is playing.
-        /// </summary>
         public virtual void Stop()
         {
         }
 
-        /// <summary>
-        /// Releases the sound; nothing is held.
-        /// </summary>
         public virtual void Dispose()
         {
         }

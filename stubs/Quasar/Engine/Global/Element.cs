@@ -5,15 +5,11 @@ using System.Collections.Generic;
 namespace Quasar.Global
 {
     /// <summary>
-    /// Node of a scene. It keeps its transform, visibility and children; updating an element runs
-    /// its DoUpdate and then updates its children (hidden ones too). Rendering draws nothing.
+    /// Updating runs DoUpdate, then the children (hidden ones too); rendering draws nothing.
     /// </summary>
     public class Element : IDisposable
     {
         #region Fields
-        /// <summary>
-        /// Local transform of the element.
-        /// </summary>
         protected Transform transform = new Transform();
         private readonly List<Element> children = new List<Element>();
         private Element parent;
@@ -21,25 +17,18 @@ namespace Quasar.Global
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Local transform of the element.
-        /// </summary>
         public Transform Transform
         {
             get { return transform; }
         }
 
-        /// <summary>
-        /// Element this one is a child of, or null.
-        /// </summary>
+        /// <summary>Null when the element has no parent.</summary>
         public Element Parent
         {
             get { return parent; }
         }
 
-        /// <summary>
-        /// Whether the element (and its children) would be drawn. Hidden elements still update.
-        /// </summary>
+        /// <summary>Hides the children too; hidden elements still update.</summary>
         public bool Visible
         {
             get { return visible; }
@@ -48,9 +37,7 @@ namespace Quasar.Global
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds a child, taking it from its former parent if it had one.
-        /// </summary>
+        /// <summary>Takes the child from its former parent; null is ignored.</summary>
         public void addChild(Element child)
         {
             if (child == null)
@@ -61,18 +48,14 @@ namespace Quasar.Global
             child.parent = this;
         }
 
-        /// <summary>
-        /// Removes a child; an element that is not a child is ignored.
-        /// </summary>
+        /// <summary>An element that is not a child is ignored.</summary>
         public void removeChild(Element child)
         {
             if (child != null && children.Remove(child))
                 child.parent = null;
         }
 
-        /// <summary>
-        /// Runs DoUpdate, then updates the children present at that moment.
-        /// </summary>
+        /// <summary>Runs DoUpdate, then updates the children present at that moment.</summary>
         public void Update()
         {
             DoUpdate();
@@ -83,16 +66,10 @@ namespace Quasar.Global
             }
         }
 
-        /// <summary>
-        /// Per-frame logic of the element; empty here.
-        /// </summary>
         protected virtual void DoUpdate()
         {
         }
 
-        /// <summary>
-        /// Renders a visible element and its children; nothing is drawn.
-        /// </summary>
         public void Render()
         {
             if (!visible)
@@ -102,16 +79,11 @@ namespace Quasar.Global
                 child.Render();
         }
 
-        /// <summary>
-        /// Drawing of the element itself; draws nothing.
-        /// </summary>
         protected virtual void DoRender()
         {
         }
 
-        /// <summary>
-        /// Disposes the children.
-        /// </summary>
+        /// <summary>Disposes the children.</summary>
         public virtual void Dispose()
         {
             foreach (Element child in children.ToArray())

@@ -6,9 +6,7 @@ using Quasar.Elements;
 namespace Quasar.Global
 {
     /// <summary>
-    /// A set of elements seen through a camera. Updating the scene updates its elements (and
-    /// their children); rendering draws nothing. Whoever runs the scene skips it while
-    /// <see cref="Enabled"/> is false.
+    /// Draws nothing. Whoever runs the scene skips it while <see cref="Enabled"/> is false.
     /// </summary>
     public class Scene : IDisposable
     {
@@ -20,18 +18,12 @@ namespace Quasar.Global
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Camera the scene is viewed from.
-        /// </summary>
         public Camera Camera
         {
             get { return camera; }
             set { camera = value; }
         }
 
-        /// <summary>
-        /// Whether the scene is updated and drawn.
-        /// </summary>
         public bool Enabled
         {
             get { return enabled; }
@@ -40,41 +32,27 @@ namespace Quasar.Global
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds an element to the scene.
-        /// </summary>
         public void Add(Element element)
         {
             root.addChild(element);
         }
 
-        /// <summary>
-        /// Adds a light to the scene.
-        /// </summary>
         public void addLight(Light light)
         {
             lights.Add(light);
         }
 
-        /// <summary>
-        /// Updates every element of the scene.
-        /// </summary>
         public virtual void Update()
         {
             root.Update();
         }
 
-        /// <summary>
-        /// Renders the scene; nothing is drawn.
-        /// </summary>
         public virtual void Render()
         {
             root.Render();
         }
 
-        /// <summary>
-        /// Disposes the scene's elements.
-        /// </summary>
+        /// <summary>Disposes the scene's elements.</summary>
         public virtual void Dispose()
         {
             root.Dispose();

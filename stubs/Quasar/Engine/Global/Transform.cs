@@ -3,10 +3,7 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.Global
 {
-    /// <summary>
-    /// Local placement of an element: translation, rotation and scale, also readable and
-    /// writable as one matrix (scale, then rotation, then translation).
-    /// </summary>
+    /// <summary>Placement of an element relative to its parent.</summary>
     public class Transform
     {
         #region Fields
@@ -16,40 +13,30 @@ namespace Quasar.Global
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Position relative to the parent.
-        /// </summary>
         public Vector3 Translation
         {
             get { return translation; }
             set { translation = value; }
         }
 
-        /// <summary>
-        /// Orientation relative to the parent.
-        /// </summary>
         public Quaternion Rotation
         {
             get { return rotation; }
             set { rotation = value; }
         }
 
-        /// <summary>
-        /// Scale on each axis.
-        /// </summary>
         public Vector3 Scale
         {
             get { return scale; }
             set { scale = value; }
         }
 
-        /// <summary>
-        /// When true the element is placed in world space, ignoring its parent's transform.
-        /// </summary>
+        /// <summary>When true the element is placed in world space, ignoring its parent.</summary>
         public bool IgnoreParent { get; set; }
 
         /// <summary>
-        /// The transform as a matrix; setting it decomposes it into scale, rotation and translation.
+        /// Scale, then rotation, then translation. Setting it decomposes it; a matrix that does not
+        /// decompose keeps only its translation.
         /// </summary>
         public Matrix Matrix
         {

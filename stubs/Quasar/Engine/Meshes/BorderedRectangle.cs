@@ -4,10 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Quasar.Meshes
 {
-    /// <summary>
-    /// A textured box whose borders keep their size when the box is resized. It keeps its
-    /// values; nothing is drawn.
-    /// </summary>
+    /// <summary>Borders keep their size when the box is resized; nothing is drawn.</summary>
     public class BorderedRectangle : Mesh
     {
         #region Fields
@@ -17,9 +14,7 @@ namespace Quasar.Meshes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the box with its texture (null for a missing one), size and border widths.
-        /// </summary>
+        /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public BorderedRectangle(Texture2D texture, Vector2 size, float[] borders)
         {
             this.texture = texture;

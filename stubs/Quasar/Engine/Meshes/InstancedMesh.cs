@@ -4,10 +4,7 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.Meshes
 {
-    /// <summary>
-    /// A named mesh drawn once per instance matrix, up to a capacity. It keeps the instances;
-    /// nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps the instances, up to the capacity; nothing is drawn.</summary>
     public class InstancedMesh : Mesh
     {
         #region Fields
@@ -17,9 +14,6 @@ namespace Quasar.Meshes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the instanced mesh for a mesh asset and a maximum instance count.
-        /// </summary>
         public InstancedMesh(string meshName, int capacity)
         {
             this.meshName = meshName;
@@ -29,26 +23,19 @@ namespace Quasar.Meshes
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds an instance placement; instances beyond the capacity are dropped.
-        /// </summary>
+        /// <summary>Invisible instances and those beyond the capacity are dropped.</summary>
         public void AddInstance(ref Matrix world, bool visible)
         {
             if (visible && instances.Count < capacity)
                 instances.Add(world);
         }
 
-        /// <summary>
-        /// Removes every instance.
-        /// </summary>
         public void ClearInstances()
         {
             instances.Clear();
         }
 
-        /// <summary>
-        /// Sends the instances to the graphics card; there is none, so nothing is sent.
-        /// </summary>
+        /// <summary>Would send the instances to the graphics card; does nothing here.</summary>
         public void UpdateData()
         {
         }

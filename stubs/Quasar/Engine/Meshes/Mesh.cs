@@ -6,15 +6,10 @@ using Quasar.Shaders;
 
 namespace Quasar.Meshes
 {
-    /// <summary>
-    /// Drawable geometry. It keeps its shader, materials, offset and alpha; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its shader, materials, offset and alpha; nothing is drawn.</summary>
     public class Mesh
     {
         #region Fields
-        /// <summary>
-        /// Shader the mesh is drawn with; null when none is loaded.
-        /// </summary>
         protected Effect shader;
         private readonly List<Material> materials = new List<Material>();
         private Vector2 offset = Vector2.Zero;
@@ -22,26 +17,19 @@ namespace Quasar.Meshes
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Shader the mesh is drawn with; null when none is loaded.
-        /// </summary>
+        /// <summary>Null when none is loaded.</summary>
         public Effect Shader
         {
             get { return shader; }
             set { shader = value; }
         }
 
-        /// <summary>
-        /// Materials of the mesh.
-        /// </summary>
         public List<Material> Materials
         {
             get { return materials; }
         }
 
-        /// <summary>
-        /// First material; one is created when the mesh has none.
-        /// </summary>
+        /// <summary>One is created when the mesh has none.</summary>
         public Material FirstMaterial
         {
             get
@@ -52,27 +40,21 @@ namespace Quasar.Meshes
             }
         }
 
-        /// <summary>
-        /// Colour tint, held by the first material.
-        /// </summary>
+        /// <summary>Colour tint, held by the first material.</summary>
         public Vector3 Diffuse
         {
             get { return FirstMaterial.Diffuse; }
             set { FirstMaterial.Diffuse = value; }
         }
 
-        /// <summary>
-        /// Opacity from 0 to 1.
-        /// </summary>
+        /// <summary>Opacity, 0 to 1.</summary>
         public float Alpha
         {
             get { return alpha; }
             set { alpha = value; }
         }
 
-        /// <summary>
-        /// 2D offset of the geometry from the item's origin.
-        /// </summary>
+        /// <summary>2D offset of the geometry from the item's origin.</summary>
         public Vector2 Offset
         {
             get { return offset; }

@@ -3,9 +3,7 @@ using Quasar.Render;
 
 namespace Quasar.Meshes
 {
-    /// <summary>
-    /// Meshes by asset name. No model files ship, so a missing mesh is a blank mesh.
-    /// </summary>
+    /// <summary>No model files ship, so a missing mesh is a blank mesh.</summary>
     public static class MeshManager
     {
         #region Fields
@@ -13,9 +11,6 @@ namespace Quasar.Meshes
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Meshes by asset name.
-        /// </summary>
         public static NamedCollection<Mesh> Meshes
         {
             get { return meshes; }

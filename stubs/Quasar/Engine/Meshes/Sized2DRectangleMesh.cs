@@ -4,10 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Quasar.Meshes
 {
-    /// <summary>
-    /// A textured rectangle of a given size, turned in its plane by <see cref="Rotation"/>.
-    /// It keeps its values; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its values; nothing is drawn.</summary>
     public class Sized2DRectangleMesh : Mesh
     {
         #region Fields
@@ -17,9 +14,7 @@ namespace Quasar.Meshes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the rectangle with its size and texture (null for a missing one).
-        /// </summary>
+        /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public Sized2DRectangleMesh(Vector2 size, Texture2D texture)
         {
             this.size = size;
@@ -28,9 +23,7 @@ namespace Quasar.Meshes
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Rotation in the rectangle's plane, in radians.
-        /// </summary>
+        /// <summary>In the rectangle's plane, in radians.</summary>
         public float Rotation
         {
             get { return rotation; }

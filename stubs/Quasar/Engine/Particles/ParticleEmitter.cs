@@ -3,24 +3,15 @@ using Quasar.Global;
 
 namespace Quasar.Particles
 {
-    /// <summary>
-    /// One source of particles in a particle system. It keeps its placement and whether it is
-    /// enabled; no particles are made.
-    /// </summary>
+    /// <summary>Keeps its placement and whether it is enabled; no particles are made.</summary>
     public class ParticleEmitter
     {
         #region Fields
-        /// <summary>
-        /// Placement of the emitter.
-        /// </summary>
         public Transform transform = new Transform();
         private bool enabled = true;
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Whether the emitter emits.
-        /// </summary>
         public bool Enabled
         {
             get { return enabled; }
@@ -29,9 +20,7 @@ namespace Quasar.Particles
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Copies the emitter, with its own copy of the placement.
-        /// </summary>
+        /// <summary>The copy has its own copy of the placement.</summary>
         public ParticleEmitter Clone()
         {
             ParticleEmitter copy = new ParticleEmitter();

@@ -18,9 +18,7 @@ namespace Quasar.Particles
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the mesh with its texture (null for a missing one) and particle capacity.
-        /// </summary>
+        /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public ParticleMesh(Texture2D texture, int capacity)
         {
             this.texture = texture;
@@ -29,17 +27,13 @@ namespace Quasar.Particles
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Particle slots, as many as the capacity.
-        /// </summary>
+        /// <summary>As many slots as the capacity.</summary>
         public Particle[] ParticleData
         {
             get { return particleData; }
         }
 
-        /// <summary>
-        /// Number of leading slots in use.
-        /// </summary>
+        /// <summary>Number of leading slots in use.</summary>
         public int ParticleNumber
         {
             get { return particleNumber; }
@@ -47,26 +41,20 @@ namespace Quasar.Particles
         }
         #endregion
 
-        /// <summary>
-        /// One billboard: position, colour with alpha, size and rotation.
-        /// </summary>
         public struct Particle
         {
             #region Fields
             /// <summary>World position.</summary>
             public Vector3 Position;
-            /// <summary>Colour and alpha.</summary>
+            /// <summary>Colour, alpha in W.</summary>
             public Vector4 Color;
-            /// <summary>Size in world units.</summary>
+            /// <summary>In world units.</summary>
             public float Size;
-            /// <summary>Rotation in radians.</summary>
+            /// <summary>In radians.</summary>
             public float Rotation;
             #endregion
 
             #region Constructors
-            /// <summary>
-            /// Creates a particle.
-            /// </summary>
             public Particle(Vector3 position, Vector4 color, float size, float rotation)
             {
                 Position = position;

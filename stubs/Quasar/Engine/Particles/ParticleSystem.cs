@@ -6,8 +6,8 @@ using Quasar.Render;
 namespace Quasar.Particles
 {
     /// <summary>
-    /// A particle effect placed in a scene, made of emitters. No effect files ship, so a loaded
-    /// system is blank and a missing emitter name gets a blank emitter. No particles are made.
+    /// No effect files ship, so a loaded system is blank and a missing emitter name gets a blank
+    /// emitter. No particles are made.
     /// </summary>
     public class ParticleSystem : RenderItem
     {
@@ -18,17 +18,11 @@ namespace Quasar.Particles
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Emitters by name.
-        /// </summary>
         public NamedCollection<ParticleEmitter> Emitters
         {
             get { return emitters; }
         }
 
-        /// <summary>
-        /// Whether the system's emitters emit.
-        /// </summary>
         public bool EnableEmitters
         {
             get { return enableEmitters; }
@@ -37,25 +31,18 @@ namespace Quasar.Particles
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Loads a particle effect by name; with no effect files it is a blank system.
-        /// </summary>
         public static ParticleSystem Load(string name)
         {
             return new ParticleSystem();
         }
 
-        /// <summary>
-        /// Adds an extra emitter to the system.
-        /// </summary>
+        /// <summary>Kept apart from the named <see cref="Emitters"/>.</summary>
         public void AddParticleEmitter(ParticleEmitter emitter)
         {
             addedEmitters.Add(emitter);
         }
 
-        /// <summary>
-        /// Emits a burst at a world position; no particles are made.
-        /// </summary>
+        /// <summary><paramref name="position"/> is in world space; no particles are made.</summary>
         public void Burst(Vector3 position)
         {
         }

@@ -3,10 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Quasar.Render
 {
-    /// <summary>
-    /// Adds bloom to a source texture, drawing into a render target. It keeps its source and
-    /// target; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its source and target; nothing is drawn.</summary>
     public class BloomRenderProcess : RenderProcess
     {
         #region Fields
@@ -16,9 +13,7 @@ namespace Quasar.Render
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the step for a source texture (null without a graphics device).
-        /// </summary>
+        /// <summary><paramref name="source"/> is null without a graphics device.</summary>
         public BloomRenderProcess(Texture2D source)
         {
             this.source = source;
@@ -26,9 +21,7 @@ namespace Quasar.Render
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Target the bloomed image is drawn into.
-        /// </summary>
+        /// <summary>Null until <see cref="SetRenderTarget"/>.</summary>
         public RenderTarget2D RenderTarget
         {
             get { return renderTarget; }
@@ -36,9 +29,7 @@ namespace Quasar.Render
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Sets the target, and whether this step owns (and disposes) it.
-        /// </summary>
+        /// <summary>With <paramref name="owns"/> this step owns (and disposes) the target.</summary>
         public void SetRenderTarget(RenderTarget2D target, bool owns)
         {
             renderTarget = target;

@@ -3,15 +3,10 @@ using Quasar.Global;
 
 namespace Quasar.Render
 {
-    /// <summary>
-    /// Loads elements from model files. No model files ship, so a loaded element is blank.
-    /// </summary>
+    /// <summary>No model files ship, so a loaded element is a blank render item.</summary>
     public static class ElementLoader
     {
         #region Methods
-        /// <summary>
-        /// Loads the element of a model path; with no model files it is a blank render item.
-        /// </summary>
         public static Element Load(string path)
         {
             return new RenderItem();

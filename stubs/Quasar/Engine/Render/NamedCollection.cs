@@ -5,8 +5,8 @@ using System.Collections.Generic;
 namespace Quasar.Render
 {
     /// <summary>
-    /// Values looked up by name. A name with no value yet gets a blank placeholder made by the
-    /// collection's factory, which is kept for later lookups.
+    /// A name with no value yet gets a blank placeholder made by the collection's factory, which is
+    /// kept for later lookups.
     /// </summary>
     public class NamedCollection<T>
     {
@@ -16,9 +16,6 @@ namespace Quasar.Render
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty collection whose missing names are filled by <paramref name="placeholder"/>.
-        /// </summary>
         public NamedCollection(Func<string, T> placeholder)
         {
             this.placeholder = placeholder;
@@ -26,9 +23,6 @@ namespace Quasar.Render
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Value stored under a name; a missing name gets a blank placeholder.
-        /// </summary>
         public T this[string name]
         {
             get

@@ -5,9 +5,6 @@ using Quasar.Global;
 
 namespace Quasar.Scenes
 {
-    /// <summary>
-    /// Scene made of one full-screen post-process of a texture. Nothing is drawn.
-    /// </summary>
     public class PostprocessScene : Scene
     {
         #region Fields
@@ -15,17 +12,12 @@ namespace Quasar.Scenes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Shows a texture as it is.
-        /// </summary>
+        /// <summary>Shows the texture as it is, with no shader.</summary>
         public PostprocessScene(Texture2D texture)
             : this(texture, null)
         {
         }
 
-        /// <summary>
-        /// Shows a texture through a shader.
-        /// </summary>
         public PostprocessScene(Texture2D texture, Effect shader)
         {
             postProcess = new PostProcess(texture, shader);
@@ -33,9 +25,6 @@ namespace Quasar.Scenes
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The full-screen post-process.
-        /// </summary>
         public PostProcess PostProcess
         {
             get { return postProcess; }

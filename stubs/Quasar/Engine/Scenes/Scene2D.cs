@@ -3,9 +3,6 @@ using Quasar.Global;
 
 namespace Quasar.Scenes
 {
-    /// <summary>
-    /// A scene of 2D items, usually seen through a 2D camera.
-    /// </summary>
     public class Scene2D : Scene
     {
     }

@@ -1,15 +1,11 @@
 // Stand-in for the engine's splash screen section settings.
 namespace Quasar.Sections
 {
-    /// <summary>
-    /// The splash screen shown at start (section state 1).
-    /// </summary>
+    /// <summary>Shown at start (section state 1).</summary>
     public class SplashScreenSection
     {
         #region Properties
-        /// <summary>
-        /// Name of the shader the splash screen is drawn with.
-        /// </summary>
+        /// <summary>Name of the shader the splash screen is drawn with.</summary>
         public static string Shader { get; set; }
         #endregion
     }

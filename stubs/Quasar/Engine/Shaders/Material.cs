@@ -5,10 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Quasar.Shaders
 {
-    /// <summary>
-    /// Values a mesh hands to its shader: tint, float and vector parameters (in shader order),
-    /// textures and the forced-alpha flag. They are kept; nothing is drawn.
-    /// </summary>
+    /// <summary>Values a mesh hands to its shader; they are kept, nothing is drawn.</summary>
     public class Material
     {
         #region Fields
@@ -20,34 +17,24 @@ namespace Quasar.Shaders
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Colour tint.
-        /// </summary>
         public Vector3 Diffuse
         {
             get { return diffuse; }
             set { diffuse = value; }
         }
 
-        /// <summary>
-        /// Float shader parameters, in the shader's order.
-        /// </summary>
+        /// <summary>In the shader's order.</summary>
         public List<float> FloatParameters
         {
             get { return floatParameters; }
         }
 
-        /// <summary>
-        /// Vector shader parameters, in the shader's order.
-        /// </summary>
+        /// <summary>In the shader's order.</summary>
         public List<Vector4> Vector4Parameters
         {
             get { return vector4Parameters; }
         }
 
-        /// <summary>
-        /// Textures handed to the shader.
-        /// </summary>
         public List<Texture2D> Textures
         {
             get { return textures; }
@@ -55,9 +42,7 @@ namespace Quasar.Shaders
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Sets whether the material is drawn as transparent whatever its textures say.
-        /// </summary>
+        /// <summary>Whether the material is drawn as transparent whatever its textures say.</summary>
         public void SetForcedAlpha(bool forced)
         {
             forcedAlpha = forced;

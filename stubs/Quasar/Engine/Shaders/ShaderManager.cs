@@ -4,10 +4,7 @@ using Quasar.Render;
 
 namespace Quasar.Shaders
 {
-    /// <summary>
-    /// Shaders by name. No shader files ship and no graphics device is made, so a missing shader
-    /// is a null placeholder.
-    /// </summary>
+    /// <summary>No shader files ship and no graphics device is made: a missing shader is null.</summary>
     public static class ShaderManager
     {
         #region Fields
@@ -15,9 +12,6 @@ namespace Quasar.Shaders
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Shaders by name.
-        /// </summary>
         public static NamedCollection<Effect> Shaders
         {
             get { return shaders; }

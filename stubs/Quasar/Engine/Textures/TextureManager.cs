@@ -4,10 +4,7 @@ using Quasar.Render;
 
 namespace Quasar.Textures
 {
-    /// <summary>
-    /// Textures by asset name. No texture files ship and no graphics device is made, so a missing
-    /// texture is a null placeholder.
-    /// </summary>
+    /// <summary>No texture files ship and no graphics device is made: a missing texture is null.</summary>
     public static class TextureManager
     {
         #region Fields
@@ -15,9 +12,6 @@ namespace Quasar.Textures
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Textures by asset name.
-        /// </summary>
         public static NamedCollection<Texture2D> Textures
         {
             get { return textures; }

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Control listing button prompts ("[B] Back"). It keeps the list; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps the prompts ("[B] Back"); nothing is drawn.</summary>
     public class ButtonInstructions : Control
     {
         #region Fields
@@ -13,38 +11,23 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Buttons a prompt can name.
-        /// </summary>
         public enum InstructionsButtons
         {
-            /// <summary>The A button.</summary>
             A,
-            /// <summary>The B button.</summary>
             B,
-            /// <summary>Accept (A).</summary>
             Accept,
-            /// <summary>Back (B).</summary>
             Back,
-            /// <summary>Cancel (B).</summary>
             Cancel,
-            /// <summary>The first action button (A).</summary>
             One,
-            /// <summary>Options (Y).</summary>
             Options
         }
 
-        /// <summary>
-        /// Prompts in display order: button and text.
-        /// </summary>
+        /// <summary>In display order.</summary>
         public List<KeyValuePair<InstructionsButtons, string>> Instructions
         {
             get { return instructions; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "ButtonInstructions"; }
@@ -52,9 +35,6 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty prompt list for a layout.
-        /// </summary>
         public ButtonInstructions(Layout layout)
             : base(layout)
         {
@@ -62,9 +42,7 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Text standing for a button in prompts, such as "[A]".
-        /// </summary>
+        /// <summary>Prompt text, such as "[A]".</summary>
         public static string ButtonToCharacter(InstructionsButtons button)
         {
             switch (button)
@@ -80,17 +58,11 @@ namespace Quasar.GUI.Controls
             }
         }
 
-        /// <summary>
-        /// Removes every prompt.
-        /// </summary>
         public void ClearInstructions()
         {
             instructions.Clear();
         }
 
-        /// <summary>
-        /// Appends a prompt.
-        /// </summary>
         public void AddInstructions(InstructionsButtons button, string text)
         {
             instructions.Add(new KeyValuePair<InstructionsButtons, string>(button, text));

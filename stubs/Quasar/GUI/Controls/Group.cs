@@ -5,15 +5,9 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Handler for back pressed on a group; returns true when it handled the cancel.
-    /// </summary>
+    /// <summary>Returns true when it handled the cancel.</summary>
     public delegate bool GroupCancelHandler(Group group, PlayerIndex whoPressed);
 
-    /// <summary>
-    /// Ordered group controls with one focused. Navigation moves the focus (wrapping when Loop),
-    /// back raises OnCancel.
-    /// </summary>
     public class Group : Control
     {
         #region Fields
@@ -24,48 +18,34 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Raised when back is pressed while the group has the focus.
-        /// </summary>
+        /// <summary>Raised when back is pressed while the group has the focus.</summary>
         public event GroupCancelHandler OnCancel;
 
-        /// <summary>
-        /// Focused control of the group, or null when it is empty.
-        /// </summary>
+        /// <summary>Null when the group is empty.</summary>
         public GroupControl FocusedControl
         {
             get { return children.Count == 0 ? null : children[focusIndex]; }
         }
 
-        /// <summary>
-        /// Controls of the group, in navigation order.
-        /// </summary>
+        /// <summary>In navigation order.</summary>
         public IReadOnlyList<GroupControl> Controls
         {
             get { return children; }
         }
 
-        /// <summary>
-        /// True when moving past the last control wraps to the first, and back.
-        /// </summary>
+        /// <summary>True when moving past the last control wraps to the first, and back.</summary>
         public bool Loop
         {
             get { return loop; }
             set { loop = value; }
         }
 
-        /// <summary>
-        /// Direction that moves the focus.
-        /// </summary>
         public GroupNavigateMode NavigateMode
         {
             get { return navigateMode; }
             set { navigateMode = value; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "Group"; }
@@ -73,9 +53,7 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty group; settings registered in GroupConfigurationManager for the id apply.
-        /// </summary>
+        /// <summary>Settings registered in GroupConfigurationManager for the id apply.</summary>
         public Group(Layout layout, string id)
             : base(layout)
         {
@@ -90,9 +68,6 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Appends a control to the group.
-        /// </summary>
         public void Add(GroupControl control)
         {
             control.Parent = this;
@@ -100,17 +75,13 @@ namespace Quasar.GUI.Controls
             children.Add(control);
         }
 
-        /// <summary>
-        /// Control of the group with the given id, or null.
-        /// </summary>
+        /// <summary>Null when none has the id.</summary>
         public GroupControl GetControl(string id)
         {
             return children.Find(c => c.Id == id);
         }
 
-        /// <summary>
-        /// Takes a control out of the group; the focus stays on the same position.
-        /// </summary>
+        /// <summary>The focus stays on the same position.</summary>
         internal bool Remove(GroupControl control)
         {
             int index = children.IndexOf(control);
@@ -128,9 +99,7 @@ namespace Quasar.GUI.Controls
             return true;
         }
 
-        /// <summary>
-        /// Moves the focus by step controls; wraps when Loop, otherwise stops at the ends.
-        /// </summary>
+        /// <summary>Wraps when Loop, otherwise stops at the ends (and returns false).</summary>
         internal bool MoveFocus(int step)
         {
             int count = children.Count;
@@ -147,9 +116,7 @@ namespace Quasar.GUI.Controls
             return true;
         }
 
-        /// <summary>
-        /// Raises OnCancel; true when a handler handled it.
-        /// </summary>
+        /// <summary>Calls every handler; true when any returned true.</summary>
         internal bool Cancel(PlayerIndex whoPressed)
         {
             bool handled = false;
@@ -163,9 +130,7 @@ namespace Quasar.GUI.Controls
             return handled;
         }
 
-        /// <summary>
-        /// Disposes the group's controls.
-        /// </summary>
+        /// <summary>Disposes the group's controls too.</summary>
         public override void Dispose()
         {
             foreach (GroupControl control in children)

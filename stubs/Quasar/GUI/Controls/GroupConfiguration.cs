@@ -1,20 +1,12 @@
 // Stand-in for the GUI group configuration: navigation settings given to groups by id.
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Navigation settings for the groups registered under one id.
-    /// </summary>
     public class GroupConfiguration
     {
         #region Properties
-        /// <summary>
-        /// True when moving past the last control wraps to the first, and back.
-        /// </summary>
+        /// <summary>True when moving past the last control wraps to the first, and back.</summary>
         public bool Loop { get; set; }
 
-        /// <summary>
-        /// Direction that moves the focus.
-        /// </summary>
         public GroupNavigateMode NavigateMode { get; set; }
         #endregion
     }

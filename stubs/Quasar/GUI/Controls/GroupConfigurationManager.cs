@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Holds the navigation settings that groups take by their id when they are created.
-    /// </summary>
+    /// <summary>Groups take these settings by their id when they are created.</summary>
     public class GroupConfigurationManager
     {
         #region Fields
@@ -14,9 +12,6 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The single manager.
-        /// </summary>
         public static GroupConfigurationManager Config
         {
             get
@@ -31,17 +26,13 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Registers (or replaces) the settings for groups with the given id.
-        /// </summary>
+        /// <summary>Replaces any settings already registered for the id.</summary>
         public void AddConfig(string groupId, GroupConfiguration configuration)
         {
             configs[groupId] = configuration;
         }
 
-        /// <summary>
-        /// Settings registered for a group id, or null.
-        /// </summary>
+        /// <summary>Null when none are registered.</summary>
         public GroupConfiguration GetConfig(string groupId)
         {
             GroupConfiguration configuration;

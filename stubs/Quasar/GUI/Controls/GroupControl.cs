@@ -3,9 +3,7 @@ using System.Xml.Linq;
 
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Control placed inside a group, reached by "Group/Id" and focused by navigation.
-    /// </summary>
+    /// <summary>Reached by the path "Group/Id".</summary>
     public class GroupControl : Control
     {
         #region Fields
@@ -13,26 +11,17 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Text shown for the control.
-        /// </summary>
         public string Text
         {
             get { return text; }
             set { text = value ?? string.Empty; }
         }
 
-        /// <summary>
-        /// Group holding the control.
-        /// </summary>
         public Group Group
         {
             get { return Parent as Group; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "GroupControl"; }
@@ -40,9 +29,6 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates a group control for a layout.
-        /// </summary>
         public GroupControl(Layout layout)
             : base(layout)
         {
@@ -50,9 +36,7 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Reads Id and Text from the layout XML element.
-        /// </summary>
+        /// <summary>Reads the Id and Text attributes.</summary>
         public override void parseXml(XElement xe)
         {
             base.parseXml(xe);

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Creators for custom group control types, looked up by the element name in layout files.
-    /// </summary>
+    /// <summary>Looked up by the element name in layout files.</summary>
     public class GroupControlCreatorManager
     {
         #region Fields
@@ -14,9 +12,6 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The single manager.
-        /// </summary>
         public static GroupControlCreatorManager Instance
         {
             get
@@ -31,17 +26,13 @@ namespace Quasar.GUI.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Registers (or replaces) the creator for a control type.
-        /// </summary>
+        /// <summary>Replaces any creator already registered for the type.</summary>
         public void addFactory(string controlType, IGroupControlCreator creator)
         {
             factories[controlType] = creator;
         }
 
-        /// <summary>
-        /// Creator registered for a control type, or null.
-        /// </summary>
+        /// <summary>Null when none is registered.</summary>
         public IGroupControlCreator GetFactory(string controlType)
         {
             IGroupControlCreator creator;

@@ -1,9 +1,6 @@
 // Stand-in for the GUI group navigation mode: which direction moves the focus inside a group.
 namespace Quasar.GUI.Controls
 {
-    /// <summary>
-    /// Direction that moves the focus inside a group; the other direction changes selectors.
-    /// </summary>
     public enum GroupNavigateMode
     {
         /// <summary>Up and down move the focus, left and right change selectors.</summary>

@@ -3,9 +3,7 @@ using Quasar.Global;
 
 namespace Quasar.GUI.Elements
 {
-    /// <summary>
-    /// Scene element of a dialog. Nothing is drawn.
-    /// </summary>
+    /// <summary>Nothing is drawn.</summary>
     public class DialogNode : Element
     {
         #region Fields
@@ -13,9 +11,6 @@ namespace Quasar.GUI.Elements
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Dialog the node stands for.
-        /// </summary>
         public Dialog Dialog
         {
             get { return dialog; }
@@ -23,9 +18,6 @@ namespace Quasar.GUI.Elements
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the node of a dialog.
-        /// </summary>
         public DialogNode(Dialog dialog)
         {
             this.dialog = dialog;

@@ -3,9 +3,7 @@ using Quasar.Global;
 
 namespace Quasar.GUI.Elements
 {
-    /// <summary>
-    /// Scene element of a layout that templates add their parts to. Nothing is drawn.
-    /// </summary>
+    /// <summary>Templates add their parts to it; nothing is drawn.</summary>
     public class LayoutElement : Element
     {
         #region Fields
@@ -13,9 +11,6 @@ namespace Quasar.GUI.Elements
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Layout the element stands for.
-        /// </summary>
         public Layout Layout
         {
             get { return layout; }
@@ -23,9 +18,6 @@ namespace Quasar.GUI.Elements
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the element of a layout.
-        /// </summary>
         public LayoutElement(Layout layout)
         {
             this.layout = layout;

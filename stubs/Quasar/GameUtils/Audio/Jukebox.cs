@@ -1,9 +1,7 @@
 // Stand-in for the framework's jukebox: the game's music player; it plays nothing but keeps its state.
 namespace Quasar.GameUtils.Audio
 {
-    /// <summary>
-    /// Plays the game's music. No music is played; the volume is kept.
-    /// </summary>
+    /// <summary>No music is played; the volume is kept.</summary>
     public class Jukebox
     {
         #region Fields
@@ -16,9 +14,6 @@ namespace Quasar.GameUtils.Audio
 
         #region Properties
 
-        /// <summary>
-        /// The single jukebox.
-        /// </summary>
         public static Jukebox Instance
         {
             get
@@ -31,9 +26,7 @@ namespace Quasar.GameUtils.Audio
             }
         }
 
-        /// <summary>
-        /// Volume of the music, from 0 to 1, on top of the music volume setting.
-        /// </summary>
+        /// <summary>From 0 to 1, on top of the music volume setting.</summary>
         public float Volume
         {
             get { return volume; }
@@ -44,16 +37,10 @@ namespace Quasar.GameUtils.Audio
 
         #region Methods
 
-        /// <summary>
-        /// Starts playing.
-        /// </summary>
         public void Start()
         {
         }
 
-        /// <summary>
-        /// Stops playing.
-        /// </summary>
         public void Stop()
         {
         }

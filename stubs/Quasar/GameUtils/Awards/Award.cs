@@ -1,9 +1,7 @@
 // Stand-in for the framework's award definition: an award's id, texts and the progress it needs.
 namespace Quasar.GameUtils.Awards
 {
-    /// <summary>
-    /// An award the game gives, as defined in Content/Awards.xml.
-    /// </summary>
+    /// <summary>As defined in Content/Awards.xml.</summary>
     public class Award
     {
         #region Fields
@@ -17,25 +15,16 @@ namespace Quasar.GameUtils.Awards
 
         #region Properties
 
-        /// <summary>
-        /// The id the game uses for the award.
-        /// </summary>
         public string Id
         {
             get { return id; }
         }
 
-        /// <summary>
-        /// The award's name.
-        /// </summary>
         public string Name
         {
             get { return name; }
         }
 
-        /// <summary>
-        /// How to earn the award.
-        /// </summary>
         public string Description
         {
             get { return description; }
@@ -54,9 +43,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Constructors
 
-        /// <summary>
-        /// Creates an award definition.
-        /// </summary>
         public Award(string id, string name, string description, uint target)
         {
             this.id = id;

@@ -9,23 +9,17 @@ using Quasar.GameUtils.Storage;
 namespace Quasar.GameUtils.Awards
 {
     /// <summary>
-    /// Keeps each profile's award progress. An award unlocks when its progress reaches its target or
-    /// on <see cref="UnlockAward"/>; unlocking shows a popup through <see cref="AwardsSection"/>.
-    /// Definitions come from Content/Awards.xml; progress is saved as awards.xml in the save folder:
+    /// An award unlocks when its progress reaches its target or on <see cref="UnlockAward"/>;
+    /// unlocking shows a popup through <see cref="AwardsSection"/>. Progress is saved as
     /// <c>&lt;Awards&gt;&lt;Profile Name=".."&gt;&lt;Award Id=".." Progress="3" Unlocked="false" /&gt;</c>.
     /// </summary>
     public class AwardManager
     {
         #region Fields
 
-        /// <summary>
-        /// Content file holding the award definitions.
-        /// </summary>
         public const string DefinitionsFile = "Content/Awards.xml";
 
-        /// <summary>
-        /// File in the save folder holding the progress.
-        /// </summary>
+        /// <summary>In the save folder.</summary>
         public const string FileName = "awards.xml";
 
         private static AwardManager instance;
@@ -39,9 +33,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Properties
 
-        /// <summary>
-        /// The single award manager.
-        /// </summary>
         public static AwardManager Instance
         {
             get
@@ -54,9 +45,7 @@ namespace Quasar.GameUtils.Awards
             }
         }
 
-        /// <summary>
-        /// The game's awards, in definition order.
-        /// </summary>
+        /// <summary>In definition order.</summary>
         public IList<Award> Awards
         {
             get { EnsureLoaded(); return awards; }
@@ -66,34 +55,24 @@ namespace Quasar.GameUtils.Awards
 
         #region Methods
 
-        /// <summary>
-        /// The award of that id, or null.
-        /// </summary>
+        /// <summary>Null when unknown.</summary>
         public Award GetAward(string id)
         {
             EnsureLoaded();
             return awards.Find(a => a.Id == id);
         }
 
-        /// <summary>
-        /// Whether the player's profile has the award.
-        /// </summary>
         public bool IsUnlocked(PlayerIndex who, string id)
         {
             return GetProgress(who, id).Unlocked;
         }
 
-        /// <summary>
-        /// The player's progress towards the award.
-        /// </summary>
         public uint GetAwardProgress(PlayerIndex who, string id)
         {
             return GetProgress(who, id).Progress;
         }
 
-        /// <summary>
-        /// Gives the award to the player's profile, showing its popup the first time.
-        /// </summary>
+        /// <summary>Raises the progress to the target; shows the popup the first time.</summary>
         public void UnlockAward(PlayerIndex who, string id)
         {
             AwardProgress progress = GetProgress(who, id);
@@ -109,10 +88,7 @@ namespace Quasar.GameUtils.Awards
             Unlock(who, id, progress);
         }
 
-        /// <summary>
-        /// Adds to the player's progress towards the award; it unlocks when the progress reaches the
-        /// award's target.
-        /// </summary>
+        /// <summary>Unlocks when the progress reaches the award's target (never for target 0).</summary>
         public void IncAwardProgress(PlayerIndex who, string id, uint amount)
         {
             AwardProgress progress = GetProgress(who, id);
@@ -143,9 +119,7 @@ namespace Quasar.GameUtils.Awards
             }
         }
 
-        /// <summary>
-        /// Saves the progress now.
-        /// </summary>
+        /// <summary>Writes at once, even while saving is disabled, and flushes storage.</summary>
         public void Save()
         {
             EnsureLoaded();
@@ -229,9 +203,6 @@ namespace Quasar.GameUtils.Awards
 
         #endregion
 
-        /// <summary>
-        /// One profile's progress towards one award.
-        /// </summary>
         private class AwardProgress
         {
             public uint Progress;

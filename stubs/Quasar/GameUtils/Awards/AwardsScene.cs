@@ -3,10 +3,7 @@ using Quasar.Global;
 
 namespace Quasar.GameUtils.Awards
 {
-    /// <summary>
-    /// The scene the award popups are shown in, over the game's own scenes. It keeps the popup's
-    /// texts; nothing is drawn.
-    /// </summary>
+    /// <summary>Shown over the game's scenes; keeps the popup's texts, draws nothing.</summary>
     public class AwardsScene : Scene
     {
         #region Fields
@@ -19,9 +16,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Properties
 
-        /// <summary>
-        /// The single popup scene.
-        /// </summary>
         public static AwardsScene Instance
         {
             get
@@ -34,25 +28,19 @@ namespace Quasar.GameUtils.Awards
             }
         }
 
-        /// <summary>
-        /// The popup on screen, or null.
-        /// </summary>
+        /// <summary>Null when none.</summary>
         public AwardPopup Popup
         {
             get { return popup; }
         }
 
-        /// <summary>
-        /// The popup's title: the award's name, or empty.
-        /// </summary>
+        /// <summary>The award's name, or empty.</summary>
         public string Title
         {
             get { return popup != null ? popup.Award.Name : ""; }
         }
 
-        /// <summary>
-        /// The popup's text: how the award was earned, or empty.
-        /// </summary>
+        /// <summary>The award's description, or empty.</summary>
         public string Text
         {
             get { return popup != null ? popup.Award.Description : ""; }
@@ -62,9 +50,7 @@ namespace Quasar.GameUtils.Awards
 
         #region Methods
 
-        /// <summary>
-        /// Puts the popup on screen (null clears it).
-        /// </summary>
+        /// <summary>Null clears it.</summary>
         public void Show(AwardPopup popup)
         {
             this.popup = popup;

@@ -5,9 +5,6 @@ using Quasar.GameUtils.Sections;
 
 namespace Quasar.GameUtils.Awards
 {
-    /// <summary>
-    /// An award popup: the award earned.
-    /// </summary>
     public class AwardPopup
     {
         #region Fields
@@ -18,9 +15,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Properties
 
-        /// <summary>
-        /// The award earned.
-        /// </summary>
         public Award Award
         {
             get { return award; }
@@ -30,9 +24,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a popup for the award.
-        /// </summary>
         public AwardPopup(Award award)
         {
             this.award = award;
@@ -42,17 +33,14 @@ namespace Quasar.GameUtils.Awards
     }
 
     /// <summary>
-    /// Extra section running over every screen that shows award popups one after another, each for
-    /// <see cref="PopupTime"/> milliseconds, in the <see cref="AwardsScene"/>. The game adds
-    /// <see cref="Instance"/> as an extra section.
+    /// Runs over every screen, showing award popups one after another, each for <see cref="PopupTime"/>
+    /// milliseconds, in the <see cref="AwardsScene"/>. The game adds <see cref="Instance"/> as an extra section.
     /// </summary>
     public class AwardsSection : ExtraSection
     {
         #region Fields
 
-        /// <summary>
-        /// How long each popup shows, in milliseconds.
-        /// </summary>
+        /// <summary>Milliseconds.</summary>
         public const long PopupTime = 4000;
 
         private static AwardsSection instance;
@@ -65,9 +53,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Properties
 
-        /// <summary>
-        /// The single award popup section.
-        /// </summary>
         public static AwardsSection Instance
         {
             get
@@ -84,9 +69,6 @@ namespace Quasar.GameUtils.Awards
 
         #region Constructors
 
-        /// <summary>
-        /// Creates the section above the screens.
-        /// </summary>
         public AwardsSection()
             : base(ExtraSection.Priority.Foreground)
         {
@@ -96,9 +78,7 @@ namespace Quasar.GameUtils.Awards
 
         #region Methods
 
-        /// <summary>
-        /// Queues a popup for the award; it shows once the earlier ones are done.
-        /// </summary>
+        /// <summary>Queued; shows once the earlier ones are done. The player is ignored.</summary>
         public void ShowPopup(PlayerIndex who, Award award)
         {
             waiting.Enqueue(new AwardPopup(award));
@@ -121,9 +101,6 @@ namespace Quasar.GameUtils.Awards
             }
         }
 
-        /// <summary>
-        /// Adds the popup scene.
-        /// </summary>
         protected override void initScenes()
         {
             AddScene(AwardsScene.Instance);

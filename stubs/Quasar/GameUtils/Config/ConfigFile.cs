@@ -7,8 +7,8 @@ using Quasar.GameUtils.Storage;
 namespace Quasar.GameUtils.Config
 {
     /// <summary>
-    /// A config file in the save folder: a root element holding one element per section and one
-    /// child per parameter, e.g. <c>&lt;Config&gt;&lt;General&gt;&lt;Sound&gt;0.8&lt;/Sound&gt;...</c>.
+    /// Saved in the save folder: a root element holding one element per section and one child per
+    /// parameter, e.g. <c>&lt;Config&gt;&lt;General&gt;&lt;Sound&gt;0.8&lt;/Sound&gt;...</c>.
     /// </summary>
     public class ConfigFile
     {
@@ -22,9 +22,6 @@ namespace Quasar.GameUtils.Config
 
         #region Properties
 
-        /// <summary>
-        /// The file's name in the save folder.
-        /// </summary>
         public string FileName
         {
             get { return fileName; }
@@ -34,9 +31,6 @@ namespace Quasar.GameUtils.Config
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a config file with no sections.
-        /// </summary>
         public ConfigFile(string fileName, string rootName)
         {
             this.fileName = fileName;
@@ -47,40 +41,30 @@ namespace Quasar.GameUtils.Config
 
         #region Methods
 
-        /// <summary>
-        /// Adds a section, replacing one of the same name.
-        /// </summary>
+        /// <summary>Replaces a section of the same name.</summary>
         public void AddItem(ConfigSection section)
         {
             sections.RemoveAll(s => s.Name == section.Name);
             sections.Add(section);
         }
 
-        /// <summary>
-        /// The section of that name, or null.
-        /// </summary>
+        /// <summary>Null when there is none.</summary>
         public ConfigSection GetSectionItem(string name)
         {
             return sections.Find(s => s.Name == name);
         }
 
-        /// <summary>
-        /// Copies live settings into the parameters; called before saving, before the sections'.
-        /// </summary>
+        /// <summary>Copies live settings into the parameters; called before saving, before the sections'.</summary>
         protected virtual void Gather()
         {
         }
 
-        /// <summary>
-        /// Pushes loaded values into the live settings; called after loading, before the sections'.
-        /// </summary>
+        /// <summary>Pushes loaded values into the live settings; called after loading, before the sections'.</summary>
         protected virtual void Apply()
         {
         }
 
-        /// <summary>
-        /// Gathers the live settings and writes the file.
-        /// </summary>
+        /// <summary>Gathers the live settings first.</summary>
         public void Save()
         {
             Gather();

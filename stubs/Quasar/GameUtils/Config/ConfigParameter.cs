@@ -4,10 +4,7 @@ using System.Globalization;
 
 namespace Quasar.GameUtils.Config
 {
-    /// <summary>
-    /// A named value of a <see cref="ConfigSection"/>, saved as text. Use the Create methods to make one
-    /// and <see cref="ConfigSection.GetItem{T}"/> to reach its typed value.
-    /// </summary>
+    /// <summary>Saved as text. Make one with the Create methods; reach its typed value with <see cref="ConfigSection.GetItem{T}"/>.</summary>
     public abstract class ConfigParameter
     {
         #region Fields
@@ -18,26 +15,19 @@ namespace Quasar.GameUtils.Config
 
         #region Properties
 
-        /// <summary>
-        /// The parameter's name, also its element name in the file.
-        /// </summary>
+        /// <summary>Also its element name in the file.</summary>
         public string Name
         {
             get { return name; }
         }
 
-        /// <summary>
-        /// The value as saved text (invariant culture).
-        /// </summary>
+        /// <summary>Invariant culture.</summary>
         public abstract string ValueText { get; }
 
         #endregion
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a parameter with the given name.
-        /// </summary>
         protected ConfigParameter(string name)
         {
             this.name = name;
@@ -47,38 +37,24 @@ namespace Quasar.GameUtils.Config
 
         #region Methods
 
-        /// <summary>
-        /// Sets the value from saved text; false (value unchanged) when the text does not parse.
-        /// </summary>
+        /// <summary>False (value unchanged) when the text does not parse.</summary>
         public abstract bool ParseValue(string text);
 
-        /// <summary>
-        /// A float parameter.
-        /// </summary>
         public static ConfigParameter CreateFloatParameter(string name, float defaultValue)
         {
             return new ConfigParameter<float>(name, defaultValue);
         }
 
-        /// <summary>
-        /// An integer parameter.
-        /// </summary>
         public static ConfigParameter CreateIntParameter(string name, int defaultValue)
         {
             return new ConfigParameter<int>(name, defaultValue);
         }
 
-        /// <summary>
-        /// A boolean parameter.
-        /// </summary>
         public static ConfigParameter CreateBoolParameter(string name, bool defaultValue)
         {
             return new ConfigParameter<bool>(name, defaultValue);
         }
 
-        /// <summary>
-        /// A string parameter.
-        /// </summary>
         public static ConfigParameter CreateStringParameter(string name, string defaultValue)
         {
             return new ConfigParameter<string>(name, defaultValue);
@@ -87,9 +63,6 @@ namespace Quasar.GameUtils.Config
         #endregion
     }
 
-    /// <summary>
-    /// A config parameter holding a value of type T.
-    /// </summary>
     public class ConfigParameter<T> : ConfigParameter
     {
         #region Fields
@@ -100,18 +73,13 @@ namespace Quasar.GameUtils.Config
 
         #region Properties
 
-        /// <summary>
-        /// The current value.
-        /// </summary>
         public T Value
         {
             get { return value; }
             set { this.value = value; }
         }
 
-        /// <summary>
-        /// The value as saved text (invariant culture).
-        /// </summary>
+        /// <summary>Invariant culture.</summary>
         public override string ValueText
         {
             get { return Convert.ToString(value, CultureInfo.InvariantCulture) ?? ""; }
@@ -121,9 +89,6 @@ namespace Quasar.GameUtils.Config
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a parameter holding the default value.
-        /// </summary>
         public ConfigParameter(string name, T defaultValue)
             : base(name)
         {
@@ -134,9 +99,7 @@ namespace Quasar.GameUtils.Config
 
         #region Methods
 
-        /// <summary>
-        /// Sets the value from saved text; false (value unchanged) when the text does not parse.
-        /// </summary>
+        /// <summary>False (value unchanged) when the text does not parse.</summary>
         public override bool ParseValue(string text)
         {
             try

@@ -5,8 +5,8 @@ using System.Xml.Linq;
 namespace Quasar.GameUtils.Config
 {
     /// <summary>
-    /// A named group of parameters, saved as one element of a <see cref="ConfigFile"/>. Gather copies
-    /// live settings into the parameters before saving; Apply pushes loaded values back.
+    /// Saved as one element of a <see cref="ConfigFile"/>. Gather copies live settings into the parameters
+    /// before saving; Apply pushes loaded values back.
     /// </summary>
     public class ConfigSection
     {
@@ -19,9 +19,7 @@ namespace Quasar.GameUtils.Config
 
         #region Properties
 
-        /// <summary>
-        /// The section's name, also its element name in the file.
-        /// </summary>
+        /// <summary>Also its element name in the file.</summary>
         public string Name
         {
             get { return name; }
@@ -31,9 +29,6 @@ namespace Quasar.GameUtils.Config
 
         #region Constructors
 
-        /// <summary>
-        /// Creates an empty section.
-        /// </summary>
         public ConfigSection(string name)
         {
             this.name = name;
@@ -43,18 +38,14 @@ namespace Quasar.GameUtils.Config
 
         #region Methods
 
-        /// <summary>
-        /// Adds a parameter, replacing one of the same name.
-        /// </summary>
+        /// <summary>Replaces a parameter of the same name.</summary>
         public void AddItem(ConfigParameter item)
         {
             items.RemoveAll(p => p.Name == item.Name);
             items.Add(item);
         }
 
-        /// <summary>
-        /// The parameter of that name and type, or null.
-        /// </summary>
+        /// <summary>Null when missing or of another type.</summary>
         public ConfigParameter<T> GetItem<T>(string name)
         {
             foreach (ConfigParameter item in items)
@@ -67,24 +58,17 @@ namespace Quasar.GameUtils.Config
             return null;
         }
 
-        /// <summary>
-        /// Copies live settings into the parameters; called before saving.
-        /// </summary>
+        /// <summary>Copies live settings into the parameters; called before saving.</summary>
         protected virtual void Gather()
         {
         }
 
-        /// <summary>
-        /// Pushes the parameters into the live settings; called after loading.
-        /// </summary>
+        /// <summary>Pushes the parameters into the live settings; called after loading.</summary>
         public virtual void Apply()
         {
         }
 
-        /// <summary>
-        /// Gathers the live settings and returns the section as an element with one child per
-        /// parameter.
-        /// </summary>
+        /// <summary>Gathers the live settings first; one child per parameter.</summary>
         public XElement ToXml()
         {
             Gather();
@@ -96,9 +80,7 @@ namespace Quasar.GameUtils.Config
             return element;
         }
 
-        /// <summary>
-        /// Reads the parameters found in the element; missing or bad values keep their current value.
-        /// </summary>
+        /// <summary>Missing or bad values keep their current value.</summary>
         public void FromXml(XElement element)
         {
             foreach (ConfigParameter item in items)

@@ -4,16 +4,11 @@ using Quasar.GUI;
 
 namespace Quasar.GameUtils.Game
 {
-    /// <summary>
-    /// Shortcuts the game's sections use for platform services.
-    /// </summary>
     public static class GameUtils
     {
         #region Methods
 
-        /// <summary>
-        /// Starts buying the game through the platform; does nothing when no platform is set up.
-        /// </summary>
+        /// <summary>Does nothing when no platform is set up.</summary>
         public static void TryBuy(PlayerIndex who, Layout layout)
         {
             if (PlatformInterface.Instance != null)

@@ -4,24 +4,13 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.GameUtils.Game
 {
-    /// <summary>
-    /// A gamer signed in on one controller slot.
-    /// </summary>
     public interface ISignedInGamer : IGamer
     {
-        /// <summary>
-        /// The controller slot the gamer is signed in on.
-        /// </summary>
         PlayerIndex PlayerIndex { get; }
 
-        /// <summary>
-        /// Whether the gamer may share scores and play online.
-        /// </summary>
+        /// <summary>Whether the gamer may share scores and play online.</summary>
         bool AllowOnlineSessions { get; }
 
-        /// <summary>
-        /// The gamer's friends.
-        /// </summary>
         IEnumerable<IFriendGamer> GetFriends();
     }
 }

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace Quasar.GameUtils.Logic
 {
-    /// <summary>
-    /// A pool of reusable objects. <see cref="Fetch"/> hands out a stored object, or a new one from
-    /// the creator when none is stored; <see cref="Insert"/> stores an object for reuse.
-    /// </summary>
     public class CustomPool<T>
     {
         #region Fields
@@ -18,9 +14,7 @@ namespace Quasar.GameUtils.Logic
 
         #region Constructors
 
-        /// <summary>
-        /// Creates an empty pool with room for <paramref name="capacity"/> objects.
-        /// </summary>
+        /// <summary>Starts empty; the capacity is not a limit.</summary>
         public CustomPool(ICreator<T> creator, int capacity)
         {
             this.creator = creator;
@@ -31,17 +25,12 @@ namespace Quasar.GameUtils.Logic
 
         #region Methods
 
-        /// <summary>
-        /// A stored object, or a new one when none is stored.
-        /// </summary>
+        /// <summary>The last object stored, or a new one from the creator when none is stored.</summary>
         public T Fetch()
         {
             return items.Count > 0 ? items.Pop() : creator.Create();
         }
 
-        /// <summary>
-        /// Stores an object for reuse.
-        /// </summary>
         public void Insert(T item)
         {
             items.Push(item);

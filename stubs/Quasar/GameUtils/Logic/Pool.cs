@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 namespace Quasar.GameUtils.Logic
 {
-    /// <summary>
-    /// A shared pool per type. <see cref="Fetch"/> hands out a stored object, or a new one when none
-    /// is stored; <see cref="Insert"/> stores an object for reuse, up to the capacity.
-    /// </summary>
     public static class Pool<T> where T : new()
     {
         #region Fields
@@ -18,9 +14,7 @@ namespace Quasar.GameUtils.Logic
 
         #region Methods
 
-        /// <summary>
-        /// Sets how many objects the pool keeps at most.
-        /// </summary>
+        /// <summary>Most objects the pool keeps (unlimited by default); extra stored ones are dropped at once.</summary>
         public static void SetCapacity(int value)
         {
             capacity = value;
@@ -30,17 +24,13 @@ namespace Quasar.GameUtils.Logic
             }
         }
 
-        /// <summary>
-        /// A stored object, or a new one when none is stored.
-        /// </summary>
+        /// <summary>The last object stored, or a new one when none is stored.</summary>
         public static T Fetch()
         {
             return items.Count > 0 ? items.Pop() : new T();
         }
 
-        /// <summary>
-        /// Stores an object for reuse; dropped when the pool is full.
-        /// </summary>
+        /// <summary>Dropped when the pool is full.</summary>
         public static void Insert(T item)
         {
             if (items.Count < capacity)

@@ -4,9 +4,6 @@ using Quasar.Meshes;
 
 namespace Quasar.GameUtils.Meshes
 {
-    /// <summary>
-    /// Bordered panel of the HUD. It keeps its size; nothing is drawn.
-    /// </summary>
     public class HUDRectangle : Mesh
     {
         #region Fields
@@ -14,9 +11,6 @@ namespace Quasar.GameUtils.Meshes
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Size of the panel.
-        /// </summary>
         public Vector2 Size
         {
             get { return size; }
@@ -25,9 +19,6 @@ namespace Quasar.GameUtils.Meshes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates a panel of a size.
-        /// </summary>
         public HUDRectangle(Vector2 size)
         {
             this.size = size;

@@ -9,12 +9,10 @@ using Quasar.GUI.Elements;
 namespace Quasar.GameUtils.Render
 {
     /// <summary>
-    /// Scene showing a layout. The template registered under the layout's template name (a plain
-    /// <see cref="GameTemplate"/> when none is) builds the layout's element, a node per group with
-    /// an element per group control, and an element per other control; controls added to the
-    /// layout later get theirs on the next update. The shown dialog gets the template's dialog node
-    /// while it is up. The layout's input is not read here: its section calls Layout.Update.
-    /// Nothing is drawn.
+    /// The template registered under the layout's template name (a plain <see cref="GameTemplate"/> when none is)
+    /// builds the layout's element, a node per group with an element per group control, and an element per other
+    /// control; controls added to the layout later get theirs on the next update. The shown dialog gets the template's
+    /// dialog node while it is up. The layout's input is not read here: its section calls Layout.Update.
     /// </summary>
     public class LayoutScene : Scene
     {
@@ -28,33 +26,22 @@ namespace Quasar.GameUtils.Render
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Layout the scene shows.
-        /// </summary>
         public Layout Layout
         {
             get { return layout; }
         }
 
-        /// <summary>
-        /// Template building the scene's elements.
-        /// </summary>
         public GameTemplate Template
         {
             get { return template; }
         }
 
-        /// <summary>
-        /// Element of the layout.
-        /// </summary>
         public LayoutElement LayoutElement
         {
             get { return element; }
         }
 
-        /// <summary>
-        /// Node of the dialog shown, or null.
-        /// </summary>
+        /// <summary>Null while no dialog is shown.</summary>
         public DialogNode DialogNode
         {
             get { return dialogNode; }
@@ -62,9 +49,6 @@ namespace Quasar.GameUtils.Render
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the scene of a layout and builds its elements.
-        /// </summary>
         public LayoutScene(Layout layout)
         {
             this.layout = layout;

@@ -4,8 +4,8 @@ using System.Globalization;
 namespace Quasar.GameUtils.Scores
 {
     /// <summary>
-    /// A high score table for an online leaderboard. There is no network: it holds the scores made on
-    /// this machine, saved as highscores_&lt;id&gt;.txt when storing is on.
+    /// There is no network: it holds the scores made on this machine, saved as highscores_&lt;id&gt;.txt when
+    /// storing is on.
     /// </summary>
     public class HTTPScoreManager<T> : ScoreManager<T> where T : Highscore, new()
     {
@@ -21,9 +21,6 @@ namespace Quasar.GameUtils.Scores
 
         #region Constructors
 
-        /// <summary>
-        /// Creates the table of a leaderboard, ordered by the organizer.
-        /// </summary>
         protected HTTPScoreManager(int leaderboardId, ScoreOrganizer<T> scoreOrganizer)
             : base(scoreOrganizer)
         {

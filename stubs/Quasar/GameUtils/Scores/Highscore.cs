@@ -7,8 +7,8 @@ using Microsoft.Xna.Framework.Net;
 namespace Quasar.GameUtils.Scores
 {
     /// <summary>
-    /// One high score entry. Its text form is ';'-separated fields: gamertag, time (ticks), the
-    /// fields subclasses add, and a checksum that <see cref="Decode(string)"/> checks.
+    /// Its text form is ';'-separated fields: gamertag, time (ticks), the fields subclasses add, and a checksum
+    /// that <see cref="Decode(string)"/> checks.
     /// </summary>
     public class Highscore : IComparable<Highscore>, IEquatable<Highscore>
     {
@@ -22,36 +22,27 @@ namespace Quasar.GameUtils.Scores
 
         #region Properties
 
-        /// <summary>
-        /// Name of the gamer who made the score.
-        /// </summary>
+        /// <summary>Never null.</summary>
         public string Gamer
         {
             get { return gamer; }
             set { gamer = value ?? ""; }
         }
 
-        /// <summary>
-        /// When the score was made.
-        /// </summary>
         public DateTime When
         {
             get { return when; }
             set { when = value; }
         }
 
-        /// <summary>
-        /// Whether the score was made on this machine.
-        /// </summary>
+        /// <summary>Whether made on this machine.</summary>
         public bool IsLocal
         {
             get { return isLocal; }
             set { isLocal = value; }
         }
 
-        /// <summary>
-        /// Check value written after the fields; subclasses add their own fields to it.
-        /// </summary>
+        /// <summary>Check value written after the fields; subclasses add their own fields to it.</summary>
         public virtual long CheckSum
         {
             get
@@ -65,9 +56,7 @@ namespace Quasar.GameUtils.Scores
             }
         }
 
-        /// <summary>
-        /// Whether the ordering is reversed (for tables where lower is better).
-        /// </summary>
+        /// <summary>For tables where lower is better.</summary>
         protected virtual bool ReverseOrder
         {
             get { return false; }
@@ -77,16 +66,11 @@ namespace Quasar.GameUtils.Scores
 
         #region Constructors
 
-        /// <summary>
-        /// An empty entry, to be filled by decoding or reading.
-        /// </summary>
+        /// <summary>Empty, to be filled by decoding or reading.</summary>
         public Highscore()
         {
         }
 
-        /// <summary>
-        /// An entry of the gamer made at the given time.
-        /// </summary>
         protected Highscore(string gamertag, DateTime when, bool isLocal)
         {
             Gamer = gamertag;
@@ -98,9 +82,7 @@ namespace Quasar.GameUtils.Scores
 
         #region Methods
 
-        /// <summary>
-        /// Writes the entry's text form: its fields and the checksum.
-        /// </summary>
+        /// <summary>The fields, then the checksum.</summary>
         public virtual void Encode(StringBuilder sb)
         {
             DoEncode(sb);
@@ -108,9 +90,7 @@ namespace Quasar.GameUtils.Scores
             sb.Append(CheckSum.ToString(CultureInfo.InvariantCulture));
         }
 
-        /// <summary>
-        /// Reads the entry from its text form; false when it is malformed or its checksum is wrong.
-        /// </summary>
+        /// <summary>False when malformed or the checksum is wrong.</summary>
         public bool Decode(string text)
         {
             if (string.IsNullOrEmpty(text))
@@ -120,9 +100,7 @@ namespace Quasar.GameUtils.Scores
             return Decode(text.Split(';'));
         }
 
-        /// <summary>
-        /// Reads the entry from its fields; false when they are malformed or the checksum is wrong.
-        /// </summary>
+        /// <summary>False when malformed or the checksum is wrong.</summary>
         protected virtual bool Decode(string[] data)
         {
             if (!DoDecode(data))
@@ -134,9 +112,7 @@ namespace Quasar.GameUtils.Scores
                 && checkSum == CheckSum;
         }
 
-        /// <summary>
-        /// Writes the fields: gamertag and time.
-        /// </summary>
+        /// <summary>Gamertag and time (ticks).</summary>
         protected virtual void DoEncode(StringBuilder sb)
         {
             sb.Append(gamer);
@@ -144,9 +120,7 @@ namespace Quasar.GameUtils.Scores
             sb.Append(when.Ticks.ToString(CultureInfo.InvariantCulture));
         }
 
-        /// <summary>
-        /// Reads the fields written by <see cref="DoEncode"/>; false when they are malformed.
-        /// </summary>
+        /// <summary>False when malformed.</summary>
         protected virtual bool DoDecode(string[] data)
         {
             long ticks;
@@ -161,18 +135,13 @@ namespace Quasar.GameUtils.Scores
             return true;
         }
 
-        /// <summary>
-        /// Writes the entry to a packet.
-        /// </summary>
         public virtual void Write(PacketWriter wr)
         {
             wr.Write(gamer);
             wr.Write(when.Ticks);
         }
 
-        /// <summary>
-        /// Reads the entry from a packet; the entry is not local.
-        /// </summary>
+        /// <summary>The entry read is not local; false when the time is out of range.</summary>
         public virtual bool Read(PacketReader rd)
         {
             gamer = rd.ReadString();
@@ -186,9 +155,7 @@ namespace Quasar.GameUtils.Scores
             return true;
         }
 
-        /// <summary>
-        /// Orders earlier scores first, then by gamertag; a null other sorts after this entry.
-        /// </summary>
+        /// <summary>Earlier scores first, then by gamertag; a null other sorts after this entry.</summary>
         public int CompareTo(Highscore other)
         {
             if (other == null)
@@ -203,9 +170,7 @@ namespace Quasar.GameUtils.Scores
             return ReverseOrder ? -result : result;
         }
 
-        /// <summary>
-        /// Whether the other entry is the same score: same gamer and time.
-        /// </summary>
+        /// <summary>Same gamer and time.</summary>
         public virtual bool Equals(Highscore other)
         {
             return other != null && other.gamer == gamer && other.when.Ticks == when.Ticks;

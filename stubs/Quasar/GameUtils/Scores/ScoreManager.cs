@@ -9,34 +9,24 @@ using Quasar.GameUtils.Storage;
 namespace Quasar.GameUtils.Scores
 {
     /// <summary>
-    /// A high score table ordered by its <see cref="ScoreOrganizer{T}"/>. It holds every entry this
-    /// machine knows (no network: only scores made here), and offers the local list (entries made here),
-    /// the aggregate list (each gamer's best entry) and the friends list. The table is saved as text in
-    /// the save folder, one entry a line: "L " or "W " (local or not) and the entry's encoded form.
-    /// Entries that fail to decode (bad checksum) are dropped on load.
+    /// Holds every entry this machine knows (no network: only scores made here). Saved as text, one entry a
+    /// line: "L " or "W " (local or not) and the entry's encoded form; entries that fail to decode (bad
+    /// checksum) are dropped on load.
     /// </summary>
     public class ScoreManager<T> where T : Highscore, new()
     {
         #region Fields
 
-        /// <summary>
-        /// Whether entries made on this machine are kept.
-        /// </summary>
+        /// <summary>Whether entries made on this machine are kept.</summary>
         protected bool storeLocalData = true;
 
-        /// <summary>
-        /// Whether entries from elsewhere are kept.
-        /// </summary>
+        /// <summary>Whether entries from elsewhere are kept.</summary>
         protected bool storeGlobalData = true;
 
-        /// <summary>
-        /// Name of the table's file in the save folder.
-        /// </summary>
+        /// <summary>In the save folder.</summary>
         protected string fileName = "highscores.txt";
 
-        /// <summary>
-        /// Most entries the table keeps; the lowest ranked go first.
-        /// </summary>
+        /// <summary>Most entries kept; the lowest ranked go first.</summary>
         protected int capacity = 1000;
 
         private ScoreOrganizer<T> scoreOrganizer;
@@ -49,41 +39,30 @@ namespace Quasar.GameUtils.Scores
 
         #region Properties
 
-        /// <summary>
-        /// Orders the table and shares scores.
-        /// </summary>
         public ScoreOrganizer<T> ScoreOrganizer
         {
             get { return scoreOrganizer; }
         }
 
-        /// <summary>
-        /// Every entry, best first.
-        /// </summary>
+        /// <summary>Best first.</summary>
         public IList<T> Highscores
         {
             get { EnsureLoaded(); return highscores; }
         }
 
-        /// <summary>
-        /// The entries made on this machine, best first.
-        /// </summary>
+        /// <summary>Every entry made on this machine, best first.</summary>
         public IList<T> LocalAggregateHighscores
         {
             get { EnsureLoaded(); return localHighscores; }
         }
 
-        /// <summary>
-        /// Each gamer's best entry, best first (the world list).
-        /// </summary>
+        /// <summary>Each gamer's best entry, best first (the world list).</summary>
         public IList<T> AggregateHighscores
         {
             get { EnsureLoaded(); return aggregateHighscores; }
         }
 
-        /// <summary>
-        /// Whether the table has daily, weekly or all-time lists. It has only one.
-        /// </summary>
+        /// <summary>Always false: one list, no daily or weekly ones.</summary>
         public bool SupportsPeriods
         {
             get { return false; }
@@ -93,9 +72,6 @@ namespace Quasar.GameUtils.Scores
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a table ordered by the organizer.
-        /// </summary>
         protected ScoreManager(ScoreOrganizer<T> scoreOrganizer)
         {
             this.scoreOrganizer = scoreOrganizer;
@@ -105,17 +81,13 @@ namespace Quasar.GameUtils.Scores
 
         #region Methods
 
-        /// <summary>
-        /// Loads the table from the save folder the first time it is called.
-        /// </summary>
+        /// <summary>Loads the table the first time it is called.</summary>
         public virtual void Update()
         {
             EnsureLoaded();
         }
 
-        /// <summary>
-        /// Adds a new entry (ignored if the table already has it) and saves the table.
-        /// </summary>
+        /// <summary>Ignored if the table already has the entry; saves the table.</summary>
         public void SetNewScore(T score)
         {
             EnsureLoaded();
@@ -135,18 +107,13 @@ namespace Quasar.GameUtils.Scores
             Save();
         }
 
-        /// <summary>
-        /// Fills the list with the world list (global) or the local list, and returns its count.
-        /// </summary>
+        /// <summary>The world list (global) or the local list; returns the count.</summary>
         public int GetHighscores<TList>(List<TList> result, bool global) where TList : T
         {
             return Fill(result, global ? AggregateHighscores : LocalAggregateHighscores, null);
         }
 
-        /// <summary>
-        /// Fills the list with the best entries of the player and the player's friends, and returns
-        /// its count.
-        /// </summary>
+        /// <summary>The best entries of the player and the player's friends; returns the count.</summary>
         public int GetFriendHighScores<TList>(List<TList> result, PlayerIndex who) where TList : T
         {
             HashSet<string> names = new HashSet<string>();
@@ -162,9 +129,7 @@ namespace Quasar.GameUtils.Scores
             return Fill(result, AggregateHighscores, names);
         }
 
-        /// <summary>
-        /// The player's best entry in the world list and its position there (0 first), or null.
-        /// </summary>
+        /// <summary>Position 0 is first; null when the player has no entry.</summary>
         public T BestEntry(PlayerIndex who, ref uint position)
         {
             string name = Player.Player.GetPlayerName(who);
@@ -180,17 +145,12 @@ namespace Quasar.GameUtils.Scores
             return null;
         }
 
-        /// <summary>
-        /// Tells the player's friends about the player's scores, through the organizer.
-        /// </summary>
+        /// <summary>Through the organizer.</summary>
         public virtual void NotifyScores(PlayerIndex who)
         {
             scoreOrganizer.NotifyScores(who);
         }
 
-        /// <summary>
-        /// Writes the table to the save folder.
-        /// </summary>
         public void Save()
         {
             StringBuilder sb = new StringBuilder();
@@ -203,17 +163,13 @@ namespace Quasar.GameUtils.Scores
             StorageManager.Instance.Save(fileName, sb.ToString());
         }
 
-        /// <summary>
-        /// A new empty entry to decode into.
-        /// </summary>
+        /// <summary>An entry to decode a saved line into; one that is not a T skips the line.</summary>
         protected virtual Highscore CreateEmptyHighScore()
         {
             return new T();
         }
 
-        /// <summary>
-        /// Called for each entry that leaves the table.
-        /// </summary>
+        /// <summary>Called for each entry dropped: past the capacity, or failing to decode on load.</summary>
         protected virtual void HighscoreRemoved(Highscore hs)
         {
         }

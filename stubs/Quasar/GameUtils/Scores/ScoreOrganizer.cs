@@ -3,24 +3,17 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.GameUtils.Scores
 {
-    /// <summary>
-    /// Orders the entries of a <see cref="ScoreManager{T}"/> and shares a player's scores.
-    /// </summary>
     public class ScoreOrganizer<T> where T : Highscore
     {
         #region Methods
 
-        /// <summary>
-        /// Negative when a ranks above b. By default earlier entries rank first.
-        /// </summary>
+        /// <summary>Negative when a ranks above b. By default earlier entries rank first.</summary>
         public virtual int Compare(T a, T b)
         {
             return a.CompareTo(b);
         }
 
-        /// <summary>
-        /// Tells the player's friends about the player's scores. By default there is nothing to send.
-        /// </summary>
+        /// <summary>By default there is nothing to send.</summary>
         public virtual void NotifyScores(PlayerIndex who)
         {
         }

@@ -7,8 +7,8 @@ using Microsoft.Xna.Framework.Net;
 namespace Quasar.GameUtils.Scores
 {
     /// <summary>
-    /// A high score with one number. Its text form is exactly three fields (gamertag;time;score):
-    /// subclasses append their own fields and checksum and check it when decoding.
+    /// Its text form is exactly three fields (gamertag;time;score): subclasses append their own fields and
+    /// checksum and check it when decoding.
     /// </summary>
     public class SimpleHighscore : Highscore, ISimpleHighscore
     {
@@ -20,9 +20,6 @@ namespace Quasar.GameUtils.Scores
 
         #region Properties
 
-        /// <summary>
-        /// The score.
-        /// </summary>
         public long Score
         {
             get { return score; }
@@ -33,16 +30,11 @@ namespace Quasar.GameUtils.Scores
 
         #region Constructors
 
-        /// <summary>
-        /// An empty entry, to be filled by decoding or reading.
-        /// </summary>
+        /// <summary>Empty, to be filled by decoding or reading.</summary>
         public SimpleHighscore()
         {
         }
 
-        /// <summary>
-        /// An entry of the gamer's score made at the given time.
-        /// </summary>
         public SimpleHighscore(string gamertag, long score, DateTime when, bool isLocal)
             : base(gamertag, when, isLocal)
         {
@@ -53,25 +45,18 @@ namespace Quasar.GameUtils.Scores
 
         #region Methods
 
-        /// <summary>
-        /// Writes gamertag;time;score.
-        /// </summary>
+        /// <summary>Writes gamertag;time;score, with no checksum.</summary>
         public override void Encode(StringBuilder sb)
         {
             DoEncode(sb);
         }
 
-        /// <summary>
-        /// Reads gamertag;time;score; false when malformed.
-        /// </summary>
+        /// <summary>Checks no checksum; false when malformed.</summary>
         protected override bool Decode(string[] data)
         {
             return DoDecode(data);
         }
 
-        /// <summary>
-        /// Writes the base fields and the score.
-        /// </summary>
         protected override void DoEncode(StringBuilder sb)
         {
             base.DoEncode(sb);
@@ -79,9 +64,7 @@ namespace Quasar.GameUtils.Scores
             sb.Append(score.ToString(CultureInfo.InvariantCulture));
         }
 
-        /// <summary>
-        /// Reads the base fields and the score at index 2.
-        /// </summary>
+        /// <summary>The score is at index 2; false when malformed.</summary>
         protected override bool DoDecode(string[] data)
         {
             if (data.Length < 3 || !long.TryParse(data[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out score))
@@ -91,18 +74,12 @@ namespace Quasar.GameUtils.Scores
             return base.DoDecode(data);
         }
 
-        /// <summary>
-        /// Writes the base fields and the score to a packet.
-        /// </summary>
         public override void Write(PacketWriter wr)
         {
             base.Write(wr);
             wr.Write(score);
         }
 
-        /// <summary>
-        /// Reads the base fields and the score from a packet.
-        /// </summary>
         public override bool Read(PacketReader rd)
         {
             if (!base.Read(rd))
@@ -113,9 +90,7 @@ namespace Quasar.GameUtils.Scores
             return true;
         }
 
-        /// <summary>
-        /// Whether the other entry is the same score: same gamer, time and score.
-        /// </summary>
+        /// <summary>Same gamer, time and score.</summary>
         public override bool Equals(Highscore other)
         {
             SimpleHighscore simple = other as SimpleHighscore;

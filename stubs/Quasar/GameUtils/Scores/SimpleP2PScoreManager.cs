@@ -6,16 +6,14 @@ using Quasar.GameUtils.Game;
 namespace Quasar.GameUtils.Scores
 {
     /// <summary>
-    /// A high score table of simple scores, highest first. Scores would be swapped with other
-    /// machines in network sessions; there are none, so it holds the scores made on this machine.
+    /// Highest first. Scores would be swapped with other machines in network sessions; there are none, so it
+    /// holds the scores made on this machine.
     /// </summary>
     public abstract class SimpleP2PScoreManager : ScoreManager<SimpleHighscore>
     {
         #region Constructors
 
-        /// <summary>
-        /// Creates the table for sessions with the given properties (none for any).
-        /// </summary>
+        /// <summary>The session properties are ignored.</summary>
         protected SimpleP2PScoreManager(NetworkSessionProperties identifier)
             : base(new SimpleScoreOrganizer<SimpleHighscore>())
         {
@@ -25,9 +23,7 @@ namespace Quasar.GameUtils.Scores
 
         #region Methods
 
-        /// <summary>
-        /// The position (0 first) a score would take in the world list.
-        /// </summary>
+        /// <summary>0 first: the number of world-list entries with a higher score.</summary>
         public int PositionForScore(long score)
         {
             int position = 0;
@@ -41,14 +37,10 @@ namespace Quasar.GameUtils.Scores
             return position;
         }
 
-        /// <summary>
-        /// The message telling friends about a score at a world position (0 first).
-        /// </summary>
+        /// <summary>World position 0 is first.</summary>
         public abstract string NotifyMessage(SimpleHighscore highScore, uint worldPosition);
 
-        /// <summary>
-        /// Sends the player's friends a message about the player's best score, if there is one.
-        /// </summary>
+        /// <summary>About the player's best score, if there is one; an empty message is not sent.</summary>
         public override void NotifyScores(PlayerIndex who)
         {
             uint position = 0;

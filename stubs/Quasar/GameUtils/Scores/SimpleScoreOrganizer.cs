@@ -1,16 +1,11 @@
 // Stand-in for the framework's simple score organizer: ranks entries by their score, highest first.
 namespace Quasar.GameUtils.Scores
 {
-    /// <summary>
-    /// Ranks entries by score, highest first; equal scores rank the earlier one first.
-    /// </summary>
     public class SimpleScoreOrganizer<T> : ScoreOrganizer<T> where T : Highscore, ISimpleHighscore
     {
         #region Methods
 
-        /// <summary>
-        /// Negative when a ranks above b: higher score first, then earlier.
-        /// </summary>
+        /// <summary>Negative when a ranks above b: higher score first, then earlier.</summary>
         public override int Compare(T a, T b)
         {
             int result = b.Score.CompareTo(a.Score);

@@ -23,44 +23,21 @@ namespace Quasar.GameUtils.Sections
     {
         #region Fields
 
-        /// <summary>
-        /// Section id of the main menu.
-        /// </summary>
         public const int MAIN_MENU = 3;
 
-        /// <summary>
-        /// Section id of the loading screen.
-        /// </summary>
         public const int LOADING = 6;
 
-        /// <summary>
-        /// Section id of the settings screen.
-        /// </summary>
         public const int SETTINGS = 7;
 
-        /// <summary>
-        /// Section id of the extras menu.
-        /// </summary>
         public const int EXTRAS = 8;
 
-        /// <summary>
-        /// Section id of the other games screen.
-        /// </summary>
         public const int OTHER_GAMES = 10;
 
-        /// <summary>
-        /// Section id of the high scores screen.
-        /// </summary>
         public const int HIGHSCORES = 11;
 
-        /// <summary>
-        /// Section id of the credits screen.
-        /// </summary>
         public const int CREDITS = 12;
 
-        /// <summary>
-        /// How long the splash (state 1) lasts, in milliseconds of the frame clock.
-        /// </summary>
+        /// <summary>How long the splash (state 1) lasts, in milliseconds of the frame clock.</summary>
         public const int SplashTime = 1000;
 
         private const int SplashState = 1;
@@ -68,9 +45,6 @@ namespace Quasar.GameUtils.Sections
 
         private static BaseGame instance;
 
-        /// <summary>
-        /// Id of the current section (the game state).
-        /// </summary>
         protected int state;
 
         private GameSection currentSection;
@@ -86,33 +60,24 @@ namespace Quasar.GameUtils.Sections
 
         #region Properties
 
-        /// <summary>
-        /// The game created last.
-        /// </summary>
+        /// <summary>The game created last.</summary>
         public static BaseGame Instance
         {
             get { return instance; }
         }
 
-        /// <summary>
-        /// Id of the current section (the game state).
-        /// </summary>
+        /// <summary>Id of the current section.</summary>
         public int State
         {
             get { return state; }
         }
 
-        /// <summary>
-        /// The section running now.
-        /// </summary>
         public GameSection CurrentSection
         {
             get { return currentSection; }
         }
 
-        /// <summary>
-        /// Whether <see cref="FinishGame"/> or <see cref="Dispose"/> has ended the game.
-        /// </summary>
+        /// <summary>Set by <see cref="FinishGame"/> or <see cref="Dispose"/>.</summary>
         public bool IsFinished
         {
             get { return finished; }
@@ -152,9 +117,7 @@ namespace Quasar.GameUtils.Sections
 
         #region Constructors
 
-        /// <summary>
-        /// Creates the game; its saved files go in the container of the given name.
-        /// </summary>
+        /// <summary>Saved files go in the container of the given name.</summary>
         public BaseGame(string containerName)
         {
             StorageManager.ContainerName = containerName;
@@ -166,9 +129,7 @@ namespace Quasar.GameUtils.Sections
 
         #region Methods
 
-        /// <summary>
-        /// Makes this the engine's game and runs <see cref="InitGame"/>.
-        /// </summary>
+        /// <summary>Makes this the engine's game and runs <see cref="InitGame"/>.</summary>
         public void Start()
         {
             Engine.Game = this;
@@ -190,9 +151,7 @@ namespace Quasar.GameUtils.Sections
             MainLoop();
         }
 
-        /// <summary>
-        /// Starts the game: config, template, then the splash section (state 1).
-        /// </summary>
+        /// <summary>Config, template, then the splash section (state 1).</summary>
         public virtual void InitGame()
         {
             LoadConfig();
@@ -202,23 +161,17 @@ namespace Quasar.GameUtils.Sections
             NextGameSectionId = SplashState;
         }
 
-        /// <summary>
-        /// Loads the game's configuration; nothing in the base.
-        /// </summary>
+        /// <summary>Nothing in the base.</summary>
         public virtual void LoadConfig()
         {
         }
 
-        /// <summary>
-        /// Registers the game's GUI template; nothing in the base.
-        /// </summary>
+        /// <summary>Registers the game's GUI template; nothing in the base.</summary>
         protected virtual void LoadTemplate()
         {
         }
 
-        /// <summary>
-        /// Loads assets ahead of use, at the end of the splash; nothing more in the base.
-        /// </summary>
+        /// <summary>Runs at the end of the splash; nothing in the base.</summary>
         protected virtual void PreloadThings()
         {
         }
@@ -232,17 +185,13 @@ namespace Quasar.GameUtils.Sections
             Engine.ContentManager.PreloadDirectory<T>(directory);
         }
 
-        /// <summary>
-        /// Whether sign-in changes may be handled in the given state; true in the base.
-        /// </summary>
+        /// <summary>Whether sign-in changes may be handled in the state; true in the base.</summary>
         protected virtual bool IsSignInSafe(int state)
         {
             return true;
         }
 
-        /// <summary>
-        /// Whether the given state is a menu; true in the base.
-        /// </summary>
+        /// <summary>True in the base.</summary>
         protected virtual bool IsMenuState(int state)
         {
             return true;
@@ -260,9 +209,7 @@ namespace Quasar.GameUtils.Sections
             throw new ArgumentException("No section has id " + sectionId + ".", "sectionId");
         }
 
-        /// <summary>
-        /// Switches to the main menu at the next <see cref="MainLoop"/>.
-        /// </summary>
+        /// <summary>Switches at the next <see cref="MainLoop"/>.</summary>
         public void GoToMainMenu()
         {
             NextGameSectionId = MAIN_MENU;
@@ -326,18 +273,14 @@ namespace Quasar.GameUtils.Sections
             section.Dispose();
         }
 
-        /// <summary>
-        /// Whether an extra section is added.
-        /// </summary>
         public bool HasExtraSection(ExtraSection section)
         {
             return extraSectionCounts.ContainsKey(section);
         }
 
         /// <summary>
-        /// One frame of the game: ends the splash when due, switches to a requested section, then
-        /// runs the background extras, the current section and the foreground extras, each
-        /// followed by its scenes.
+        /// Ends the splash when due, switches to a requested section, then runs the background extras,
+        /// the current section and the foreground extras, each followed by its scenes.
         /// </summary>
         public virtual void MainLoop()
         {

@@ -16,9 +16,6 @@ namespace Quasar.GameUtils.Sections
 
         #region Properties
 
-        /// <summary>
-        /// Whether the section runs behind or above the current section.
-        /// </summary>
         public Priority SectionPriority
         {
             get { return priority; }
@@ -28,9 +25,6 @@ namespace Quasar.GameUtils.Sections
 
         #region Constructors
 
-        /// <summary>
-        /// Creates an extra section with the given priority.
-        /// </summary>
         public ExtraSection(Priority priority)
             : base(0)
         {
@@ -39,19 +33,12 @@ namespace Quasar.GameUtils.Sections
 
         #endregion
 
-        /// <summary>
-        /// Where an extra section runs relative to the current section.
-        /// </summary>
         public enum Priority
         {
-            /// <summary>
-            /// Behind the current section (updated before it).
-            /// </summary>
+            /// <summary>Updated before the current section.</summary>
             Background,
 
-            /// <summary>
-            /// Above the current section (updated after it).
-            /// </summary>
+            /// <summary>Updated after the current section.</summary>
             Foreground
         }
     }

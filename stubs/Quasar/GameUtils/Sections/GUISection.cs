@@ -22,9 +22,6 @@ namespace Quasar.GameUtils.Sections
 
         #region Properties
 
-        /// <summary>
-        /// The section's layout.
-        /// </summary>
         public Layout Layout
         {
             get { return layout; }
@@ -34,17 +31,12 @@ namespace Quasar.GameUtils.Sections
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a section showing the layout file "Layouts/&lt;layoutName&gt;".
-        /// </summary>
+        /// <summary>Shows the layout file "Layouts/&lt;layoutName&gt;".</summary>
         public GUISection(int id, string layoutName)
             : this(id, Layout.Load(layoutName))
         {
         }
 
-        /// <summary>
-        /// Creates a section showing the given layout.
-        /// </summary>
         public GUISection(int id, Layout layout)
             : base(id)
         {
@@ -55,18 +47,13 @@ namespace Quasar.GameUtils.Sections
 
         #region Methods
 
-        /// <summary>
-        /// Adds the layout's scene.
-        /// </summary>
         protected override void initScenes()
         {
             layoutScene = new LayoutScene(layout);
             AddScene(layoutScene);
         }
 
-        /// <summary>
-        /// Shows the layout's scene through the main pass.
-        /// </summary>
+        /// <summary>Shows the layout's scene through the main pass.</summary>
         protected override void initRenderProcesses()
         {
             mainRenderPass = new RenderPass2D(false);
@@ -89,9 +76,6 @@ namespace Quasar.GameUtils.Sections
             }
         }
 
-        /// <summary>
-        /// Undoes <see cref="RegisterButtonEvent"/>.
-        /// </summary>
         protected void UnRegisterButtonEvent(string path, ButtonHandler handler)
         {
             Button button = layout.GetControl(path) as Button;
@@ -114,17 +98,12 @@ namespace Quasar.GameUtils.Sections
             }
         }
 
-        /// <summary>
-        /// Updates the layout: menu input, dialogs and controls.
-        /// </summary>
         public override void MainLoop()
         {
             layout.Update();
         }
 
-        /// <summary>
-        /// Disposes the layout's scene and forgets the scenes.
-        /// </summary>
+        /// <summary>Disposes the layout's scene too.</summary>
         public override void Dispose()
         {
             if (layoutScene != null)

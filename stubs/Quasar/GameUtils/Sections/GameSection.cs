@@ -16,9 +16,7 @@ namespace Quasar.GameUtils.Sections
     {
         #region Fields
 
-        /// <summary>
-        /// The pass showing the section on screen, set by <see cref="initRenderProcesses"/>.
-        /// </summary>
+        /// <summary>Set by <see cref="initRenderProcesses"/>.</summary>
         protected RenderPass2D mainRenderPass;
 
         private readonly int id;
@@ -30,9 +28,7 @@ namespace Quasar.GameUtils.Sections
 
         #region Properties
 
-        /// <summary>
-        /// The section id (the game state while this section runs).
-        /// </summary>
+        /// <summary>The game state while this section runs.</summary>
         public int Id
         {
             get { return id; }
@@ -46,9 +42,6 @@ namespace Quasar.GameUtils.Sections
             get { return initialized; }
         }
 
-        /// <summary>
-        /// The pass showing the section on screen.
-        /// </summary>
         public RenderPass2D MainRenderPass
         {
             get { return mainRenderPass; }
@@ -58,9 +51,6 @@ namespace Quasar.GameUtils.Sections
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a section with the given id.
-        /// </summary>
         public GameSection(int id)
         {
             this.id = id;
@@ -70,9 +60,7 @@ namespace Quasar.GameUtils.Sections
 
         #region Methods
 
-        /// <summary>
-        /// Sets the section up: <see cref="initScenes"/>, then <see cref="initRenderProcesses"/>.
-        /// </summary>
+        /// <summary><see cref="initScenes"/>, then <see cref="initRenderProcesses"/>.</summary>
         public virtual void InitSection()
         {
             initScenes();
@@ -80,39 +68,29 @@ namespace Quasar.GameUtils.Sections
             initialized = true;
         }
 
-        /// <summary>
-        /// Adds the section's scenes; nothing in the base.
-        /// </summary>
+        /// <summary>Nothing in the base.</summary>
         protected virtual void initScenes()
         {
         }
 
-        /// <summary>
-        /// Sets the main render pass and extra render processes; nothing in the base.
-        /// </summary>
+        /// <summary>Sets the main render pass and extra render processes; nothing in the base.</summary>
         protected virtual void initRenderProcesses()
         {
         }
 
-        /// <summary>
-        /// Adds a scene, updated every frame while enabled.
-        /// </summary>
+        /// <summary>Updated every frame while enabled.</summary>
         protected void AddScene(Scene scene)
         {
             scenes.Add(scene);
         }
 
-        /// <summary>
-        /// Adds a render process run before the main pass (kept only).
-        /// </summary>
+        /// <summary>Run before the main pass (kept only).</summary>
         protected void AddExtraRenderProcess(RenderProcess process)
         {
             extraRenderProcesses.Add(process);
         }
 
-        /// <summary>
-        /// The section's logic for one frame; nothing in the base.
-        /// </summary>
+        /// <summary>Nothing in the base.</summary>
         public virtual void MainLoop()
         {
         }

@@ -14,9 +14,7 @@ namespace Quasar.GameUtils.Sections
     {
         #region Fields
 
-        /// <summary>
-        /// The hint pages; subclasses add the hints.
-        /// </summary>
+        /// <summary>Subclasses add the hints.</summary>
         protected HowToPlay howToPlay;
 
         private const int HowToPlayId = 14;
@@ -28,7 +26,8 @@ namespace Quasar.GameUtils.Sections
         #region Constructors
 
         /// <summary>
-        /// Creates the screen with the given GUI template; back leads to <paramref name="previousSectionId"/>.
+        /// <paramref name="template"/> names the GUI template; back leads to
+        /// <paramref name="previousSectionId"/>.
         /// </summary>
         public HowToPlaySection(int previousSectionId, string template)
             : base(HowToPlayId, new Layout(LanguageExtender.Translate("HOW_TO_PLAY"), template))
@@ -45,9 +44,7 @@ namespace Quasar.GameUtils.Sections
 
         #region Methods
 
-        /// <summary>
-        /// Called when the page changes; the base has nothing to refresh.
-        /// </summary>
+        /// <summary>Called when the page changes; nothing in the base.</summary>
         protected virtual void OnChange()
         {
         }

@@ -1,9 +1,7 @@
 // Stand-in for the framework's stat definition: a stat's id, name and how its value is kept.
 namespace Quasar.GameUtils.Stats
 {
-    /// <summary>
-    /// A statistic the game keeps, as defined in Content/Stats.xml.
-    /// </summary>
+    /// <summary>As defined in Content/Stats.xml.</summary>
     public class Stat
     {
         #region Fields
@@ -16,25 +14,17 @@ namespace Quasar.GameUtils.Stats
 
         #region Properties
 
-        /// <summary>
-        /// The id the game uses for the stat.
-        /// </summary>
         public string Id
         {
             get { return id; }
         }
 
-        /// <summary>
-        /// The stat's name.
-        /// </summary>
         public string Name
         {
             get { return name; }
         }
 
-        /// <summary>
-        /// Whether setting the stat keeps the highest value set (a record) instead of the last.
-        /// </summary>
+        /// <summary>Whether setting the stat keeps the highest value set (a record) instead of the last.</summary>
         public bool KeepMax
         {
             get { return keepMax; }
@@ -44,9 +34,6 @@ namespace Quasar.GameUtils.Stats
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a stat definition.
-        /// </summary>
         public Stat(string id, string name, bool keepMax)
         {
             this.id = id;

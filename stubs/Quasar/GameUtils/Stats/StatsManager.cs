@@ -8,22 +8,14 @@ using Quasar.GameUtils.Storage;
 
 namespace Quasar.GameUtils.Stats
 {
-    /// <summary>
-    /// Keeps each profile's statistics. Definitions come from Content/Stats.xml; values are saved as
-    /// stats.xml in the save folder: <c>&lt;Stats&gt;&lt;Profile Name=".."&gt;&lt;Stat Id=".." Value="3" /&gt;</c>.
-    /// </summary>
+    /// <summary>Values are saved as <c>&lt;Stats&gt;&lt;Profile Name=".."&gt;&lt;Stat Id=".." Value="3" /&gt;</c>.</summary>
     public class StatsManager
     {
         #region Fields
 
-        /// <summary>
-        /// Content file holding the stat definitions.
-        /// </summary>
         public const string DefinitionsFile = "Content/Stats.xml";
 
-        /// <summary>
-        /// File in the save folder holding the values.
-        /// </summary>
+        /// <summary>In the save folder.</summary>
         public const string FileName = "stats.xml";
 
         private static StatsManager instance;
@@ -37,9 +29,6 @@ namespace Quasar.GameUtils.Stats
 
         #region Properties
 
-        /// <summary>
-        /// The single stats manager.
-        /// </summary>
         public static StatsManager Instance
         {
             get
@@ -52,9 +41,7 @@ namespace Quasar.GameUtils.Stats
             }
         }
 
-        /// <summary>
-        /// The game's stats, in definition order.
-        /// </summary>
+        /// <summary>In definition order.</summary>
         public IList<Stat> Stats
         {
             get { EnsureLoaded(); return stats; }
@@ -64,27 +51,21 @@ namespace Quasar.GameUtils.Stats
 
         #region Methods
 
-        /// <summary>
-        /// The stat of that id, or null.
-        /// </summary>
+        /// <summary>Null when unknown.</summary>
         public Stat GetStat(string id)
         {
             EnsureLoaded();
             return stats.Find(s => s.Id == id);
         }
 
-        /// <summary>
-        /// The value of the player's stat (0 when never set).
-        /// </summary>
+        /// <summary>0 when never set.</summary>
         public uint GetStatProgress(PlayerIndex who, string id)
         {
             uint value;
             return GetValues(who).TryGetValue(id, out value) ? value : 0;
         }
 
-        /// <summary>
-        /// Adds to the player's stat.
-        /// </summary>
+        /// <summary>Stops at uint.MaxValue.</summary>
         public void IncStatProgress(PlayerIndex who, string id, uint amount)
         {
             Dictionary<string, uint> values = GetValues(who);
@@ -94,9 +75,7 @@ namespace Quasar.GameUtils.Stats
             dirty = true;
         }
 
-        /// <summary>
-        /// Sets the player's stat; a record stat keeps the highest value set.
-        /// </summary>
+        /// <summary>A record stat keeps the highest value set.</summary>
         public void SetStatProgress(PlayerIndex who, string id, uint value)
         {
             Dictionary<string, uint> values = GetValues(who);
@@ -123,9 +102,7 @@ namespace Quasar.GameUtils.Stats
             }
         }
 
-        /// <summary>
-        /// Saves the values now.
-        /// </summary>
+        /// <summary>Writes at once, even while saving is disabled, and flushes storage.</summary>
         public void Save()
         {
             EnsureLoaded();

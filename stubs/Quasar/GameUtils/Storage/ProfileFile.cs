@@ -10,17 +10,14 @@ using Microsoft.Xna.Framework;
 namespace Quasar.GameUtils.Storage
 {
     /// <summary>
-    /// Reads and writes a save file holding each profile's items,
-    /// <c>&lt;Root&gt;&lt;Profile Name=".."&gt;&lt;Item Id=".." ... /&gt;</c>, and reads the content files
-    /// that define the items.
+    /// A save file holding each profile's items, <c>&lt;Root&gt;&lt;Profile Name=".."&gt;&lt;Item Id=".." ... /&gt;</c>;
+    /// also reads the content files that define the items.
     /// </summary>
     internal static class ProfileFile
     {
         #region Methods
 
-        /// <summary>
-        /// The items of the player's profile, made empty the first time.
-        /// </summary>
+        /// <summary>Keyed by the player's name; made empty the first time.</summary>
         public static Dictionary<string, T> Of<T>(Dictionary<string, Dictionary<string, T>> profiles, PlayerIndex who)
         {
             string profile = Player.Player.GetPlayerName(who);
@@ -33,10 +30,7 @@ namespace Quasar.GameUtils.Storage
             return items;
         }
 
-        /// <summary>
-        /// Reads the saved profiles, each item read by <paramref name="read"/>; a missing or
-        /// malformed file reads nothing.
-        /// </summary>
+        /// <summary>A missing or malformed file reads nothing.</summary>
         public static void Load<T>(string fileName, string itemName, Dictionary<string, Dictionary<string, T>> profiles, Func<XElement, T> read)
         {
             string text = StorageManager.Instance.Load(fileName);
@@ -73,9 +67,7 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>
-        /// Saves the profiles, each item's attributes added by <paramref name="write"/>.
-        /// </summary>
+        /// <summary>Through <see cref="StorageManager.Save"/>, so it waits while saving is disabled.</summary>
         public static void Save<T>(string fileName, string rootName, string itemName, Dictionary<string, Dictionary<string, T>> profiles, Action<XElement, T> write)
         {
             XElement root = new XElement(rootName);
@@ -93,9 +85,7 @@ namespace Quasar.GameUtils.Storage
             StorageManager.Instance.Save(fileName, new XDocument(root).ToString());
         }
 
-        /// <summary>
-        /// The root element of a content file, or null when it is missing or malformed.
-        /// </summary>
+        /// <summary>Null when the file is missing or malformed.</summary>
         public static XElement ReadContent(string path)
         {
             try
@@ -111,9 +101,7 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>
-        /// The number written in the text, or the fallback.
-        /// </summary>
+        /// <summary>The fallback when the text is not a number.</summary>
         public static uint ParseUInt(string text, uint fallback)
         {
             uint value;

@@ -7,10 +7,9 @@ using System.Reflection;
 namespace Quasar.GameUtils.Storage
 {
     /// <summary>
-    /// Reads and writes the game's saved files. They live in a folder named by the container name
-    /// under the user's local application data (on Linux <c>$XDG_DATA_HOME</c>, else
-    /// <c>~/.local/share</c>). While saving is disabled, writes are kept in memory and written when
-    /// it is enabled again.
+    /// Saved files live in a folder named by <see cref="ContainerName"/> under the user's local application
+    /// data (on Linux <c>$XDG_DATA_HOME</c>, else <c>~/.local/share</c>). While saving is disabled, writes are
+    /// kept in memory and written when it is enabled again.
     /// </summary>
     public class StorageManager
     {
@@ -26,9 +25,6 @@ namespace Quasar.GameUtils.Storage
 
         #region Properties
 
-        /// <summary>
-        /// The single storage manager.
-        /// </summary>
         public static StorageManager Instance
         {
             get
@@ -41,10 +37,7 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>
-        /// Name of the save folder; the game sets it from its container name. Defaults to the name
-        /// of the program's assembly.
-        /// </summary>
+        /// <summary>The game sets it from its container name; defaults to the program's assembly name.</summary>
         public static string ContainerName
         {
             get
@@ -59,9 +52,6 @@ namespace Quasar.GameUtils.Storage
             set { containerName = value; }
         }
 
-        /// <summary>
-        /// The folder holding the saved files.
-        /// </summary>
         public string FolderPath
         {
             get
@@ -75,9 +65,7 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>
-        /// Whether files are written at once. Turning it back on writes what was saved meanwhile.
-        /// </summary>
+        /// <summary>Whether files are written at once. Turning it back on writes what was saved meanwhile.</summary>
         public bool SaveEnabled
         {
             get { return saveEnabled; }
@@ -95,9 +83,7 @@ namespace Quasar.GameUtils.Storage
 
         #region Methods
 
-        /// <summary>
-        /// Saves a text file, or keeps it until saving is enabled again.
-        /// </summary>
+        /// <summary>Written at once, or kept until saving is enabled again.</summary>
         public void Save(string fileName, string content)
         {
             pending[fileName] = content;
@@ -107,9 +93,7 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>
-        /// The text of a saved file (including one waiting to be written), or null if there is none.
-        /// </summary>
+        /// <summary>Includes a file waiting to be written; null if there is none or it cannot be read.</summary>
         public string Load(string fileName)
         {
             string content;
@@ -133,17 +117,13 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>
-        /// Whether a saved file exists.
-        /// </summary>
+        /// <summary>Includes files waiting to be written.</summary>
         public bool Exists(string fileName)
         {
             return pending.ContainsKey(fileName) || File.Exists(Path.Combine(FolderPath, fileName));
         }
 
-        /// <summary>
-        /// Writes every file waiting to be written, even while saving is disabled.
-        /// </summary>
+        /// <summary>Writes even while saving is disabled; a file that fails to write stays waiting.</summary>
         public void Flush()
         {
             if (pending.Count == 0)

@@ -4,23 +4,16 @@ using Quasar.GUI.Elements;
 
 namespace Quasar.GameUtils.Template
 {
-    /// <summary>
-    /// Dialog element with the game's title colour and text. It keeps them; nothing is drawn.
-    /// </summary>
     public class GameDialogNode : DialogNode
     {
         #region Properties
-        /// <summary>
-        /// Title shown by the dialog.
-        /// </summary>
+        /// <summary>Empty when there is no dialog.</summary>
         public string Title
         {
             get { return Dialog != null ? Dialog.Title : string.Empty; }
         }
 
-        /// <summary>
-        /// Text shown by the dialog.
-        /// </summary>
+        /// <summary>Empty when there is no dialog.</summary>
         public string Text
         {
             get { return Dialog != null ? Dialog.Text : string.Empty; }
@@ -28,9 +21,6 @@ namespace Quasar.GameUtils.Template
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the node of a dialog.
-        /// </summary>
         public GameDialogNode(Dialog dialog)
             : base(dialog)
         {

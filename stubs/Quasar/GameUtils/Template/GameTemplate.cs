@@ -10,56 +10,34 @@ using Quasar.Meshes.Text;
 namespace Quasar.GameUtils.Template
 {
     /// <summary>
-    /// Look of the menus (fonts, colours, menu sounds) and the hooks a layout scene calls to build
-    /// the elements of a layout, its groups, controls and dialogs. Games derive from it and register
-    /// their template in <see cref="Quasar.GameUtils.Templates.TemplateManager"/>. Nothing is drawn.
+    /// Games derive from it and register their template in
+    /// <see cref="Quasar.GameUtils.Templates.TemplateManager"/>. Nothing is drawn.
     /// </summary>
     public class GameTemplate
     {
         #region Fields
-        /// <summary>
-        /// Name of the sound effect played when a button is pressed.
-        /// </summary>
+        /// <summary>Sound effect played when a button is pressed.</summary>
         public static string interactAudioName = "MenuInteract";
 
-        /// <summary>
-        /// Name of the sound effect played when a selector changes.
-        /// </summary>
+        /// <summary>Sound effect played when a selector changes.</summary>
         public static string selectorAudioName = "MenuSelector";
 
-        /// <summary>
-        /// Sound played when a button is pressed.
-        /// </summary>
         protected static PooledAudio interactionAudio;
 
-        /// <summary>
-        /// Sound played when a selector changes.
-        /// </summary>
         public static PooledAudio selectorAudio;
 
-        /// <summary>
-        /// Sound played when a menu is cancelled.
-        /// </summary>
         public static PooledAudio cancelAudio;
 
-        /// <summary>
-        /// Sound played when the focus moves.
-        /// </summary>
+        /// <summary>Played when the focus moves.</summary>
         public static PooledAudio moveAudio;
 
-        /// <summary>
-        /// Colour of layout titles.
-        /// </summary>
+        /// <summary>Colour of layout titles.</summary>
         public static Vector3 TitleColor = Vector3.One;
 
-        /// <summary>
-        /// Colour of dialog and panel titles.
-        /// </summary>
+        /// <summary>Colour of dialog and panel titles.</summary>
         public static Vector3 DialogTitleColor = Vector3.One;
 
-        /// <summary>
-        /// Border sizes (left, right, top, bottom) of HUD rectangles.
-        /// </summary>
+        /// <summary>Border sizes (left, right, top, bottom) of HUD rectangles.</summary>
         public static float[] HUDRectangleMargins = new float[] { 16, 16, 16, 16 };
 
         private static BitmapFont standardFont;
@@ -67,25 +45,17 @@ namespace Quasar.GameUtils.Template
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Sound played when a button is pressed.
-        /// </summary>
         public static PooledAudio InteractionAudio
         {
             get { return interactionAudio; }
         }
 
-        /// <summary>
-        /// Sound played when a selector changes.
-        /// </summary>
         public static PooledAudio SelectorAudio
         {
             get { return selectorAudio; }
         }
 
-        /// <summary>
-        /// Font of panel and menu text ("Standard"), looked up on first use.
-        /// </summary>
+        /// <summary>Font of panel and menu text ("Standard"), looked up on first use.</summary>
         public static BitmapFont StandardFont
         {
             get
@@ -98,9 +68,7 @@ namespace Quasar.GameUtils.Template
             }
         }
 
-        /// <summary>
-        /// Font of layout titles ("Title"), looked up on first use.
-        /// </summary>
+        /// <summary>Font of layout titles ("Title"), looked up on first use.</summary>
         public static BitmapFont TitleFont
         {
             get
@@ -116,9 +84,9 @@ namespace Quasar.GameUtils.Template
 
         #region Methods
         /// <summary>
-        /// Builds the element of a layout: creates its element, lets <see cref="CreateElement"/> fill
-        /// it, then adds a node per group (with an element per group control) and an element per
-        /// other control. Hooks returning null add nothing.
+        /// Creates the layout's element, lets <see cref="CreateElement"/> fill it, then adds a node per
+        /// group (with an element per group control) and an element per other control. Hooks returning
+        /// null add nothing.
         /// </summary>
         public virtual LayoutElement CreateLayout(Layout layout)
         {
@@ -132,8 +100,8 @@ namespace Quasar.GameUtils.Template
         }
 
         /// <summary>
-        /// Element of one control of a layout: a group node holding its controls' elements, or the
-        /// element of a plain control. Null when the template makes none.
+        /// A group node holding its controls' elements, or the element of a plain control. Null when
+        /// the template makes none.
         /// </summary>
         public virtual Element CreateNode(Control control)
         {
@@ -158,41 +126,29 @@ namespace Quasar.GameUtils.Template
             return node;
         }
 
-        /// <summary>
-        /// Element of the layout's shown dialog.
-        /// </summary>
         public virtual DialogNode CreateDialog(Layout layout)
         {
             return new DialogNode(layout.ActiveDialog);
         }
 
-        /// <summary>
-        /// Node of a group.
-        /// </summary>
         public virtual GroupNode CreateGroup(Group group)
         {
             return new GroupNode(group);
         }
 
-        /// <summary>
-        /// Element of a control inside a group; null for types this template does not show.
-        /// </summary>
+        /// <summary>Null for types this template does not show.</summary>
         public virtual GroupControlElement CreateGroupControl(GroupControl control, Group group)
         {
             return null;
         }
 
-        /// <summary>
-        /// Element of a control placed directly in a layout; null for types this template does not show.
-        /// </summary>
+        /// <summary>Control placed directly in a layout; null for types this template does not show.</summary>
         public virtual Element CreateControl(Control control)
         {
             return null;
         }
 
-        /// <summary>
-        /// Adds the layout's own parts (such as its title) to its element; adds nothing here.
-        /// </summary>
+        /// <summary>Adds the layout's own parts (such as its title) to its element; adds nothing here.</summary>
         protected virtual void CreateElement(Layout layout, LayoutElement element)
         {
         }

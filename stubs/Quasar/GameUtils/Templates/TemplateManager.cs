@@ -4,9 +4,7 @@ using Quasar.GameUtils.Template;
 
 namespace Quasar.GameUtils.Templates
 {
-    /// <summary>
-    /// Registry of the game templates, found by the template name a layout carries.
-    /// </summary>
+    /// <summary>Templates are found by the template name a layout carries.</summary>
     public class TemplateManager
     {
         #region Fields
@@ -15,9 +13,6 @@ namespace Quasar.GameUtils.Templates
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The registry.
-        /// </summary>
         public static TemplateManager Templates
         {
             get { return templates; }
@@ -25,17 +20,13 @@ namespace Quasar.GameUtils.Templates
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Registers a template under a name, replacing one registered before.
-        /// </summary>
+        /// <summary>Replaces any template registered before under the name.</summary>
         public void AddTemplate(string name, GameTemplate template)
         {
             byName[name ?? string.Empty] = template;
         }
 
-        /// <summary>
-        /// Template registered under a name, or null.
-        /// </summary>
+        /// <summary>Null when no template is registered under the name.</summary>
         public GameTemplate GetTemplate(string name)
         {
             GameTemplate template;

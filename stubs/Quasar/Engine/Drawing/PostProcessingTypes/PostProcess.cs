@@ -5,10 +5,7 @@ using Quasar.Shaders;
 
 namespace Quasar.Drawing.PostProcessingTypes
 {
-    /// <summary>
-    /// Full-screen quad that draws a texture through a shader. It keeps its source, shader,
-    /// material and tint; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its source, shader, material and tint; nothing is drawn.</summary>
     public class PostProcess : Mesh
     {
         #region Fields
@@ -16,9 +13,7 @@ namespace Quasar.Drawing.PostProcessingTypes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the quad for a source texture and a shader (either may be a null placeholder).
-        /// </summary>
+        /// <summary>Either argument may be a null placeholder.</summary>
         public PostProcess(Texture2D source, Effect shader)
         {
             this.source = source;
@@ -27,9 +22,7 @@ namespace Quasar.Drawing.PostProcessingTypes
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Material of the quad, whose parameters go to the shader in order.
-        /// </summary>
+        /// <summary>Its parameters go to the shader in order.</summary>
         public Material Material
         {
             get { return FirstMaterial; }

@@ -4,9 +4,7 @@ using Quasar.Elements;
 
 namespace Quasar.Elements.Cameras
 {
-    /// <summary>
-    /// A camera turned towards a target point. It keeps the target; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps the target; nothing is drawn.</summary>
     public class LookAtCamera : Camera
     {
         #region Fields
@@ -14,9 +12,6 @@ namespace Quasar.Elements.Cameras
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Point the camera looks at.
-        /// </summary>
         public Vector3 Target
         {
             get { return target; }

@@ -5,15 +5,10 @@ using Quasar.Meshes;
 
 namespace Quasar.Items._2D
 {
-    /// <summary>
-    /// A render item holding one textured rectangle of a given size. Nothing is drawn.
-    /// </summary>
     public class Rectangle : RenderItem
     {
         #region Constructors
-        /// <summary>
-        /// Creates the panel with its texture (null for a missing one) and size.
-        /// </summary>
+        /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public Rectangle(Texture2D texture, Vector2 size)
             : base(new Sized2DRectangleMesh(size, texture))
         {

@@ -5,34 +5,25 @@ using Quasar.Meshes;
 namespace Quasar.Meshes.Generic
 {
     /// <summary>
-    /// A mesh whose vertices the subclass writes into <see cref="verticesBuffer"/>; the first
-    /// <see cref="PrimitiveCount"/> primitives of <see cref="PrimitiveType"/> are the shape.
-    /// Nothing is drawn.
+    /// The subclass writes <see cref="verticesBuffer"/>; the first <see cref="PrimitiveCount"/>
+    /// primitives of <see cref="PrimitiveType"/> are the shape. Nothing is drawn.
     /// </summary>
     public class UserVertexMesh<T> : Mesh where T : struct, IVertexType
     {
         #region Fields
-        /// <summary>
-        /// The vertices, allocated by <see cref="initMesh"/>.
-        /// </summary>
+        /// <summary>Empty until <see cref="initMesh"/> allocates it.</summary>
         protected T[] verticesBuffer = new T[0];
         private PrimitiveType primitiveType = PrimitiveType.TriangleList;
         private int primitiveCount;
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Kind of primitive the vertices form.
-        /// </summary>
         public PrimitiveType PrimitiveType
         {
             get { return primitiveType; }
             set { primitiveType = value; }
         }
 
-        /// <summary>
-        /// Number of primitives to draw.
-        /// </summary>
         public int PrimitiveCount
         {
             get { return primitiveCount; }
@@ -41,9 +32,7 @@ namespace Quasar.Meshes.Generic
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Allocates a zeroed vertex buffer of the given size.
-        /// </summary>
+        /// <summary>Replaces <see cref="verticesBuffer"/> with a zeroed buffer of that size.</summary>
         protected void initMesh(int vertexCount)
         {
             verticesBuffer = new T[vertexCount];

@@ -1,9 +1,7 @@
 // Stand-in for the engine's bitmap font: a named font with its metrics, no glyphs.
 namespace Quasar.Meshes.Text
 {
-    /// <summary>
-    /// A font text meshes are drawn with. No font files ship, so it has metrics only.
-    /// </summary>
+    /// <summary>No font files ship, so it has metrics only.</summary>
     public class BitmapFont
     {
         #region Fields
@@ -11,9 +9,6 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Metrics of the font.
-        /// </summary>
         public BitmapFontInfo FontInfo
         {
             get { return fontInfo; }

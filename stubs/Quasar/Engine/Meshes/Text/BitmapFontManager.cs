@@ -3,9 +3,7 @@ using Quasar.Render;
 
 namespace Quasar.Meshes.Text
 {
-    /// <summary>
-    /// Bitmap fonts by asset name. No font files ship, so a missing font is a blank font.
-    /// </summary>
+    /// <summary>No font files ship, so a missing font is a blank font.</summary>
     public static class BitmapFontManager
     {
         #region Fields
@@ -13,9 +11,6 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Fonts by asset name.
-        /// </summary>
         public static NamedCollection<BitmapFont> Fonts
         {
             get { return fonts; }

@@ -3,10 +3,7 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.Meshes.Text
 {
-    /// <summary>
-    /// A title text of a given size that is "splatted" onto the screen. It keeps its text;
-    /// nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its text; nothing is drawn.</summary>
     public class SplatItem : RenderItem
     {
         #region Fields
@@ -15,9 +12,6 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the splat with its size and font.
-        /// </summary>
         public SplatItem(Vector2 size, BitmapFont font)
         {
             this.size = size;
@@ -27,9 +21,6 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The splat's text.
-        /// </summary>
         public string Text
         {
             get { return textMesh.Text; }
@@ -38,9 +29,7 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Starts the splat animation; there is nothing to animate when nothing is drawn.
-        /// </summary>
+        /// <summary>Would start the pop-in animation; does nothing here.</summary>
         public void DoSplat()
         {
         }

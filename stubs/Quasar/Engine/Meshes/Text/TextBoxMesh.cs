@@ -3,9 +3,7 @@ using Quasar.Meshes;
 
 namespace Quasar.Meshes.Text
 {
-    /// <summary>
-    /// Text wrapped inside a box. It keeps its text and layout; nothing is drawn.
-    /// </summary>
+    /// <summary>Keeps its text and layout; nothing is drawn.</summary>
     public class TextBoxMesh : Mesh
     {
         #region Fields
@@ -16,7 +14,8 @@ namespace Quasar.Meshes.Text
 
         #region Constructors
         /// <summary>
-        /// Creates an empty text box with a font, layout settings and the expected text length.
+        /// Starts empty, at the offset of <paramref name="properties"/>; <paramref name="maxLength"/>
+        /// is the expected length, not a limit.
         /// </summary>
         public TextBoxMesh(BitmapFont font, TextBoxDrawProperties properties, int maxLength = 0)
         {
@@ -27,9 +26,7 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The text; a null value is kept as empty.
-        /// </summary>
+        /// <summary>A null value is kept as empty.</summary>
         public string Text
         {
             get { return text; }

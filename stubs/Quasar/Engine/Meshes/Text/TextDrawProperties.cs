@@ -3,15 +3,9 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.Meshes.Text
 {
-    /// <summary>
-    /// How a text mesh lays out its text: scale, offset and horizontal alignment.
-    /// </summary>
     public class TextDrawProperties
     {
         #region Constructors
-        /// <summary>
-        /// Creates the settings from a scale, an offset and an alignment.
-        /// </summary>
         public TextDrawProperties(float scale, Vector2 offset, HorizontalAlignment alignment)
         {
             Scale = scale;
@@ -19,17 +13,13 @@ namespace Quasar.Meshes.Text
             Alignment = alignment;
         }
 
-        /// <summary>
-        /// Creates the settings with no offset.
-        /// </summary>
+        /// <summary>No offset.</summary>
         public TextDrawProperties(float scale, HorizontalAlignment alignment)
             : this(scale, Vector2.Zero, alignment)
         {
         }
 
-        /// <summary>
-        /// Creates the settings with a scale of 1.
-        /// </summary>
+        /// <summary>Scale of 1.</summary>
         public TextDrawProperties(Vector2 offset, HorizontalAlignment alignment)
             : this(1f, offset, alignment)
         {
@@ -37,19 +27,12 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Text scale.
-        /// </summary>
         public float Scale { get; set; }
 
-        /// <summary>
-        /// Offset of the text from the item's origin.
-        /// </summary>
+        /// <summary>From the item's origin.</summary>
         public Vector2 Offset { get; set; }
 
-        /// <summary>
-        /// Horizontal alignment about the offset.
-        /// </summary>
+        /// <summary>About the offset.</summary>
         public HorizontalAlignment Alignment { get; set; }
         #endregion
     }

@@ -5,8 +5,8 @@ using Quasar.Meshes;
 namespace Quasar.Meshes.Text
 {
     /// <summary>
-    /// A line of text. The text lives in <see cref="StringBuilder"/>, so setting <see cref="Text"/>
-    /// and editing the builder are the same; nothing is drawn.
+    /// The text lives in <see cref="StringBuilder"/>, so setting <see cref="Text"/> and editing the
+    /// builder are the same; nothing is drawn.
     /// </summary>
     public class TextMesh : Mesh
     {
@@ -19,10 +19,7 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty text mesh with a font, layout settings, the expected text length and
-        /// whether the text changes often.
-        /// </summary>
+        /// <summary>Starts empty; <paramref name="maxLength"/> is the expected length, not a limit.</summary>
         public TextMesh(BitmapFont font, TextDrawProperties properties, int maxLength = 0, bool dynamicText = false)
         {
             this.font = font;
@@ -35,9 +32,6 @@ namespace Quasar.Meshes.Text
         #endregion
 
         #region Properties
-        /// <summary>
-        /// The text.
-        /// </summary>
         public string Text
         {
             get { return text.ToString(); }
@@ -48,26 +42,18 @@ namespace Quasar.Meshes.Text
             }
         }
 
-        /// <summary>
-        /// The text as an editable builder.
-        /// </summary>
         public StringBuilder StringBuilder
         {
             get { return text; }
         }
 
-        /// <summary>
-        /// Text scale.
-        /// </summary>
         public float Scale
         {
             get { return scale; }
             set { scale = value; }
         }
 
-        /// <summary>
-        /// Horizontal alignment about the offset.
-        /// </summary>
+        /// <summary>About the offset.</summary>
         public HorizontalAlignment Alignment
         {
             get { return alignment; }

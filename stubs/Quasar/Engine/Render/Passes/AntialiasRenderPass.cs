@@ -3,9 +3,7 @@ using Microsoft.Xna.Framework;
 
 namespace Quasar.Render.Passes
 {
-    /// <summary>
-    /// A render pass drawing into its own multisampled target of a given size. Nothing is drawn.
-    /// </summary>
+    /// <summary>Draws into its own multisampled target; nothing is drawn.</summary>
     public class AntialiasRenderPass : RenderPass2D
     {
         #region Fields
@@ -14,9 +12,6 @@ namespace Quasar.Render.Passes
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the pass for a target size and a multisample count.
-        /// </summary>
         public AntialiasRenderPass(Point size, int samples)
             : base(true)
         {

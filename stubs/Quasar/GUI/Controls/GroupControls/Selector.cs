@@ -4,48 +4,31 @@ using System.Xml.Linq;
 
 namespace Quasar.GUI.Controls.GroupControls
 {
-    /// <summary>
-    /// Handler for a selector whose option changed.
-    /// </summary>
     public delegate void SelectorHandler(Selector selectorChanged, int selection, string value);
 
     /// <summary>
-    /// Button holding options (id and text, ordered by id); the current one changes with the
-    /// navigation keys across the group's direction and raises OnChange.
+    /// Options are id and text, ordered by id; the current one changes with the navigation keys
+    /// across the group's direction and raises OnChange.
     /// </summary>
     public class Selector : Button
     {
         #region Fields
-        /// <summary>
-        /// Options by id, in id order.
-        /// </summary>
         protected SortedList<int, string> options = new SortedList<int, string>();
 
-        /// <summary>
-        /// Id of the current option.
-        /// </summary>
         protected int currentOption;
 
         private bool loop;
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Raised when the current option changes.
-        /// </summary>
         public event SelectorHandler OnChange;
 
-        /// <summary>
-        /// Options by id, in id order.
-        /// </summary>
         public SortedList<int, string> Options
         {
             get { return options; }
         }
 
-        /// <summary>
-        /// Id of the current option; setting a different one raises OnChange.
-        /// </summary>
+        /// <summary>Setting a different id raises OnChange.</summary>
         public int CurrentOption
         {
             get { return currentOption; }
@@ -59,9 +42,7 @@ namespace Quasar.GUI.Controls.GroupControls
             }
         }
 
-        /// <summary>
-        /// Text of the current option, or empty.
-        /// </summary>
+        /// <summary>Empty when the current id has no option.</summary>
         public string CurrentOptionValue
         {
             get
@@ -71,26 +52,18 @@ namespace Quasar.GUI.Controls.GroupControls
             }
         }
 
-        /// <summary>
-        /// True when moving past the last option wraps to the first, and back.
-        /// </summary>
+        /// <summary>True when moving past the last option wraps to the first, and back.</summary>
         public bool Loop
         {
             get { return loop; }
             set { loop = value; }
         }
 
-        /// <summary>
-        /// True when a previous option can be selected.
-        /// </summary>
         public bool CanSelectPrevious
         {
             get { return loop ? options.Count > 1 : options.IndexOfKey(currentOption) > 0; }
         }
 
-        /// <summary>
-        /// True when a next option can be selected.
-        /// </summary>
         public bool CanSelectNext
         {
             get
@@ -104,9 +77,6 @@ namespace Quasar.GUI.Controls.GroupControls
             }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "Selector"; }
@@ -114,9 +84,6 @@ namespace Quasar.GUI.Controls.GroupControls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty selector for a layout.
-        /// </summary>
         public Selector(Layout layout)
             : base(layout)
         {
@@ -124,33 +91,25 @@ namespace Quasar.GUI.Controls.GroupControls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds (or replaces) an option.
-        /// </summary>
+        /// <summary>Replaces any option with the same id.</summary>
         public void addOption(int id, string value)
         {
             options[id] = value;
         }
 
-        /// <summary>
-        /// Moves to the next option (wrapping when Loop) and raises OnChange; false when it cannot.
-        /// </summary>
+        /// <summary>Wraps when Loop and raises OnChange; false when it cannot move.</summary>
         internal bool SelectNext()
         {
             return Step(1);
         }
 
-        /// <summary>
-        /// Moves to the previous option (wrapping when Loop) and raises OnChange; false when it cannot.
-        /// </summary>
+        /// <summary>Wraps when Loop and raises OnChange; false when it cannot move.</summary>
         internal bool SelectPrevious()
         {
             return Step(-1);
         }
 
-        /// <summary>
-        /// Reads Id, Text and Loop from the layout XML element.
-        /// </summary>
+        /// <summary>Also reads the Loop attribute.</summary>
         public override void parseXml(XElement xe)
         {
             base.parseXml(xe);
@@ -161,9 +120,6 @@ namespace Quasar.GUI.Controls.GroupControls
             }
         }
 
-        /// <summary>
-        /// Raises OnChange with the current option.
-        /// </summary>
         protected virtual void SendEvent()
         {
             if (OnChange != null)

@@ -1,31 +1,16 @@
 // Stand-in for the framework's game data: one round of a game and its loaded stage.
 namespace Quasar.GameUtils.Logic.Mode
 {
-    /// <summary>
-    /// Called when a round's stage finishes, with the round's data.
-    /// </summary>
     public delegate void StageFinishedHandler(GameData data);
 
-    /// <summary>
-    /// The data of one round: it loads the stage, steps it, and reports when it finishes.
-    /// </summary>
     public abstract class GameData
     {
         #region Fields
 
-        /// <summary>
-        /// Long description of the mode.
-        /// </summary>
         protected string modeDescription = "";
 
-        /// <summary>
-        /// Short description of the mode.
-        /// </summary>
         protected string modeShortDescription = "";
 
-        /// <summary>
-        /// Title of the mode.
-        /// </summary>
         protected string modeTitle = "";
 
         private PersistentGameData persistentData;
@@ -36,54 +21,35 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Properties
 
-        /// <summary>
-        /// Raised by <see cref="FinishStage"/>.
-        /// </summary>
+        /// <summary>Raised by <see cref="FinishStage"/>.</summary>
         public event StageFinishedHandler OnStageFinished;
 
-        /// <summary>
-        /// The data kept across rounds.
-        /// </summary>
         public PersistentGameData PersistentData
         {
             get { return persistentData; }
         }
 
-        /// <summary>
-        /// The loaded stage, or null.
-        /// </summary>
+        /// <summary>Null when none is loaded.</summary>
         public IStage Stage
         {
             get { return stage; }
         }
 
-        /// <summary>
-        /// Whether the stage of this round has finished.
-        /// </summary>
         public bool IsFinished
         {
             get { return finished; }
         }
 
-        /// <summary>
-        /// Title of the mode.
-        /// </summary>
         public string ModeTitle
         {
             get { return modeTitle; }
         }
 
-        /// <summary>
-        /// Short description of the mode.
-        /// </summary>
         public string ModeShortDescription
         {
             get { return modeShortDescription; }
         }
 
-        /// <summary>
-        /// Long description of the mode.
-        /// </summary>
         public string ModeDescription
         {
             get { return modeDescription; }
@@ -93,9 +59,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Constructors
 
-        /// <summary>
-        /// Creates a round of the game holding the persistent data.
-        /// </summary>
         protected GameData(PersistentGameData persistentData)
         {
             this.persistentData = persistentData;
@@ -105,16 +68,12 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Methods
 
-        /// <summary>
-        /// Gets ready to load the next stage; called before <see cref="LoadStage"/>.
-        /// </summary>
+        /// <summary>Called before <see cref="LoadStage"/>.</summary>
         public virtual void PrepareNextStage()
         {
         }
 
-        /// <summary>
-        /// Loads the round's stage (disposing one loaded before) and keeps it as <see cref="Stage"/>.
-        /// </summary>
+        /// <summary>Disposes a stage loaded before; keeps the new one as <see cref="Stage"/>.</summary>
         public IStage LoadStage()
         {
             DisposeStage();
@@ -123,14 +82,9 @@ namespace Quasar.GameUtils.Logic.Mode
             return stage;
         }
 
-        /// <summary>
-        /// Creates the stage.
-        /// </summary>
         protected abstract IStage DoLoadStage();
 
-        /// <summary>
-        /// Steps the stage by one frame.
-        /// </summary>
+        /// <summary>Steps the stage by one frame.</summary>
         public virtual void Update()
         {
             if (stage != null)
@@ -139,9 +93,7 @@ namespace Quasar.GameUtils.Logic.Mode
             }
         }
 
-        /// <summary>
-        /// Ends the stage and raises <see cref="OnStageFinished"/> with this data.
-        /// </summary>
+        /// <summary>Marks the round finished and raises <see cref="OnStageFinished"/> with this data.</summary>
         public virtual void FinishStage()
         {
             finished = true;
@@ -151,9 +103,7 @@ namespace Quasar.GameUtils.Logic.Mode
             }
         }
 
-        /// <summary>
-        /// Disposes the loaded stage, if any.
-        /// </summary>
+        /// <summary>Does nothing when no stage is loaded.</summary>
         public void DisposeStage()
         {
             if (stage != null)

@@ -1,9 +1,6 @@
 // Stand-in for the framework's game manager: the config and round of the game being played.
 namespace Quasar.GameUtils.Logic.Mode
 {
-    /// <summary>
-    /// The game being played: its config, the data kept across rounds and the current round.
-    /// </summary>
     public static class GameManager
     {
         #region Fields
@@ -16,33 +13,25 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Properties
 
-        /// <summary>
-        /// The config of the game, or null.
-        /// </summary>
+        /// <summary>Null when none is set.</summary>
         public static GameConfig CurrentConfig
         {
             get { return currentConfig; }
         }
 
-        /// <summary>
-        /// The data kept across the game's rounds, or null before <see cref="StartGame"/>.
-        /// </summary>
+        /// <summary>Null before <see cref="StartGame"/>.</summary>
         public static PersistentGameData PersistentData
         {
             get { return persistentData; }
         }
 
-        /// <summary>
-        /// The current round's data, or null before <see cref="StartGame"/>.
-        /// </summary>
+        /// <summary>Null before <see cref="StartGame"/>.</summary>
         public static GameData CurrentGame
         {
             get { return currentGame; }
         }
 
-        /// <summary>
-        /// The mode number of the config (0 when there is none).
-        /// </summary>
+        /// <summary>0 when there is no config.</summary>
         public static int GameMode
         {
             get { return currentConfig != null ? currentConfig.GameMode : 0; }
@@ -52,9 +41,7 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Methods
 
-        /// <summary>
-        /// Sets the config of the next game, disposing an earlier one.
-        /// </summary>
+        /// <summary>A different config clears the earlier game first.</summary>
         public static void SetConfig(GameConfig config)
         {
             if (currentConfig != null && currentConfig != config)
@@ -64,18 +51,14 @@ namespace Quasar.GameUtils.Logic.Mode
             currentConfig = config;
         }
 
-        /// <summary>
-        /// Starts a game with the config: sets up its persistent data and its first round.
-        /// </summary>
+        /// <summary>Sets up the config's persistent data and its first round.</summary>
         public static void StartGame()
         {
             persistentData = currentConfig.SetupPersistentData();
             currentGame = persistentData.PrepareNextRound();
         }
 
-        /// <summary>
-        /// Starts a new round of the game.
-        /// </summary>
+        /// <summary>Disposes the current round's stage first.</summary>
         public static void NextRound()
         {
             if (currentGame != null)
@@ -86,7 +69,7 @@ namespace Quasar.GameUtils.Logic.Mode
         }
 
         /// <summary>
-        /// Loads the stage to play: a new round when the current one has finished, then the round's
+        /// Starts the game when none is running, or a new round when the current one has finished; then the round's
         /// <see cref="GameData.PrepareNextStage"/> and <see cref="GameData.LoadStage"/>.
         /// </summary>
         public static IStage LoadStage()
@@ -103,9 +86,7 @@ namespace Quasar.GameUtils.Logic.Mode
             return currentGame.LoadStage();
         }
 
-        /// <summary>
-        /// Ends the game: disposes its stage and config and forgets them.
-        /// </summary>
+        /// <summary>Disposes the stage and config and forgets them.</summary>
         public static void Clear()
         {
             if (currentGame != null)

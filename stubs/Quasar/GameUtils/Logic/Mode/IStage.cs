@@ -3,14 +3,9 @@ using System;
 
 namespace Quasar.GameUtils.Logic.Mode
 {
-    /// <summary>
-    /// A loaded stage of a game round.
-    /// </summary>
     public interface IStage : IDisposable
     {
-        /// <summary>
-        /// Steps the stage by one frame.
-        /// </summary>
+        /// <summary>Steps the stage by one frame.</summary>
         void Update();
     }
 }

@@ -1,9 +1,6 @@
 // Stand-in for the framework's persistent game data: what a game keeps across its rounds.
 namespace Quasar.GameUtils.Logic.Mode
 {
-    /// <summary>
-    /// Data kept across the rounds of one game; it makes the data of each new round.
-    /// </summary>
     public abstract class PersistentGameData
     {
         #region Fields
@@ -14,9 +11,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Properties
 
-        /// <summary>
-        /// The config the game was started with.
-        /// </summary>
         public GameConfig GameConfig
         {
             get { return gameConfig; }
@@ -26,9 +20,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Constructors
 
-        /// <summary>
-        /// Creates the data for a game started with the config.
-        /// </summary>
         protected PersistentGameData(GameConfig gameConfig)
         {
             this.gameConfig = gameConfig;
@@ -38,17 +29,11 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Methods
 
-        /// <summary>
-        /// Makes the data of a new round.
-        /// </summary>
         public GameData PrepareNextRound()
         {
             return DoPrepareNextRound();
         }
 
-        /// <summary>
-        /// Creates the data of a new round.
-        /// </summary>
         protected abstract GameData DoPrepareNextRound();
 
         #endregion

@@ -1,9 +1,6 @@
 // Stand-in for the framework's simple persistent game data: persistent data with a typed config.
 namespace Quasar.GameUtils.Logic.Mode
 {
-    /// <summary>
-    /// Persistent game data whose config is of type T.
-    /// </summary>
     public abstract class SimplePersistentGameData<T> : PersistentGameData where T : GameConfig
     {
         #region Fields
@@ -14,9 +11,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Properties
 
-        /// <summary>
-        /// The config the game was started with.
-        /// </summary>
         public T Config
         {
             get { return config; }
@@ -26,9 +20,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         #region Constructors
 
-        /// <summary>
-        /// Creates the data for a game started with the config.
-        /// </summary>
         protected SimplePersistentGameData(T config)
             : base(config)
         {

@@ -6,23 +6,15 @@ using Quasar.GUI;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// The game's awards and whether a player has them, a number per page.
-    /// </summary>
     public class Awards : PlayerPages<Award>
     {
         #region Properties
-        /// <summary>
-        /// The game's awards, in definition order.
-        /// </summary>
+        /// <summary>In definition order.</summary>
         protected override IList<Award> Items
         {
             get { return AwardManager.Instance.Awards; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "Awards"; }
@@ -30,9 +22,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the awards pages of a player.
-        /// </summary>
         public Awards(int awardsPerPage, Layout layout, PlayerIndex player)
             : base(awardsPerPage, layout, player)
         {

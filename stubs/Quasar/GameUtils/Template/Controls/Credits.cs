@@ -6,8 +6,8 @@ using Quasar.GUI;
 namespace Quasar.GameUtils.Template.Controls
 {
     /// <summary>
-    /// Credits shown over a fixed number of pages; accept turns to the next page up to the last,
-    /// back cancels. It keeps its entries; nothing is drawn.
+    /// A fixed number of pages; accept turns to the next page up to the last, back cancels. It keeps
+    /// its entries.
     /// </summary>
     public class Credits : PagedControl
     {
@@ -17,25 +17,18 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Number of pages.
-        /// </summary>
+        /// <summary>As given, at least 1.</summary>
         public override int NumPages
         {
             get { return numPages; }
         }
 
-        /// <summary>
-        /// Entries in the order they were added.
-        /// </summary>
+        /// <summary>In the order they were added.</summary>
         public IReadOnlyList<CreditsEntry> Entries
         {
             get { return entries; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "Credits"; }
@@ -43,9 +36,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates credits with a number of pages.
-        /// </summary>
         public Credits(int numPages, Layout layout)
             : base(layout, false)
         {
@@ -54,17 +44,13 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds a company with its logo and a description.
-        /// </summary>
+        /// <summary>Adds a company with its logo and a description.</summary>
         public void AddItem(string name, Texture2D picture, string description)
         {
             entries.Add(new CreditsEntry(name, string.Empty, picture, description, CreditsFunctions.None));
         }
 
-        /// <summary>
-        /// Adds a person with a nickname, a picture and roles.
-        /// </summary>
+        /// <summary>Adds a person with a nickname, a picture and roles.</summary>
         public void AddItem(string name, string nick, Texture2D picture, CreditsFunctions functions)
         {
             entries.Add(new CreditsEntry(name, nick, picture, string.Empty, functions));

@@ -4,10 +4,7 @@ using Quasar.GUI;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// Hints shown one per page; accept turns to the next page up to the last, back cancels. It
-    /// keeps its hints; nothing is drawn.
-    /// </summary>
+    /// <summary>One hint per page; accept turns to the next page up to the last, back cancels.</summary>
     public class HowToPlay : PagedControl
     {
         #region Fields
@@ -15,17 +12,12 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// One page per hint (at least one).
-        /// </summary>
+        /// <summary>One page per hint (at least one).</summary>
         public override int NumPages
         {
             get { return items.Count < 1 ? 1 : items.Count; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "HowToPlay"; }
@@ -33,9 +25,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty how-to-play control for a layout.
-        /// </summary>
         public HowToPlay(Layout layout)
             : base(layout, false)
         {
@@ -43,9 +32,7 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds a hint page with its text and the name of its image (may be empty).
-        /// </summary>
+        /// <summary>The image name may be empty.</summary>
         public void AddItem(string text, string image)
         {
             items.Add(new KeyValuePair<string, string>(text, image));

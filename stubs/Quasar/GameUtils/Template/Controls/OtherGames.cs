@@ -5,10 +5,7 @@ using Quasar.GUI;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// Games shown one at a time; accept shows the next one up to the last, back cancels. It keeps
-    /// the games; nothing is drawn.
-    /// </summary>
+    /// <summary>One game per page; accept shows the next one up to the last, back cancels.</summary>
     public class OtherGames : PagedControl
     {
         #region Fields
@@ -16,41 +13,28 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Index of the game shown.
-        /// </summary>
         public int CurrentItemIndex
         {
             get { return CurrentPage; }
         }
 
-        /// <summary>
-        /// Number of games.
-        /// </summary>
         public int NumItems
         {
             get { return games.Count; }
         }
 
-        /// <summary>
-        /// One page per game (at least 1).
-        /// </summary>
+        /// <summary>One page per game (at least 1).</summary>
         public override int NumPages
         {
             get { return games.Count < 1 ? 1 : games.Count; }
         }
 
-        /// <summary>
-        /// Games in the order they were added.
-        /// </summary>
+        /// <summary>In the order they were added.</summary>
         public IReadOnlyList<OtherGame> Games
         {
             get { return games; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "OtherGames"; }
@@ -58,9 +42,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates an empty list for a layout.
-        /// </summary>
         public OtherGames(Layout layout)
             : base(layout, false)
         {
@@ -68,9 +49,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Adds a game with its description, box art and screenshot.
-        /// </summary>
         public void AddItem(string name, string description, Texture2D boxArt, Texture2D screenshot)
         {
             games.Add(new OtherGame(name, description, boxArt, screenshot));

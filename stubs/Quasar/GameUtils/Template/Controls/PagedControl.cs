@@ -5,20 +5,15 @@ using MenuInput = Quasar.Input.Controls;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// Handler for back pressed on a page control; returns true when it handled the cancel.
-    /// </summary>
+    /// <summary>Returns true when it handled the cancel.</summary>
     public delegate bool ControlCancelHandler();
 
-    /// <summary>
-    /// Handler for a page control showing another page.
-    /// </summary>
     public delegate void ControlChangeHandler();
 
     /// <summary>
-    /// Control placed directly in a layout that shows one page at a time. Each update, accept shows
-    /// the next page (from the last one it wraps to the first when it wraps, otherwise it
-    /// stays) and raises OnChange; back raises OnCancel. Nothing is drawn.
+    /// Shows one page at a time. Each update, accept shows the next page (from the last one it
+    /// wraps to the first when it wraps, otherwise it stays) and raises OnChange; back raises
+    /// OnCancel. Nothing is drawn.
     /// </summary>
     public abstract class PagedControl : Control
     {
@@ -28,34 +23,20 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Raised when back is pressed.
-        /// </summary>
         public event ControlCancelHandler OnCancel;
 
-        /// <summary>
-        /// Raised when another page is shown.
-        /// </summary>
         public event ControlChangeHandler OnChange;
 
-        /// <summary>
-        /// Index of the page shown.
-        /// </summary>
         public int CurrentPage
         {
             get { return currentPage; }
         }
 
-        /// <summary>
-        /// Number of pages (at least 1).
-        /// </summary>
+        /// <summary>At least 1.</summary>
         public abstract int NumPages { get; }
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates a page control for a layout.
-        /// </summary>
         protected PagedControl(Layout layout, bool wraps)
             : base(layout)
         {
@@ -64,9 +45,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Reads accept and back for this frame.
-        /// </summary>
         public override void Update()
         {
             PlayerIndex who = PlayerIndex.One;
@@ -83,9 +61,7 @@ namespace Quasar.GameUtils.Template.Controls
             }
         }
 
-        /// <summary>
-        /// Shows the next page, if there is one (or the first when wrapping), and raises OnChange.
-        /// </summary>
+        /// <summary>Shows the next page, if there is one (or the first when wrapping), and raises OnChange.</summary>
         public void NextPage()
         {
             int next = currentPage + 1;

@@ -5,10 +5,7 @@ using Quasar.GUI;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// A list of the game's items shown for one player, a number per page; accept turns the page
-    /// (wrapping), back cancels. Nothing is drawn.
-    /// </summary>
+    /// <summary>A number of items per page; accept turns the page (wrapping), back cancels.</summary>
     public abstract class PlayerPages<T> : PagedControl
     {
         #region Fields
@@ -17,22 +14,14 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Player whose items are shown.
-        /// </summary>
         public PlayerIndex Player
         {
             get { return player; }
         }
 
-        /// <summary>
-        /// All the items, in order.
-        /// </summary>
         protected abstract IList<T> Items { get; }
 
-        /// <summary>
-        /// Number of pages (at least 1).
-        /// </summary>
+        /// <summary>At least 1.</summary>
         public override int NumPages
         {
             get
@@ -42,9 +31,6 @@ namespace Quasar.GameUtils.Template.Controls
             }
         }
 
-        /// <summary>
-        /// Items on the page shown.
-        /// </summary>
         public List<T> PageItems
         {
             get
@@ -61,9 +47,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the pages of a player's items.
-        /// </summary>
         protected PlayerPages(int itemsPerPage, Layout layout, PlayerIndex player)
             : base(layout, true)
         {

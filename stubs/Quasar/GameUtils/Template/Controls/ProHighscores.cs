@@ -5,9 +5,7 @@ using Quasar.GUI.Controls.GroupControls;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// Selector of the high score lists of a score manager. Nothing is drawn.
-    /// </summary>
+    /// <summary>Nothing is drawn.</summary>
     public class ProHighscores<T> : Selector where T : Highscore, new()
     {
         #region Fields
@@ -15,17 +13,11 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Score manager holding the lists.
-        /// </summary>
         public ScoreManager<T> ScoreManager
         {
             get { return scoreManager; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "ProHighscores"; }
@@ -33,9 +25,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the selector for a score manager's lists.
-        /// </summary>
         public ProHighscores(Layout layout, ScoreManager<T> scoreManager)
             : base(layout)
         {

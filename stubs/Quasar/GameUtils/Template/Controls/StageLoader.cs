@@ -8,38 +8,27 @@ using MenuInput = Quasar.Input.Controls;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// Handler for the events of a stage loader.
-    /// </summary>
     public delegate void LoaderEvent();
 
-    /// <summary>
-    /// Makes the section that plays a loaded stage.
-    /// </summary>
     public delegate GameSection StageSectionCreator(IStage stage);
 
-    /// <summary>
-    /// States of a stage loader.
-    /// </summary>
     public enum ELoadState
     {
-        /// <summary>Loading has not been asked for.</summary>
         NOT_STARTED,
         /// <summary>Loading was asked for and runs on the next update.</summary>
         LOADING,
         /// <summary>The stage and its section are loaded.</summary>
         FINISHED,
-        /// <summary>Loading threw.</summary>
         ERROR
     }
 
     /// <summary>
-    /// Loading control of a loading screen. After <see cref="startLoading"/>, its next update loads
-    /// the stage with <see cref="GameManager.LoadStage"/> (the game round's PrepareNextStage and
-    /// DoLoadStage) and makes its section with <see cref="SectionCreator"/>, keeping it as
-    /// <see cref="LoadedSection"/>; then it raises LoadFinished and, without
-    /// <see cref="NeedsUserConfirm"/>, OnInteraction at once (with it, when accept is pressed). A
-    /// load that throws, or no section creator, raises LoadError. Nothing is drawn.
+    /// After <see cref="startLoading"/>, its next update loads the stage with
+    /// <see cref="GameManager.LoadStage"/> (the game round's PrepareNextStage and DoLoadStage) and
+    /// makes its section with <see cref="SectionCreator"/>, keeping it as <see cref="LoadedSection"/>;
+    /// then it raises LoadFinished and, without <see cref="NeedsUserConfirm"/>, OnInteraction at once
+    /// (with it, when accept is pressed). A load that throws, or no section creator, raises LoadError.
+    /// Nothing is drawn.
     /// </summary>
     public class StageLoader : Control
     {
@@ -51,14 +40,9 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Properties
-        /// <summary>
-        /// Makes the section that plays a loaded stage; the game sets it before loading.
-        /// </summary>
+        /// <summary>The game sets it before loading.</summary>
         public static StageSectionCreator SectionCreator { get; set; }
 
-        /// <summary>
-        /// Raised when the stage and its section are loaded.
-        /// </summary>
         public event LoaderEvent LoadFinished;
 
         /// <summary>
@@ -67,47 +51,32 @@ namespace Quasar.GameUtils.Template.Controls
         /// </summary>
         public event LoaderEvent OnInteraction;
 
-        /// <summary>
-        /// Raised when loading fails.
-        /// </summary>
         public event LoaderEvent LoadError;
 
-        /// <summary>
-        /// True when the player must press accept after loading.
-        /// </summary>
+        /// <summary>The player must press accept after loading; true by default.</summary>
         public bool NeedsUserConfirm
         {
             get { return needsUserConfirm; }
             set { needsUserConfirm = value; }
         }
 
-        /// <summary>
-        /// State of the loading.
-        /// </summary>
         public ELoadState LoadState
         {
             get { return loadState; }
         }
 
-        /// <summary>
-        /// Section playing the loaded stage, or null.
-        /// </summary>
+        /// <summary>Null until loaded.</summary>
         public GameSection LoadedSection
         {
             get { return loadedSection; }
         }
 
-        /// <summary>
-        /// What a failed load threw, or null.
-        /// </summary>
+        /// <summary>What a failed load threw, or null.</summary>
         public Exception Error
         {
             get { return error; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "StageLoader"; }
@@ -115,9 +84,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates a loader for a layout.
-        /// </summary>
         public StageLoader(Layout layout)
             : base(layout)
         {
@@ -125,9 +91,7 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Methods
-        /// <summary>
-        /// Asks for the stage to be loaded on the next update; ignored once asked.
-        /// </summary>
+        /// <summary>Loading runs on the next update; ignored once asked.</summary>
         public void startLoading()
         {
             if (loadState == ELoadState.NOT_STARTED)
@@ -136,9 +100,6 @@ namespace Quasar.GameUtils.Template.Controls
             }
         }
 
-        /// <summary>
-        /// Loads when asked, or waits for accept when a loaded stage needs confirming.
-        /// </summary>
         public override void Update()
         {
             if (loadState == ELoadState.LOADING)

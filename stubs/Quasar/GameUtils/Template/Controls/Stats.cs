@@ -6,23 +6,15 @@ using Quasar.GUI;
 
 namespace Quasar.GameUtils.Template.Controls
 {
-    /// <summary>
-    /// The game's stats with a player's values, a number per page.
-    /// </summary>
     public class Stats : PlayerPages<Stat>
     {
         #region Properties
-        /// <summary>
-        /// The game's stats, in definition order.
-        /// </summary>
+        /// <summary>In definition order.</summary>
         protected override IList<Stat> Items
         {
             get { return StatsManager.Instance.Stats; }
         }
 
-        /// <summary>
-        /// Type name of the control.
-        /// </summary>
         public override string ControlType
         {
             get { return "Stats"; }
@@ -30,9 +22,6 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        /// <summary>
-        /// Creates the stats pages of a player.
-        /// </summary>
         public Stats(int statsPerPage, Layout layout, PlayerIndex player)
             : base(statsPerPage, layout, player)
         {
