@@ -6,8 +6,6 @@ namespace FarseerPhysics.Dynamics
     [Flags]
     public enum Category
     {
-        None = 0,
-
         /// <summary>The one a new fixture belongs to.</summary>
         Cat1 = 1,
 

@@ -8,7 +8,6 @@ namespace Quasar.GUI
     {
         #region Fields
         private string title;
-        private string text;
         private DialogOptions options;
         private DialogHandler handler;
         private long inputDelay;
@@ -19,11 +18,6 @@ namespace Quasar.GUI
         public string Title
         {
             get { return title; }
-        }
-
-        public string Text
-        {
-            get { return text; }
         }
 
         public DialogOptions Options
@@ -50,7 +44,6 @@ namespace Quasar.GUI
         public Dialog(string title, string text, DialogOptions options, long inputDelay, DialogHandler handler)
         {
             this.title = title;
-            this.text = text;
             this.options = options;
             this.inputDelay = inputDelay;
             this.handler = handler;

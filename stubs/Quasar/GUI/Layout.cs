@@ -26,7 +26,6 @@ namespace Quasar.GUI
     public class Layout
     {
         #region Fields
-        private string name = string.Empty;
         private string title;
         private string template;
         private List<Control> controls = new List<Control>();
@@ -37,12 +36,6 @@ namespace Quasar.GUI
         #region Properties
         /// <summary>Raised when back is pressed and no group handled it.</summary>
         public event LayoutCancelHandler OnCancel;
-
-        /// <summary>File it was loaded from, or empty for a layout made in code.</summary>
-        public string Name
-        {
-            get { return name; }
-        }
 
         public string Title
         {
@@ -121,7 +114,6 @@ namespace Quasar.GUI
             XElement root = XDocument.Parse(source.XmlCode).Root;
 
             Layout layout = new Layout(Translate((string)root.Attribute("Title")), (string)root.Attribute("Template") ?? string.Empty);
-            layout.name = name;
             foreach (XElement groupElement in root.Elements())
             {
                 if (groupElement.Name.LocalName != "Group")
@@ -280,18 +272,6 @@ namespace Quasar.GUI
                     control.Update();
                 }
             }
-        }
-
-        /// <summary>Disposes the controls and drops the dialogs.</summary>
-        public void Dispose()
-        {
-            foreach (Control control in controls)
-            {
-                control.Dispose();
-            }
-            controls.Clear();
-            pendingDialogs.Clear();
-            activeDialog = null;
         }
 
         private void Cancel(Group group, PlayerIndex who)

@@ -24,14 +24,5 @@ namespace Microsoft.Xna.Framework.GamerServices
         }
 
         #endregion
-
-        #region Methods
-
-        /// <summary>Opens no store: the game stays in trial.</summary>
-        public static void ShowMarketplace(PlayerIndex player)
-        {
-        }
-
-        #endregion
     }
 }

@@ -14,16 +14,5 @@ namespace Microsoft.Xna.Framework.Net
         }
 
         #endregion
-
-        #region Methods
-
-        /// <summary>Bytes written so far, for a <see cref="PacketReader"/> to read back.</summary>
-        public byte[] ToArray()
-        {
-            Flush();
-            return ((MemoryStream)BaseStream).ToArray();
-        }
-
-        #endregion
     }
 }

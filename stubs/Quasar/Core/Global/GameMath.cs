@@ -247,11 +247,6 @@ namespace Quasar.Global
             return value.ToString(format, CultureInfo.InvariantCulture);
         }
 
-        public static string LongToString(this long value)
-        {
-            return value.ToString(CultureInfo.InvariantCulture);
-        }
-
         public static string LongToString(this long value, string format)
         {
             return value.ToString(format, CultureInfo.InvariantCulture);

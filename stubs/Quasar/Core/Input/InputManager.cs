@@ -198,8 +198,7 @@ namespace Quasar.Input
             X,
             Y,
             L,
-            R,
-            Start
+            R
         }
     }
 }

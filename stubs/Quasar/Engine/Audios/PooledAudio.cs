@@ -6,17 +6,10 @@ namespace Quasar.Audios
     /// <summary>Overlaps itself up to <c>voices</c> times; nothing is played.</summary>
     public class PooledAudio : Quasar.Global.Audio
     {
-        #region Fields
-        private readonly SoundEffect soundEffect;
-        private readonly int voices;
-        #endregion
-
         #region Constructors
         /// <summary><paramref name="soundEffect"/> is null for a missing sound.</summary>
         public PooledAudio(SoundEffect soundEffect, int voices)
         {
-            this.soundEffect = soundEffect;
-            this.voices = voices;
         }
         #endregion
     }

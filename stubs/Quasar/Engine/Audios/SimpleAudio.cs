@@ -6,15 +6,10 @@ namespace Quasar.Audios
     /// <summary>One voice; nothing is played.</summary>
     public class SimpleAudio : Quasar.Global.Audio
     {
-        #region Fields
-        private readonly SoundEffect soundEffect;
-        #endregion
-
         #region Constructors
         /// <summary><paramref name="soundEffect"/> is null for a missing sound.</summary>
         public SimpleAudio(SoundEffect soundEffect)
         {
-            this.soundEffect = soundEffect;
         }
         #endregion
     }

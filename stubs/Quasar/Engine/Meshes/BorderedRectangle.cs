@@ -7,19 +7,10 @@ namespace Quasar.Meshes
     /// <summary>Borders keep their size when the box is resized; nothing is drawn.</summary>
     public class BorderedRectangle : Mesh
     {
-        #region Fields
-        private readonly Texture2D texture;
-        private readonly Vector2 size;
-        private readonly float[] borders;
-        #endregion
-
         #region Constructors
         /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public BorderedRectangle(Texture2D texture, Vector2 size, float[] borders)
         {
-            this.texture = texture;
-            this.size = size;
-            this.borders = borders;
         }
         #endregion
     }

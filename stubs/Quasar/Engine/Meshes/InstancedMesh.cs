@@ -8,7 +8,6 @@ namespace Quasar.Meshes
     public class InstancedMesh : Mesh
     {
         #region Fields
-        private readonly string meshName;
         private readonly int capacity;
         private readonly List<Matrix> instances;
         #endregion
@@ -16,7 +15,6 @@ namespace Quasar.Meshes
         #region Constructors
         public InstancedMesh(string meshName, int capacity)
         {
-            this.meshName = meshName;
             this.capacity = capacity;
             instances = new List<Matrix>(capacity);
         }

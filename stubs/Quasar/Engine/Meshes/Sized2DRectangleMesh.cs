@@ -8,8 +8,6 @@ namespace Quasar.Meshes
     public class Sized2DRectangleMesh : Mesh
     {
         #region Fields
-        private readonly Vector2 size;
-        private readonly Texture2D texture;
         private float rotation;
         #endregion
 
@@ -17,8 +15,6 @@ namespace Quasar.Meshes
         /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public Sized2DRectangleMesh(Vector2 size, Texture2D texture)
         {
-            this.size = size;
-            this.texture = texture;
         }
         #endregion
 

@@ -12,7 +12,6 @@ namespace Quasar.Particles
     public class ParticleMesh : Mesh
     {
         #region Fields
-        private readonly Texture2D texture;
         private readonly Particle[] particleData;
         private int particleNumber;
         #endregion
@@ -21,7 +20,6 @@ namespace Quasar.Particles
         /// <summary><paramref name="texture"/> is null for a missing texture.</summary>
         public ParticleMesh(Texture2D texture, int capacity)
         {
-            this.texture = texture;
             particleData = new Particle[capacity];
         }
         #endregion
@@ -43,24 +41,9 @@ namespace Quasar.Particles
 
         public struct Particle
         {
-            #region Fields
-            /// <summary>World position.</summary>
-            public Vector3 Position;
-            /// <summary>Colour, alpha in W.</summary>
-            public Vector4 Color;
-            /// <summary>In world units.</summary>
-            public float Size;
-            /// <summary>In radians.</summary>
-            public float Rotation;
-            #endregion
-
             #region Constructors
             public Particle(Vector3 position, Vector4 color, float size, float rotation)
             {
-                Position = position;
-                Color = color;
-                Size = size;
-                Rotation = rotation;
             }
             #endregion
         }

@@ -3,20 +3,17 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Quasar.Render
 {
-    /// <summary>Keeps its source and target; nothing is drawn.</summary>
+    /// <summary>Keeps its target; nothing is drawn.</summary>
     public class BloomRenderProcess : RenderProcess
     {
         #region Fields
-        private readonly Texture2D source;
         private RenderTarget2D renderTarget;
-        private bool ownsRenderTarget;
         #endregion
 
         #region Constructors
         /// <summary><paramref name="source"/> is null without a graphics device.</summary>
         public BloomRenderProcess(Texture2D source)
         {
-            this.source = source;
         }
         #endregion
 
@@ -29,11 +26,9 @@ namespace Quasar.Render
         #endregion
 
         #region Methods
-        /// <summary>With <paramref name="owns"/> this step owns (and disposes) the target.</summary>
         public void SetRenderTarget(RenderTarget2D target, bool owns)
         {
             renderTarget = target;
-            ownsRenderTarget = owns;
         }
         #endregion
     }

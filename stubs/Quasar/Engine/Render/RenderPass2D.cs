@@ -13,7 +13,6 @@ namespace Quasar.Render
     {
         #region Fields
         private readonly List<Scene> sources = new List<Scene>();
-        private readonly bool hasRenderTarget;
         private RenderTarget2D renderTarget;
         #endregion
 
@@ -21,7 +20,6 @@ namespace Quasar.Render
         /// <summary>Without a render target the pass draws into the back buffer.</summary>
         public RenderPass2D(bool hasRenderTarget)
         {
-            this.hasRenderTarget = hasRenderTarget;
             if (hasRenderTarget)
                 renderTarget = CreateRenderTarget();
         }

@@ -4,14 +4,9 @@ namespace Quasar.Render
     /// <summary>Nothing is drawn.</summary>
     public class RenderProcess
     {
-        #region Fields
-        private readonly RenderPass2D pass;
-        #endregion
-
         #region Constructors
         public RenderProcess(RenderPass2D pass)
         {
-            this.pass = pass;
         }
 
         /// <summary>For subclasses that draw by themselves.</summary>

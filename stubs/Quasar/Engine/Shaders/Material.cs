@@ -9,11 +9,10 @@ namespace Quasar.Shaders
     public class Material
     {
         #region Fields
+        private Vector3 diffuse = Vector3.One;
         private readonly List<float> floatParameters = new List<float>();
         private readonly List<Vector4> vector4Parameters = new List<Vector4>();
         private readonly List<Texture2D> textures = new List<Texture2D>();
-        private Vector3 diffuse = Vector3.One;
-        private bool forcedAlpha;
         #endregion
 
         #region Properties
@@ -45,7 +44,6 @@ namespace Quasar.Shaders
         /// <summary>Whether the material is drawn as transparent whatever its textures say.</summary>
         public void SetForcedAlpha(bool forced)
         {
-            forcedAlpha = forced;
         }
         #endregion
     }

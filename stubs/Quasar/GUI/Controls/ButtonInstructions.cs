@@ -18,7 +18,6 @@ namespace Quasar.GUI.Controls
             Accept,
             Back,
             Cancel,
-            One,
             Options
         }
 

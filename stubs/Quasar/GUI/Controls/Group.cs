@@ -33,13 +33,6 @@ namespace Quasar.GUI.Controls
             get { return children; }
         }
 
-        /// <summary>True when moving past the last control wraps to the first, and back.</summary>
-        public bool Loop
-        {
-            get { return loop; }
-            set { loop = value; }
-        }
-
         public GroupNavigateMode NavigateMode
         {
             get { return navigateMode; }

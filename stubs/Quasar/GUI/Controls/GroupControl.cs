@@ -17,11 +17,6 @@ namespace Quasar.GUI.Controls
             set { text = value ?? string.Empty; }
         }
 
-        public Group Group
-        {
-            get { return Parent as Group; }
-        }
-
         public override string ControlType
         {
             get { return "GroupControl"; }

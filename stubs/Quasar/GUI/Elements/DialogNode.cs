@@ -6,21 +6,9 @@ namespace Quasar.GUI.Elements
     /// <summary>Nothing is drawn.</summary>
     public class DialogNode : Element
     {
-        #region Fields
-        private Dialog dialog;
-        #endregion
-
-        #region Properties
-        public Dialog Dialog
-        {
-            get { return dialog; }
-        }
-        #endregion
-
         #region Constructors
         public DialogNode(Dialog dialog)
         {
-            this.dialog = dialog;
         }
         #endregion
     }

@@ -8,7 +8,6 @@ namespace Quasar.GUI.Elements
     public class GroupNode : Element
     {
         #region Fields
-        private Group group;
         private VerticalLayout verticalMode = VerticalLayout.Top;
         #endregion
 
@@ -16,13 +15,7 @@ namespace Quasar.GUI.Elements
         public enum VerticalLayout
         {
             Top,
-            Center,
-            Bottom
-        }
-
-        public Group Group
-        {
-            get { return group; }
+            Center
         }
 
         public VerticalLayout VerticalMode
@@ -35,7 +28,6 @@ namespace Quasar.GUI.Elements
         #region Constructors
         public GroupNode(Group group)
         {
-            this.group = group;
         }
         #endregion
     }

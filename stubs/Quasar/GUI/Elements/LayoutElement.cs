@@ -6,21 +6,9 @@ namespace Quasar.GUI.Elements
     /// <summary>Templates add their parts to it; nothing is drawn.</summary>
     public class LayoutElement : Element
     {
-        #region Fields
-        private Layout layout;
-        #endregion
-
-        #region Properties
-        public Layout Layout
-        {
-            get { return layout; }
-        }
-        #endregion
-
         #region Constructors
         public LayoutElement(Layout layout)
         {
-            this.layout = layout;
         }
         #endregion
     }

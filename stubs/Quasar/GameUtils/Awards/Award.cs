@@ -8,7 +8,6 @@ namespace Quasar.GameUtils.Awards
 
         private string id;
         private string name;
-        private string description;
         private uint target;
 
         #endregion
@@ -23,11 +22,6 @@ namespace Quasar.GameUtils.Awards
         public string Name
         {
             get { return name; }
-        }
-
-        public string Description
-        {
-            get { return description; }
         }
 
         /// <summary>
@@ -47,7 +41,6 @@ namespace Quasar.GameUtils.Awards
         {
             this.id = id;
             this.name = name;
-            this.description = description;
             this.target = target;
         }
 

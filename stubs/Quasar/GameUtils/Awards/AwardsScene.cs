@@ -40,12 +40,6 @@ namespace Quasar.GameUtils.Awards
             get { return popup != null ? popup.Award.Name : ""; }
         }
 
-        /// <summary>The award's description, or empty.</summary>
-        public string Text
-        {
-            get { return popup != null ? popup.Award.Description : ""; }
-        }
-
         #endregion
 
         #region Methods

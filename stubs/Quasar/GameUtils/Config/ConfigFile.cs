@@ -20,15 +20,6 @@ namespace Quasar.GameUtils.Config
 
         #endregion
 
-        #region Properties
-
-        public string FileName
-        {
-            get { return fileName; }
-        }
-
-        #endregion
-
         #region Constructors
 
         public ConfigFile(string fileName, string rootName)

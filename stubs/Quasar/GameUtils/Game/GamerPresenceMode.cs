@@ -4,7 +4,6 @@ namespace Quasar.GameUtils.Game
     /// <summary>Values the game casts from numbers need no name.</summary>
     public enum GamerPresenceMode
     {
-        None = 0,
         AtMenu = 1,
         BrowsingMainMenu = 2,
         /// <summary>Looking at a summary or settings screen.</summary>

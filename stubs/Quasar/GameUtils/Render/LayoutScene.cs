@@ -25,29 +25,6 @@ namespace Quasar.GameUtils.Render
         private DialogNode dialogNode;
         #endregion
 
-        #region Properties
-        public Layout Layout
-        {
-            get { return layout; }
-        }
-
-        public GameTemplate Template
-        {
-            get { return template; }
-        }
-
-        public LayoutElement LayoutElement
-        {
-            get { return element; }
-        }
-
-        /// <summary>Null while no dialog is shown.</summary>
-        public DialogNode DialogNode
-        {
-            get { return dialogNode; }
-        }
-        #endregion
-
         #region Constructors
         public LayoutScene(Layout layout)
         {

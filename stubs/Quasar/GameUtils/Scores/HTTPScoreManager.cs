@@ -11,8 +11,6 @@ namespace Quasar.GameUtils.Scores
     {
         #region Fields
 
-        private int leaderboardId;
-
         #endregion
 
         #region Properties
@@ -24,7 +22,6 @@ namespace Quasar.GameUtils.Scores
         protected HTTPScoreManager(int leaderboardId, ScoreOrganizer<T> scoreOrganizer)
             : base(scoreOrganizer)
         {
-            this.leaderboardId = leaderboardId;
             fileName = "highscores_" + leaderboardId.ToString(CultureInfo.InvariantCulture) + ".txt";
         }
 

@@ -7,7 +7,6 @@ namespace Quasar.GameUtils.Stats
         #region Fields
 
         private string id;
-        private string name;
         private bool keepMax;
 
         #endregion
@@ -17,11 +16,6 @@ namespace Quasar.GameUtils.Stats
         public string Id
         {
             get { return id; }
-        }
-
-        public string Name
-        {
-            get { return name; }
         }
 
         /// <summary>Whether setting the stat keeps the highest value set (a record) instead of the last.</summary>
@@ -37,7 +31,6 @@ namespace Quasar.GameUtils.Stats
         public Stat(string id, string name, bool keepMax)
         {
             this.id = id;
-            this.name = name;
             this.keepMax = keepMax;
         }
 

@@ -117,12 +117,6 @@ namespace Quasar.GameUtils.Storage
             }
         }
 
-        /// <summary>Includes files waiting to be written.</summary>
-        public bool Exists(string fileName)
-        {
-            return pending.ContainsKey(fileName) || File.Exists(Path.Combine(FolderPath, fileName));
-        }
-
         /// <summary>Writes even while saving is disabled; a file that fails to write stays waiting.</summary>
         public void Flush()
         {

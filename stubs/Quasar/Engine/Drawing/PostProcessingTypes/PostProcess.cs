@@ -8,15 +8,10 @@ namespace Quasar.Drawing.PostProcessingTypes
     /// <summary>Keeps its source, shader, material and tint; nothing is drawn.</summary>
     public class PostProcess : Mesh
     {
-        #region Fields
-        private readonly Texture2D source;
-        #endregion
-
         #region Constructors
         /// <summary>Either argument may be a null placeholder.</summary>
         public PostProcess(Texture2D source, Effect shader)
         {
-            this.source = source;
             this.shader = shader;
         }
         #endregion

@@ -6,7 +6,6 @@ namespace Quasar.Meshes.Text
         Left,
         Center,
         Right,
-        LEFT = Left,
         CENTER = Center
     }
 }

@@ -8,13 +8,11 @@ namespace Quasar.Meshes.Text
     {
         #region Fields
         private readonly TextMesh textMesh;
-        private readonly Vector2 size;
         #endregion
 
         #region Constructors
         public SplatItem(Vector2 size, BitmapFont font)
         {
-            this.size = size;
             textMesh = new TextMesh(font, new TextDrawProperties(1f, HorizontalAlignment.Center));
             addMesh(textMesh);
         }

@@ -7,8 +7,6 @@ namespace Quasar.Meshes.Text
     public class TextBoxMesh : Mesh
     {
         #region Fields
-        private readonly BitmapFont font;
-        private readonly TextBoxDrawProperties properties;
         private string text = string.Empty;
         #endregion
 
@@ -19,8 +17,6 @@ namespace Quasar.Meshes.Text
         /// </summary>
         public TextBoxMesh(BitmapFont font, TextBoxDrawProperties properties, int maxLength = 0)
         {
-            this.font = font;
-            this.properties = properties;
             Offset = properties.Offset;
         }
         #endregion

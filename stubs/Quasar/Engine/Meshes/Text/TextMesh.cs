@@ -12,8 +12,6 @@ namespace Quasar.Meshes.Text
     {
         #region Fields
         private readonly StringBuilder text;
-        private readonly BitmapFont font;
-        private readonly bool dynamicText;
         private float scale;
         private HorizontalAlignment alignment;
         #endregion
@@ -22,8 +20,6 @@ namespace Quasar.Meshes.Text
         /// <summary>Starts empty; <paramref name="maxLength"/> is the expected length, not a limit.</summary>
         public TextMesh(BitmapFont font, TextDrawProperties properties, int maxLength = 0, bool dynamicText = false)
         {
-            this.font = font;
-            this.dynamicText = dynamicText;
             text = new StringBuilder(maxLength > 0 ? maxLength : 16);
             scale = properties.Scale;
             alignment = properties.Alignment;

@@ -3,7 +3,6 @@ namespace Quasar.Meshes.Text
 {
     public enum VerticalAlignment
     {
-        TOP,
-        CENTER
+        TOP
     }
 }

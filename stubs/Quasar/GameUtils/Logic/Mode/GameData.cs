@@ -13,7 +13,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         protected string modeTitle = "";
 
-        private PersistentGameData persistentData;
         private IStage stage;
         private bool finished;
 
@@ -23,11 +22,6 @@ namespace Quasar.GameUtils.Logic.Mode
 
         /// <summary>Raised by <see cref="FinishStage"/>.</summary>
         public event StageFinishedHandler OnStageFinished;
-
-        public PersistentGameData PersistentData
-        {
-            get { return persistentData; }
-        }
 
         /// <summary>Null when none is loaded.</summary>
         public IStage Stage
@@ -40,28 +34,12 @@ namespace Quasar.GameUtils.Logic.Mode
             get { return finished; }
         }
 
-        public string ModeTitle
-        {
-            get { return modeTitle; }
-        }
-
-        public string ModeShortDescription
-        {
-            get { return modeShortDescription; }
-        }
-
-        public string ModeDescription
-        {
-            get { return modeDescription; }
-        }
-
         #endregion
 
         #region Constructors
 
         protected GameData(PersistentGameData persistentData)
         {
-            this.persistentData = persistentData;
         }
 
         #endregion

@@ -20,12 +20,6 @@ namespace Quasar.GameUtils.Logic.Mode
         }
 
         /// <summary>Null before <see cref="StartGame"/>.</summary>
-        public static PersistentGameData PersistentData
-        {
-            get { return persistentData; }
-        }
-
-        /// <summary>Null before <see cref="StartGame"/>.</summary>
         public static GameData CurrentGame
         {
             get { return currentGame; }

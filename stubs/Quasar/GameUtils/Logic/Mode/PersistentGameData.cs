@@ -3,26 +3,10 @@ namespace Quasar.GameUtils.Logic.Mode
 {
     public abstract class PersistentGameData
     {
-        #region Fields
-
-        private GameConfig gameConfig;
-
-        #endregion
-
-        #region Properties
-
-        public GameConfig GameConfig
-        {
-            get { return gameConfig; }
-        }
-
-        #endregion
-
         #region Constructors
 
         protected PersistentGameData(GameConfig gameConfig)
         {
-            this.gameConfig = gameConfig;
         }
 
         #endregion

@@ -22,11 +22,6 @@ namespace Quasar.GameUtils.Meshes.Text
             get { return textMesh.Alpha; }
             set { textMesh.Alpha = value; }
         }
-
-        public TextMesh TextMesh
-        {
-            get { return textMesh; }
-        }
         #endregion
 
         #region Constructors

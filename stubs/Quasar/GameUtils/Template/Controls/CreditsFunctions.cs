@@ -6,13 +6,6 @@ namespace Quasar.GameUtils.Template.Controls
     [Flags]
     public enum CreditsFunctions
     {
-        None = 0,
-        Programming = 1,
-        Design = 2,
-        Graphics = 4,
-        Music = 8,
-        Sound = 16,
-        Production = 32,
-        Testing = 64
+        None = 0
     }
 }

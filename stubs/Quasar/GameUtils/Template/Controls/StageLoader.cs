@@ -36,7 +36,6 @@ namespace Quasar.GameUtils.Template.Controls
         private ELoadState loadState = ELoadState.NOT_STARTED;
         private bool needsUserConfirm = true;
         private GameSection loadedSection;
-        private Exception error;
         #endregion
 
         #region Properties
@@ -60,21 +59,10 @@ namespace Quasar.GameUtils.Template.Controls
             set { needsUserConfirm = value; }
         }
 
-        public ELoadState LoadState
-        {
-            get { return loadState; }
-        }
-
         /// <summary>Null until loaded.</summary>
         public GameSection LoadedSection
         {
             get { return loadedSection; }
-        }
-
-        /// <summary>What a failed load threw, or null.</summary>
-        public Exception Error
-        {
-            get { return error; }
         }
 
         public override string ControlType
@@ -134,7 +122,6 @@ namespace Quasar.GameUtils.Template.Controls
             }
             catch (Exception e)
             {
-                error = e;
                 loadState = ELoadState.ERROR;
                 Console.Error.WriteLine("Stage loading failed: " + e);
                 Raise(LoadError);
