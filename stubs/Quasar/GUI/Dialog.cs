@@ -41,7 +41,7 @@ namespace Quasar.GUI
 
         #region Constructors
         /// <summary>The handler may be null.</summary>
-        public Dialog(string title, string text, DialogOptions options, long inputDelay, DialogHandler handler)
+        public Dialog(string title, DialogOptions options, long inputDelay, DialogHandler handler)
         {
             this.title = title;
             this.options = options;

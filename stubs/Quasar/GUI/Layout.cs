@@ -189,7 +189,7 @@ namespace Quasar.GUI
         /// </summary>
         public void ShowDialog(string title, string text, DialogOptions options, int inputDelay, DialogHandler handler)
         {
-            Dialog dialog = new Dialog(title, text, options, inputDelay, handler);
+            Dialog dialog = new Dialog(title, options, inputDelay, handler);
             if (activeDialog == null)
             {
                 Activate(dialog);

@@ -1,6 +1,5 @@
 // Stand-in for the GUI group node: the scene element of a group, keeping its layout settings (nothing drawn).
 using Quasar.Global;
-using Quasar.GUI.Controls;
 
 namespace Quasar.GUI.Elements
 {
@@ -22,12 +21,6 @@ namespace Quasar.GUI.Elements
         {
             get { return verticalMode; }
             set { verticalMode = value; }
-        }
-        #endregion
-
-        #region Constructors
-        public GroupNode(Group group)
-        {
         }
         #endregion
     }

@@ -6,10 +6,5 @@ namespace Quasar.GUI.Elements
     /// <summary>Templates add their parts to it; nothing is drawn.</summary>
     public class LayoutElement : Element
     {
-        #region Constructors
-        public LayoutElement(Layout layout)
-        {
-        }
-        #endregion
     }
 }

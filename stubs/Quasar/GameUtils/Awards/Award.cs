@@ -37,7 +37,7 @@ namespace Quasar.GameUtils.Awards
 
         #region Constructors
 
-        public Award(string id, string name, string description, uint target)
+        public Award(string id, string name, uint target)
         {
             this.id = id;
             this.name = name;

@@ -131,7 +131,7 @@ namespace Quasar.GameUtils.Awards
         {
             progress.Unlocked = true;
             dirty = true;
-            Award award = GetAward(id) ?? new Award(id, id, "", 1);
+            Award award = GetAward(id) ?? new Award(id, id, 1);
             AwardsSection.Instance.ShowPopup(who, award);
         }
 
@@ -175,7 +175,6 @@ namespace Quasar.GameUtils.Awards
                 }
                 awards.Add(new Award(id,
                     (string)element.Attribute("Name") ?? id,
-                    (string)element.Attribute("Description") ?? "",
                     ProfileFile.ParseUInt((string)element.Attribute("Target"), 1)));
             }
         }

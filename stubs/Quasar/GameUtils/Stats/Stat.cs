@@ -1,4 +1,4 @@
-// Stand-in for the framework's stat definition: a stat's id, name and how its value is kept.
+// Stand-in for the framework's stat definition: a stat's id and how its value is kept.
 namespace Quasar.GameUtils.Stats
 {
     /// <summary>As defined in Content/Stats.xml.</summary>
@@ -28,7 +28,7 @@ namespace Quasar.GameUtils.Stats
 
         #region Constructors
 
-        public Stat(string id, string name, bool keepMax)
+        public Stat(string id, bool keepMax)
         {
             this.id = id;
             this.keepMax = keepMax;

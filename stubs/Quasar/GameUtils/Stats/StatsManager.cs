@@ -132,9 +132,7 @@ namespace Quasar.GameUtils.Stats
                     string id = (string)element.Attribute("Id");
                     if (!string.IsNullOrEmpty(id))
                     {
-                        stats.Add(new Stat(id,
-                            (string)element.Attribute("Name") ?? id,
-                            (string)element.Attribute("Keep") == "max"));
+                        stats.Add(new Stat(id, (string)element.Attribute("Keep") == "max"));
                     }
                 }
             }

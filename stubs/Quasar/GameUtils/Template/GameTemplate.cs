@@ -90,7 +90,7 @@ namespace Quasar.GameUtils.Template
         /// </summary>
         public virtual LayoutElement CreateLayout(Layout layout)
         {
-            LayoutElement element = new LayoutElement(layout);
+            LayoutElement element = new LayoutElement();
             CreateElement(layout, element);
             foreach (Control control in layout.Controls)
             {
@@ -133,7 +133,7 @@ namespace Quasar.GameUtils.Template
 
         public virtual GroupNode CreateGroup(Group group)
         {
-            return new GroupNode(group);
+            return new GroupNode();
         }
 
         /// <summary>Null for types this template does not show.</summary>

@@ -47,13 +47,13 @@ namespace Quasar.GameUtils.Template.Controls
         /// <summary>Adds a company with its logo and a description.</summary>
         public void AddItem(string name, Texture2D picture, string description)
         {
-            entries.Add(new CreditsEntry(name, string.Empty, picture, description, CreditsFunctions.None));
+            entries.Add(new CreditsEntry());
         }
 
         /// <summary>Adds a person with a nickname, a picture and roles.</summary>
         public void AddItem(string name, string nick, Texture2D picture, CreditsFunctions functions)
         {
-            entries.Add(new CreditsEntry(name, nick, picture, string.Empty, functions));
+            entries.Add(new CreditsEntry());
         }
         #endregion
     }

@@ -1,6 +1,4 @@
 // Stand-in for the framework's other-games entry: one game of the other-games list.
-using Microsoft.Xna.Framework.Graphics;
-
 namespace Quasar.GameUtils.Template.Controls
 {
     public class OtherGame
@@ -10,7 +8,7 @@ namespace Quasar.GameUtils.Template.Controls
         #endregion
 
         #region Constructors
-        public OtherGame(string name, string description, Texture2D boxArt, Texture2D screenshot)
+        public OtherGame(string name)
         {
             Name = name;
         }

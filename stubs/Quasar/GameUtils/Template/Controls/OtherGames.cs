@@ -51,7 +51,7 @@ namespace Quasar.GameUtils.Template.Controls
         #region Methods
         public void AddItem(string name, string description, Texture2D boxArt, Texture2D screenshot)
         {
-            games.Add(new OtherGame(name, description, boxArt, screenshot));
+            games.Add(new OtherGame(name));
         }
         #endregion
     }
