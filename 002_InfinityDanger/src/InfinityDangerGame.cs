@@ -157,7 +157,7 @@ namespace InfinityDanger
             PieceItem.Initialize();
 
             preloadAssetDir<Texture>("Textures/Bullets/");
-            preloadAssetDir<Texture>("Textures/Background/s");
+            preloadAssetDir<Texture>("Textures/Backgrounds/");
             preloadAssetDir<Texture>("Textures/Particles/");
             preloadAssetDir<Texture>("Textures/Credits/");
             preloadAssetDir<Texture>("Textures/HUD/");

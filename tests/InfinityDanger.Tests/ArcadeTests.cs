@@ -324,6 +324,23 @@ namespace InfinityDanger.Tests
         }
 
         [Fact]
+        public void ABeamTurretCountsAsActiveOnlyFromItsWarmUpToTheEndOfItsBurst()
+        {
+            Stage stage = StartFighting();
+            Disarm(stage);
+            Weapon beam = new Weapon(stage, Weapon.WeaponType.Beam, false, false);
+            stage.Boss.Core.RearRightCorner.Attachments[0].Attach(beam);
+            beam.Reset();
+
+            // A beam turret waits 0.8 to 2 times 12 s before its first burst.
+            driver.StepUntil(() => beam.IsShooting, 24000 / GameDriver.Frame + 2);
+            Assert.False(beam.IsBeamActive);
+            driver.StepUntil(() => beam.IsBeamActive, 1000 / GameDriver.Frame + 2);
+            driver.StepUntil(() => !beam.IsShooting, 40);
+            Assert.False(beam.IsBeamActive);
+        }
+
+        [Fact]
         public void AReleasedMissileNeitherTouchesThePlayerNorStopsBulletsButAFiredOneKills()
         {
             Stage stage = PlayTests.StartSoloGame(driver);

@@ -157,6 +157,7 @@ namespace InfinityDanger.Tests
             Assert.Equal((worldCount + 4) / 5, list.PageCount);
             Assert.Equal(list.PageCount, pages.Options.Count);
             Assert.Equal(100000009, list.GetEntries()[0].Score);
+            Assert.Equal(5, list.GetEntries().Count);
 
             driver.Press(Keys.Right);
             driver.Press(Keys.Down);
@@ -171,7 +172,7 @@ namespace InfinityDanger.Tests
 
             driver.Press(Keys.Up);
             Assert.Equal(0, list.CurrentOption);
-            Assert.Equal(GameP2PScoreManager.Instance.LocalAggregateHighscores.Count, list.GetEntries().Count);
+            Assert.Equal(Math.Min(5, GameP2PScoreManager.Instance.LocalAggregateHighscores.Count), list.GetEntries().Count);
             Assert.All(list.GetEntries(), h => Assert.True(h.IsLocal));
 
             Assert.False(AwardManager.Instance.IsUnlocked(PlayerIndex.One, GameAwards.BragRights));

@@ -94,6 +94,8 @@ namespace InfinityDanger.Logic.Boss
         {
             if (attachedItem != null)
                 attachedItem.Detach();
+            if (attachable.AttachedPoint != null)
+                attachable.AttachedPoint.attachedItem = null;
             attachable.Attach(this);
             attachedItem = attachable;
         }

@@ -47,9 +47,9 @@ namespace InfinityDanger.Logic.Boss
         {
             get
             {
-                if (!IsBeam) { return false; }
+                if (!IsBeam || !performingAttack) { return false; }
                 // A beam warms up for 1000 ms after its burst starts and only counts as active
-                // after that, matching EnemyAttack.IsBeamActive.
+                // after that, matching EnemyAttack.IsBeamActive, until the burst ends.
                 return stage.Timer.TimeSince(attackStartTime) >= 1000;
             }
         }

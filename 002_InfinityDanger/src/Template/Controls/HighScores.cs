@@ -59,8 +59,7 @@ namespace InfinityDanger.Template.Controls
         {
             scoreList.Clear();
 
-            // Copies everything from the page start to the end, not just EntriesPerPage entries.
-            for (int i = currentPage * EntriesPerPage; i < scoreCount; i++)
+            for (int i = currentPage * EntriesPerPage; i < Math.Min(scoreCount, (currentPage + 1) * EntriesPerPage); i++)
             {
                 scoreList.Add(scores[i]);
             }

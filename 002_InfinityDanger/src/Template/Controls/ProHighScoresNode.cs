@@ -52,6 +52,7 @@ namespace InfinityDanger.Template.Controls
 			topBar.Offset = new Vector2(0, -201);
 			mainItem.addMesh(windowBorder);
 			mainItem.addMesh(window);
+			mainItem.addMesh(topBar);
 
 			TextMesh text;
 			ProHighScoreEntry entry;

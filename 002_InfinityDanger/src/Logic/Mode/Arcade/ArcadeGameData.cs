@@ -310,7 +310,7 @@ namespace InfinityDanger.Logic.Mode.Arcade
                     break;
                 case StageState.Playing:
 
-                    SoloGameConfig solo = (SoloGameConfig)persistentData.Config;
+                    SoloGameConfig solo = persistentData.Config as SoloGameConfig;
 
                     if (Stage.Player.IsShooting)
                     {
