@@ -13,7 +13,7 @@ namespace Quasar.GameUtils.Template.Controls
     {
         #region Fields
         private int numPages;
-        private List<CreditsEntry> entries = new List<CreditsEntry>();
+        private List<string> entries = new List<string>();
         #endregion
 
         #region Properties
@@ -23,8 +23,8 @@ namespace Quasar.GameUtils.Template.Controls
             get { return numPages; }
         }
 
-        /// <summary>In the order they were added.</summary>
-        public IReadOnlyList<CreditsEntry> Entries
+        /// <summary>The names, in the order they were added.</summary>
+        public IReadOnlyList<string> Entries
         {
             get { return entries; }
         }
@@ -47,13 +47,13 @@ namespace Quasar.GameUtils.Template.Controls
         /// <summary>Adds a company with its logo and a description.</summary>
         public void AddItem(string name, Texture2D picture, string description)
         {
-            entries.Add(new CreditsEntry());
+            entries.Add(name);
         }
 
         /// <summary>Adds a person with a nickname, a picture and roles.</summary>
         public void AddItem(string name, string nick, Texture2D picture, CreditsFunctions functions)
         {
-            entries.Add(new CreditsEntry());
+            entries.Add(name);
         }
         #endregion
     }
