@@ -30,9 +30,9 @@ namespace InfinityDanger.Sections
         /// paired, or the backdrop keeps drawing once this page is gone.
         /// </summary>
         public AwardsSection(PlayerIndex playerIndex)
-            : base((int)ExtendedGameState.HighScores, new Layout(LanguageManager.Texts["AWARDS_TITLE"], ExtendedGameTemplate.Template))
+            : base(ExtendedGameState.HighScores, new Layout(LanguageManager.Texts["AWARDS_TITLE"], ExtendedGameTemplate.Template))
         {
-            ((BaseGame)Engine.Game).AddExtraSection(BGSection.Instance);
+            Engine.Game.AddExtraSection(BGSection.Instance);
 
             // GUI
             // Eventos por defecto de cancelar
@@ -67,7 +67,7 @@ namespace InfinityDanger.Sections
 
         private void Back()
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = (int)BaseGame.MAIN_MENU;
+            Engine.Game.NextGameSectionId = BaseGame.MAIN_MENU;
         }
 
         public override void MainLoop()
@@ -82,7 +82,7 @@ namespace InfinityDanger.Sections
 
         public override void Dispose()
         {
-            ((BaseGame)Engine.Game).RemoveExtraSection(BGSection.Instance);
+            Engine.Game.RemoveExtraSection(BGSection.Instance);
             base.Dispose();
         }
     }

@@ -28,9 +28,9 @@ namespace InfinityDanger.Sections
     /// Section 12; it shows the shared background section while open and removes it again in
     /// Dispose.
     /// </summary>
-    public CreditsSection () : base(12, new Layout(LanguageManager.Texts["CREDITS_TITLE"], InfinityDanger.Template.ExtendedGameTemplate.Template))
+    public CreditsSection () : base(ExtendedGameState.Credits, new Layout(LanguageManager.Texts["CREDITS_TITLE"], InfinityDanger.Template.ExtendedGameTemplate.Template))
     {
-      (Engine.Game as BaseGame).AddExtraSection(BGSection.Instance);
+      Engine.Game.AddExtraSection(BGSection.Instance);
       Layout.OnCancel += LayoutCancel;
 
       // A credits control with 3 pages.
@@ -73,11 +73,11 @@ namespace InfinityDanger.Sections
     }
 
     /// <summary>
-    /// Leaving always goes to section 8, whether back comes from the layout or the credits control.
+    /// Leaving always goes to the extras section, whether back comes from the layout or the credits control.
     /// </summary>
     private void Back ()
     {
-      (Engine.Game as BaseGame).NextGameSectionId = 8;
+      Engine.Game.NextGameSectionId = ExtendedGameState.Extras;
     }
 
     public override void MainLoop ()
@@ -92,7 +92,7 @@ namespace InfinityDanger.Sections
 
     public override void Dispose ()
     {
-      (Engine.Game as BaseGame).RemoveExtraSection(BGSection.Instance);
+      Engine.Game.RemoveExtraSection(BGSection.Instance);
 
       base.Dispose();
     }

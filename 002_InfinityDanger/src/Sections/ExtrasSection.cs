@@ -32,9 +32,9 @@ namespace InfinityDanger.Sections
         /// stay paired.
         /// </summary>
         public ExtrasSection()
-            : base(8, "Extras")
+            : base(ExtendedGameState.Extras, "Extras")
         {
-            ((BaseGame)Engine.Game).AddExtraSection(BGSection.Instance);
+            Engine.Game.AddExtraSection(BGSection.Instance);
 
             RegisterButtonEvent(SettingsButton, new ButtonHandler(SettingsButtonClick));
             RegisterButtonEvent(AwardsButton, new ButtonHandler(AwardsButtonClick));
@@ -72,7 +72,7 @@ namespace InfinityDanger.Sections
 
         private void Back()
         {
-            ((BaseGame)Engine.Game).GoToMainMenu();
+            Engine.Game.GoToMainMenu();
         }
 
         /// <summary>
@@ -81,27 +81,27 @@ namespace InfinityDanger.Sections
         /// </summary>
         private void SettingsButtonClick(Button button, PlayerIndex whoPressed)
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = 7;
+            Engine.Game.NextGameSectionId = ExtendedGameState.Settings;
         }
 
         public void AwardsButtonClick(Button button, PlayerIndex whoPressed)
         {
-            ((BaseGame)Engine.Game).NextGameSection = new AwardsSection(whoPressed);
+            Engine.Game.NextGameSection = new AwardsSection(whoPressed);
         }
 
         public void StatsButtonClick(Button button, PlayerIndex whoPressed)
         {
-            ((BaseGame)Engine.Game).NextGameSection = new StatsSection(whoPressed);
+            Engine.Game.NextGameSection = new StatsSection(whoPressed);
         }
 
         public void OtherGamesButtonClick(Button button, PlayerIndex whoPressed)
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = 10;
+            Engine.Game.NextGameSectionId = ExtendedGameState.OtherGames;
         }
 
         public void CreditsButtonClick(Button button, PlayerIndex whoPressed)
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = 12;
+            Engine.Game.NextGameSectionId = ExtendedGameState.Credits;
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace InfinityDanger.Sections
 
         public override void Dispose()
         {
-            ((BaseGame)Engine.Game).RemoveExtraSection(BGSection.Instance);
+            Engine.Game.RemoveExtraSection(BGSection.Instance);
             base.Dispose();
         }
 

@@ -24,7 +24,7 @@ namespace InfinityDanger.Sections
         const string HighScores = "MainGroup/HighScores";
         const string PageSelector = "MainGroup/Page";
 
-        public HighScoresSection() : base((int)ExtendedGameState.HighScores, "HighScores")
+        public HighScoresSection() : base(ExtendedGameState.HighScores, "HighScores")
         {
             // The background is shared with the menu; it is added here and removed in Dispose.
             Engine.Game.AddExtraSection(BGSection.Instance);

@@ -24,7 +24,7 @@ namespace InfinityDanger.Sections
         public LoadingSection()
             : base(InfinityDangerGame.LOADING, new Layout(Quasar.Language.LanguageManager.Texts["LOADING_TITLE"], ExtendedGameTemplate.Template))
         {
-            ((BaseGame)Quasar.Global.Engine.Game).AddExtraSection(BGSection.Instance);
+            Quasar.Global.Engine.Game.AddExtraSection(BGSection.Instance);
 
             loader = new StageLoader(Layout);
             // The loaded stage is handed on as its section with its scenes built; the game sets up
@@ -44,12 +44,12 @@ namespace InfinityDanger.Sections
         {
             // Marks the loaded section as handed over, so Dispose leaves it alone.
             accepted = true;
-            ((BaseGame)Quasar.Global.Engine.Game).NextGameSection = loader.LoadedSection;
+            Quasar.Global.Engine.Game.NextGameSection = loader.LoadedSection;
         }
 
         private void OnLoadError() 
         {
-            ((BaseGame)Quasar.Global.Engine.Game).GoToMainMenu();
+            Quasar.Global.Engine.Game.GoToMainMenu();
         }
 
         private void OnFinishLoad()
@@ -102,7 +102,7 @@ namespace InfinityDanger.Sections
                 }
             }
 
-            ((BaseGame)Quasar.Global.Engine.Game).RemoveExtraSection(BGSection.Instance);
+            Quasar.Global.Engine.Game.RemoveExtraSection(BGSection.Instance);
 
             // The shared background section is removed before the base dispose, pairing the add in
             // the constructor.

@@ -46,7 +46,7 @@ namespace InfinityDanger.Sections
 
         #region Instantiation
         public MainMenuSection()
-            : base((int)BaseGame.MAIN_MENU, "MainMenu")
+            : base(BaseGame.MAIN_MENU, "MainMenu")
         {
             // The background section is added here and removed in Dispose, so each menu instance
             // must be disposed to keep only one background registered.
@@ -88,7 +88,7 @@ namespace InfinityDanger.Sections
         private void HighScoresButtonClick(Button button, PlayerIndex whoPressed)
         {
             Controls.SetIndex(whoPressed);
-            Engine.Game.NextGameSectionId = (int)ExtendedGameState.HighScores;
+            Engine.Game.NextGameSectionId = ExtendedGameState.HighScores;
         }
 
         private void ExitButtonClick(Button button, PlayerIndex whoPressed)
@@ -110,7 +110,7 @@ namespace InfinityDanger.Sections
             // Binds input to the controller that pressed, so the next section is driven by that
             // player.
             Controls.SetIndex(whoPressed);
-            Engine.Game.NextGameSectionId = (int)ExtendedGameState.Extras;
+            Engine.Game.NextGameSectionId = ExtendedGameState.Extras;
         }
 
         private void OnExitDialog(Quasar.GUI.DialogResult result, PlayerIndex whoPressed)
@@ -127,7 +127,7 @@ namespace InfinityDanger.Sections
             GameManager.SetConfig(gameConfig);
             Controls.SetIndex(whoPressed);
             GameManager.StartGame();
-            Engine.Game.NextGameSectionId = (int)ExtendedGameState.Loading;
+            Engine.Game.NextGameSectionId = ExtendedGameState.Loading;
         }
         #endregion
 

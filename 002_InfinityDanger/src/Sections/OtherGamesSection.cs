@@ -31,10 +31,10 @@ namespace InfinityDanger.Sections
 		/// Constructor
 		/// </summary>
 		public OtherGamesSection()
-			: base(10, new Layout(LanguageManager.Texts["OTHER_GAMES_TITLE"], ExtendedGameTemplate.Template))
+			: base(ExtendedGameState.OtherGames, new Layout(LanguageManager.Texts["OTHER_GAMES_TITLE"], ExtendedGameTemplate.Template))
 		{
 			// Add the background
-			(Engine.Game as BaseGame).AddExtraSection(BGSection.Instance);
+			Engine.Game.AddExtraSection(BGSection.Instance);
 			
 			// Cancelling either the layout or the games control leads to the same Back().
 			Layout.OnCancel += LayoutCancel;
@@ -111,7 +111,7 @@ namespace InfinityDanger.Sections
 		/// </summary>
 		private void Back()
 		{
-			((BaseGame)(Engine.Game)).NextGameSectionId = 8;
+			Engine.Game.NextGameSectionId = ExtendedGameState.Extras;
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace InfinityDanger.Sections
 		public override void Dispose()
 		{
 			// Remove the background
-			(Engine.Game as BaseGame).RemoveExtraSection(BGSection.Instance);
+			Engine.Game.RemoveExtraSection(BGSection.Instance);
 
 			// The shared background is removed before the base dispose.
 			base.Dispose();

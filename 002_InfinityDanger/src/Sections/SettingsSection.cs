@@ -41,10 +41,10 @@ namespace InfinityDanger.Sections
 		/// Constructor
 		/// </summary>
 		public SettingsSection()
-			: base(7, "Settings")
+			: base(ExtendedGameState.Settings, "Settings")
 		{
 			// Add the background
-			(Engine.Game as BaseGame).AddExtraSection(BGSection.Instance);
+			Engine.Game.AddExtraSection(BGSection.Instance);
 
 			// Fill the volumes selectors
 			FillVolumes();
@@ -184,7 +184,7 @@ namespace InfinityDanger.Sections
 			Gamepad.VibrationEnabled = (selector.CurrentOption == 1);
 			GameConfig.SaveConfig();
 
-			((BaseGame)(Engine.Game)).NextGameSectionId = 8;
+			Engine.Game.NextGameSectionId = ExtendedGameState.Extras;
 		}
 
 		/// <summary>
@@ -207,7 +207,7 @@ namespace InfinityDanger.Sections
 		public override void Dispose()
 		{
 			// Remove the background
-			(Engine.Game as BaseGame).RemoveExtraSection(BGSection.Instance);
+			Engine.Game.RemoveExtraSection(BGSection.Instance);
 
 			base.Dispose();
 		}

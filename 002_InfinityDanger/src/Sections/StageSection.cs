@@ -44,7 +44,7 @@ namespace InfinityDanger.Sections
         bool guideCausedPause = false;
 
         public StageSection(Stage stage)
-            : base((int)ExtendedGameState.Playing)
+            : base(ExtendedGameState.Playing)
         {
             // Saving is turned off for as long as the stage runs. Dispose turns it back on, so
             // each change here needs its counterpart there.
@@ -190,7 +190,7 @@ namespace InfinityDanger.Sections
 
             // Bloom reads the antialias output, and finalPP reads the bloom output. Changing the
             // order of these steps breaks that chain.
-            var bloomRenderProcess = new BloomRenderProcess(antialiasPass.RenderTarget as Texture2D);
+            var bloomRenderProcess = new BloomRenderProcess(antialiasPass.RenderTarget);
             AddExtraRenderProcess(bloomRenderProcess);
 
             bloomRenderProcess.SetRenderTarget(RenderPass2D.CreateRenderTarget(), true);
@@ -277,10 +277,10 @@ namespace InfinityDanger.Sections
                     switch (action)
                     {
                         case HUDScene.EFinishAction.Retry:
-                            Engine.Game.NextGameSectionId = (int)ExtendedGameState.Loading;
+                            Engine.Game.NextGameSectionId = ExtendedGameState.Loading;
                             break;
                         default:
-                            Engine.Game.NextGameSectionId = (int)BaseGame.MAIN_MENU;
+                            Engine.Game.NextGameSectionId = BaseGame.MAIN_MENU;
                             break;
                     }
                     break;

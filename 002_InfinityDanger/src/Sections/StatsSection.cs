@@ -28,9 +28,9 @@ namespace InfinityDanger.Sections
         /// paired, or the backdrop keeps running after this page closes.
         /// </summary>
         public StatsSection(PlayerIndex playerIndex)
-            : base((int)ExtendedGameState.Stats, new Layout(LanguageManager.Texts["STATS_TITLE"], ExtendedGameTemplate.Template))
+            : base(ExtendedGameState.Stats, new Layout(LanguageManager.Texts["STATS_TITLE"], ExtendedGameTemplate.Template))
         {
-            ((BaseGame)Engine.Game).AddExtraSection(BGSection.Instance);
+            Engine.Game.AddExtraSection(BGSection.Instance);
 
             Layout.OnCancel += LayoutCancel;
 
@@ -60,7 +60,7 @@ namespace InfinityDanger.Sections
 
         private void Back()
         {
-            ((BaseGame)Engine.Game).NextGameSectionId = (int)BaseGame.MAIN_MENU;
+            Engine.Game.NextGameSectionId = BaseGame.MAIN_MENU;
         }
 
         public override void MainLoop()
@@ -75,7 +75,7 @@ namespace InfinityDanger.Sections
 
         public override void Dispose()
         {
-            ((BaseGame)Engine.Game).RemoveExtraSection(BGSection.Instance);
+            Engine.Game.RemoveExtraSection(BGSection.Instance);
             base.Dispose();
         }        
     }

@@ -92,8 +92,8 @@ namespace InfinityDanger.Items.Game
 
       if (bossBoost.EnableEmitters)
       {
-        ((Element)bossBoost).Transform.Translation = boss.Core.WorldPosition;
-        ((Element)bossBoost).Transform.Rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitY, GameMath.VectorAngle(boss.CurrentSpeed));
+        bossBoost.Transform.Translation = boss.Core.WorldPosition;
+        bossBoost.Transform.Rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitY, GameMath.VectorAngle(boss.CurrentSpeed));
       }
       
       // Shadows are rebuilt from scratch every frame, so dead pieces drop out at once.

@@ -297,7 +297,7 @@ namespace InfinityDanger.Items.Game.HUD
                 // for 125 in each 500.
                 warningItem.Visible = ((Timer.DefaultTimer.TotalTime / 125) % 4) != 0;
                 // Pulses between orange and red, following a sine of the running time.
-                warningItem.Diffuse = Vector3.Lerp(GameMath.RGBToVector((byte)249,(byte)112, (byte)29), GameMath.RGBToVector(255, 0, 0), 0.5f + 0.5f * (float)Math.Sin(Timer.DefaultTimer.TotalTimeSeconds * 4));
+                warningItem.Diffuse = Vector3.Lerp(GameMath.RGBToVector(249, 112, 29), GameMath.RGBToVector(255, 0, 0), 0.5f + 0.5f * (float)Math.Sin(Timer.DefaultTimer.TotalTimeSeconds * 4));
             }
 
             base.DoUpdate();
