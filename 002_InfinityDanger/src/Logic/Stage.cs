@@ -11,7 +11,6 @@ namespace InfinityDanger.Logic
     using Quasar.GameUtils.Logic;
     using Quasar.GameUtils.Logic.Mode;
     using Quasar.Global;
-    using MyMath = Quasar.Global.GameMath;
     using PlayerIndex = Microsoft.Xna.Framework.PlayerIndex;
     
     /// <summary>
@@ -466,7 +465,7 @@ namespace InfinityDanger.Logic
         /// </summary>
         public Vector2 GetRandomPosition()
         {
-            return (MyMath.RandomVector2() - new Vector2(0.5f)) * GameGlobals.ArenaSize;
+            return (GameMath.RandomVector2() - new Vector2(0.5f)) * GameGlobals.ArenaSize;
         }
 
         private List<PlayerBullet> removePendingPlayerBullets= new List<PlayerBullet>(4);

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Xna.Framework.Net;
-using sb = System.Text;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Quasar.Global;

@@ -9,7 +9,6 @@ using Quasar.Meshes;
 using Quasar.Particles;
 using Quasar.Shaders;
 using Quasar.Textures;
-using XnaKeys = Microsoft.Xna.Framework.Input.Keys;
 using InfinityDanger.Logic;
 using InfinityDanger.Logic.Boss;
 using Quasar.GameUtils.Logic;

@@ -1,4 +1,3 @@
-using m = Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Quasar.Global;
 using Quasar;

@@ -1,5 +1,4 @@
 using System;
-using m = Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Quasar.Global;
 using Quasar;

@@ -63,8 +63,8 @@ namespace InfinityDanger.Template.Controls
                         }
                         else
                         {
-                            SoloGameConfig bterConfig = GameManager.CurrentConfig as SoloGameConfig;
-                            var entry = GameP2PScoreManager.Instance.BestEntry(bterConfig.PlayerIndex, ref rank) as GameHighscore;
+                            SoloGameConfig soloConfig = GameManager.CurrentConfig as SoloGameConfig;
+                            var entry = GameP2PScoreManager.Instance.BestEntry(soloConfig.PlayerIndex, ref rank) as GameHighscore;
 
                             if(entry != null)
                             {
@@ -87,8 +87,8 @@ namespace InfinityDanger.Template.Controls
 
                 case Quasar.GameUtils.Logic.Mode.GameMode.Arcade:
                     {
-                        SoloGameConfig bterConfig = GameManager.CurrentConfig as SoloGameConfig;
-                        var entry = GameP2PScoreManager.Instance.BestEntry(bterConfig.PlayerIndex, ref rank) as GameHighscore;
+                        SoloGameConfig soloConfig = GameManager.CurrentConfig as SoloGameConfig;
+                        var entry = GameP2PScoreManager.Instance.BestEntry(soloConfig.PlayerIndex, ref rank) as GameHighscore;
                         
                         if(entry != null)
                         {

@@ -91,9 +91,9 @@ namespace InfinityDanger.Items.Game.HUD
             flawlessScore.Offset = new Vector2(Camera2D.PseudoBackBufferWidth * 0.1f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 3);
             waveResults.addMesh(flawlessScore);
 
-            TextMesh killmom = createTitleText(LanguageExtender.Translate("BOSS_DESTROY_SCORE"));
-            killmom.Offset = new Vector2(-Camera2D.PseudoBackBufferWidth * 0.05f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 4);
-            waveResults.addMesh(killmom);
+            TextMesh bossDestroy = createTitleText(LanguageExtender.Translate("BOSS_DESTROY_SCORE"));
+            bossDestroy.Offset = new Vector2(-Camera2D.PseudoBackBufferWidth * 0.05f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 4);
+            waveResults.addMesh(bossDestroy);
 
             waveScore = createScoreText();
             waveScore.Offset = new Vector2(Camera2D.PseudoBackBufferWidth * 0.1f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 4);

@@ -89,10 +89,10 @@ namespace InfinityDanger.Items.Game.HUD
             bossStatsItem.Transform.Rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, -0.2f);
             addChild(bossStatsItem);
 
-            RenderItem waponAmountRenderItem = new RenderItem();
+            RenderItem weaponAmountRenderItem = new RenderItem();
             weaponAmountMesh = new WeaponAmountMesh(stage);
-            waponAmountRenderItem.addMesh(weaponAmountMesh);
-            addChild(waponAmountRenderItem);
+            weaponAmountRenderItem.addMesh(weaponAmountMesh);
+            addChild(weaponAmountRenderItem);
 
             // Places the seven weapon labels evenly around a circle, starting at Pi/2 and spaced
             // 2*Pi/7 apart.
@@ -118,10 +118,10 @@ namespace InfinityDanger.Items.Game.HUD
                     nameItem.Transform.Rotation = Quaternion.CreateFromAxisAngle(Vector3.UnitZ, angle);
                 }
 
-                waponAmountRenderItem.addChild(nameItem);
+                weaponAmountRenderItem.addChild(nameItem);
             }
 
-            waponAmountRenderItem.Transform.Translation = new Vector3(-Camera2D.PseudoBackBufferWidth * 0.2f, 0f, 0);
+            weaponAmountRenderItem.Transform.Translation = new Vector3(-Camera2D.PseudoBackBufferWidth * 0.2f, 0f, 0);
         }
 
         #endregion Constructors

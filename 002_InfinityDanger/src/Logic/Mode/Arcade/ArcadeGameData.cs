@@ -83,7 +83,7 @@ namespace InfinityDanger.Logic.Mode.Arcade
             result.OnWaveStarted += stage_OnWaveStarted;
             result.OnWaveEnd += OnWaveEnded;
             result.Player.OnDeath += OnDeath;
-            result.OnPlayerBulletSpawn += OnPlayerbulletSpawn;
+            result.OnPlayerBulletSpawn += OnPlayerBulletSpawn;
             result.Boss.Core.OnChildDeath += Core_OnChildDeath;
             result.Boss.OnDie += Boss_OnDie;
 
@@ -117,7 +117,7 @@ namespace InfinityDanger.Logic.Mode.Arcade
             }
         }
 
-        void OnPlayerbulletSpawn(Stage s, PlayerBullet bullet)
+        void OnPlayerBulletSpawn(Stage s, PlayerBullet bullet)
         {
 
             // ZenAtWar needs wave 9 or later, no death this wave, and more than 10 s since the
