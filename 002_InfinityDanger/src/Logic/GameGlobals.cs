@@ -121,11 +121,6 @@ namespace InfinityDanger.Logic
             }
         }
 
-        /// <summary>
-        /// Freeze times reuse other constants by value: Vulcan gets 7500 from Boss_WeaponHealth and
-        /// Cannon or unlisted types get 5000 from Maneuver_Rotate_RotateChangeInterval, so changing
-        /// those constants also changes these times.
-        /// </summary>
         public static int WeaponFreezeTime(WeaponType type)
         {
             switch (type)
@@ -138,18 +133,14 @@ namespace InfinityDanger.Logic
                     return 12000;
 
                 case WeaponType.Vulcan:
-                    return Boss_WeaponHealth;
+                    return 7500;
 
                 case WeaponType.Cannon:
                 default:
-                    return Maneuver_Rotate_RotateChangeInterval;
+                    return 5000;
             }
         }
 
-        /// <summary>
-        /// Unlisted types and Cannon reuse PlayerRespawnTime, 500 ms, so editing the respawn time
-        /// also changes their interval.
-        /// </summary>
         public static int WeaponAttackInterval(WeaponType type)
         {
             switch (type)
@@ -166,7 +157,7 @@ namespace InfinityDanger.Logic
 
                 case WeaponType.Cannon:
                 default:
-                    return PlayerRespawnTime;
+                    return 500;
             }
         }
 

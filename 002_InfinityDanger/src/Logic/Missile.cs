@@ -97,17 +97,17 @@ namespace InfinityDanger.Logic
         public bool Update()
         {
             // For 3 seconds track the player
-            if (Stage.Timer.TimeSince(startTime) < 3000)
+            if (Stage.Timer.TimeSince(startTime) < GameGlobals.MissilePursueTime)
             {
                 float delta = Stage.Timer.LastIntervalSeconds;
                 float dir = GameMath.VectorAngle(ref direction);
                 float fin = GameMath.VectorAngle(Stage.Player.Position - Position);
                 // Turns at most 1.8 rad/s towards the player; at 60 fps about 0.03 rad per frame.
-                dir = GameMath.AngleApproximate(dir, fin, 1.8f * delta);
+                dir = GameMath.AngleApproximate(dir, fin, GameGlobals.MissileTurnSpeed * delta);
                 direction = GameMath.VectorFromAngle(dir);
                 // Speed is fixed at 400 while homing; after 3 s the last velocity is kept and the
                 // missile flies straight.
-                Body.LinearVelocity = direction * 400;
+                Body.LinearVelocity = direction * GameGlobals.MissileSpeed;
             }
 
             // Returning true tells the caller the missile left the outer arena and can be

@@ -100,11 +100,11 @@ namespace InfinityDanger.Logic
         /// Starting at -3500 makes TimeSince at least 3500 when the clock starts at 0, so there is
         /// no shield before the first Respawn.
         /// </summary>
-        long shieldStartTime = -3500;
+        long shieldStartTime = -GameGlobals.RespawnShieldDuration;
 
         public bool IsShielded
         {
-            get { return Stage.Timer.TimeSince(shieldStartTime) < 3500; }
+            get { return Stage.Timer.TimeSince(shieldStartTime) < GameGlobals.RespawnShieldDuration; }
         }
 
         #endregion
@@ -114,7 +114,7 @@ namespace InfinityDanger.Logic
         /// <summary>
         /// Spread angle in radians, always kept between 0.25 and 1.2 by Update.
         /// </summary>
-        float shootAperture = 0.25f;
+        float shootAperture = GameGlobals.MinShootAperture;
 
         public float ShootAperture
         {
@@ -137,7 +137,7 @@ namespace InfinityDanger.Logic
         #region Instantiation
 
         public Player(Stage stage, PlayerIndex owner)
-            : base(stage, 12.5f)
+            : base(stage, GameGlobals.PlayerRadius)
         {
             this.owner = owner;
             SetPosition(GameGlobals.PlayerRespawnPosition);
@@ -174,8 +174,6 @@ namespace InfinityDanger.Logic
 
         public override void Update()
         {
-            long now = Stage.Timer.TotalTime;
-
             if (IsAlive)
             {
                 // Movement
@@ -189,7 +187,7 @@ namespace InfinityDanger.Logic
                     controlsMovement.Normalize();
                 }
 
-                Body.LinearVelocity = controlsMovement * 450f;
+                Body.LinearVelocity = controlsMovement * GameGlobals.PlayerSpeed;
                 rotation = GameMath.VectorAngle(ref controlsMovement);
 
                 // Shooting
@@ -200,13 +198,13 @@ namespace InfinityDanger.Logic
                 float shootDown = Quasar.Input.Gamepad.Instance(owner).TriggerPosition(Trigger.Left);
                 // Each trigger changes the spread by up to 1.5 per second, so holding one fully
                 // takes about 0.63 s to go from 0.25 to 1.2.
-                shootAperture = GameMath.Clamp(0.25f, 1.2f, shootAperture + shootUp * 1.5f * Stage.Timer.LastIntervalSeconds - shootDown * 1.5f * Stage.Timer.LastIntervalSeconds);
+                shootAperture = GameMath.Clamp(GameGlobals.MinShootAperture, GameGlobals.MaxShootAperture, shootAperture + shootUp * GameGlobals.ShootApertureChangeSpeed * Stage.Timer.LastIntervalSeconds - shootDown * GameGlobals.ShootApertureChangeSpeed * Stage.Timer.LastIntervalSeconds);
 
                 if (!controlsShooting.ZeroLength())
                 {
                     // Builds up 200 shots per second; the fraction is kept, so at 60 fps each
                     // frame adds 3.33, giving 3 shots and 0.33 carried over.
-                    shootFactor += Stage.Timer.LastIntervalSeconds * 200f;
+                    shootFactor += Stage.Timer.LastIntervalSeconds * GameGlobals.ShootRate;
                     int shotsToPerform = (int)shootFactor;
                     for (int i = 0; i < shotsToPerform; i++)
                     {

@@ -43,7 +43,7 @@ namespace InfinityDanger.Logic
                 if (!att.IsAlive)
                     return false;
 
-                att.Damage(125);
+                att.Damage(GameGlobals.PlayerBulletDamage);
                 if (OnHit != null)
                     OnHit(this, att);
 
@@ -72,7 +72,7 @@ namespace InfinityDanger.Logic
             // in.
             direction.Normalize();
             // Speed is 1000 units per second, so a 16 ms frame moves the bullet 16 units.
-            linearVelocity = direction * 1000;
+            linearVelocity = direction * GameGlobals.PlayerBulletSpeed;
             this.id = id;
             startTime = stage.Timer.TotalTime;
 
@@ -87,7 +87,7 @@ namespace InfinityDanger.Logic
                 return;
             }
             // Bullets expire after 1500 ms, roughly 1500 units of travel.
-            if (stage.Timer.TimeSince(startTime) > 1500)
+            if (stage.Timer.TimeSince(startTime) > GameGlobals.PlayerBulletLifespan)
             {
                 stage.RemovePlayerBullet(this);
                 return;
@@ -100,7 +100,7 @@ namespace InfinityDanger.Logic
             if (enemy != null && GameMath.DistancePointToLine(position,position + lin,enemy.Transform.WorldTranslation) < 15
                 && enemy.IsAlive)
             {
-                enemy.Damage(125);
+                enemy.Damage(GameGlobals.PlayerBulletDamage);
                 if (OnHit != null)
                     OnHit(this, enemy);
                 // A weapon hit returns before base.Update, so this frame neither moves the bullet

@@ -417,7 +417,7 @@ namespace InfinityDanger.Logic
             if (IsFinished==false)
             {
                 if (player.IsAlive == false
-                    && stageTimer.TimeSince(playerDeathTime) >= 500L)
+                    && stageTimer.TimeSince(playerDeathTime) >= GameGlobals.PlayerRespawnTime)
                 {
                     player.Respawn();
                 }
@@ -578,7 +578,7 @@ namespace InfinityDanger.Logic
             PlayerBullet pb = playerBulletsPool.Fetch(); 
             // The bullet spawns 6.25 units (12.5 * 0.5) along direction from the player. Example:
             // player at (0,0) with direction (1,0) spawns at (6.25,0), assuming a unit direction.
-            pb.Init(player.Position + (direction * 12.5f * 0.5f), direction, this.nextBulletId++);
+            pb.Init(player.Position + (direction * GameGlobals.PlayerRadius * 0.5f), direction, this.nextBulletId++);
             pb.OnHit += onHitHandler;
             pb.OnHitMissile += onHitMissileHandler;
             playerBullets.Add(pb);
@@ -643,7 +643,7 @@ namespace InfinityDanger.Logic
                     EnemyAttack.AttackInitData init = new EnemyAttack.AttackInitData();
                     // A needle attack is a volley of eight attacks, each given its index 0..7 as
                     // needleId and its own id.
-                    for (int i = 0; i < 8; i++)
+                    for (int i = 0; i < GameGlobals.NeedleAttackCount; i++)
                     {
                         EnemyAttack attack = enemyAttacksPool.Fetch();
                         init.needleId = i;

@@ -64,7 +64,7 @@ namespace InfinityDanger.Logic
         {
             if (!isSibling && piece is Piece)
             {
-                remainingTime += 1000;
+                remainingTime += GameGlobals.PieceDestroyTime;
                 foreach (AttachmentPoint ap in ((Piece)piece).Attachments)
                 {
                     if (ap.AttachedItem != null && ap.AttachedItem.IsAlive)
@@ -81,9 +81,9 @@ namespace InfinityDanger.Logic
         /// </summary>
         private void Player_OnDeath(Player player, Player.DeathReason reason)
         {
-            if (remainingTime > 10000)
+            if (remainingTime > GameGlobals.PlayerDeathTimeLoss)
             {
-                remainingTime -= 10000;
+                remainingTime -= GameGlobals.PlayerDeathTimeLoss;
             }
             else if (remainingTime > 0)
             {
@@ -104,13 +104,13 @@ namespace InfinityDanger.Logic
             stage.Player.OnDeath += new Player.PlayerDeathHandler(Player_OnDeath);
             // A run starts with 150000 ms, and each later wave adds 20000 ms on top of what is
             // left.
-            remainingTime = 150 * 1000;
+            remainingTime = GameGlobals.BaseRemainingTime;
         }
 
         public void NextWave()
         {
             ++currentWave;
-            remainingTime += 20 * 1000;
+            remainingTime += GameGlobals.ExtraWaveTime;
             stage.Boss.Evolve();
         }
 

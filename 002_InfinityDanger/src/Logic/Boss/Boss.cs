@@ -211,7 +211,7 @@ namespace InfinityDanger.Logic.Boss
         {
             // The boss starts off screen at y = 1000. The Appearing state eases it down to y = 200
             // over 2000 ms.
-            coreAttachment.Transform.Translation = new Vector2(0, 1000);
+            coreAttachment.Transform.Translation = new Vector2(0, GameGlobals.BossSpawnPosition);
             coreAttachment.Transform.Rotation = 0;
 
             appearTime = stage.Timer.TotalTime;
@@ -248,7 +248,7 @@ namespace InfinityDanger.Logic.Boss
             // Appearing switches to Fighting after 2 s. The first maneuver starts in the same
             // frame.
             if (state == BossState.Appearing
-                && stage.Timer.TimeSince(appearTime) > 2000)
+                && stage.Timer.TimeSince(appearTime) > GameGlobals.BossAppearTime)
             {
                 state = BossState.Fighting;
                 StartManeuver();
@@ -258,11 +258,11 @@ namespace InfinityDanger.Logic.Boss
             {
                 case BossState.Appearing:
                     isThrusting = true;
-                    float progress = stage.Timer.TimeSince(appearTime) / 2000.0f;
+                    float progress = stage.Timer.TimeSince(appearTime) / (float)GameGlobals.BossAppearTime;
                     // Ease-out curve. A progress of 0.5 becomes 0.75, so the boss slows as it
                     // nears y = 200.
                     progress = 1-(1-progress)*(1-progress);
-                    coreAttachment.Transform.Translation = new Vector2(0, GameMath.Interpolate(1000, 200, progress));
+                    coreAttachment.Transform.Translation = new Vector2(0, GameMath.Interpolate(GameGlobals.BossSpawnPosition, GameGlobals.BossAppearTarget, progress));
                     break;
                 case BossState.Fighting:
                     Vector2 desiredSpeed = Vector2.Zero;
@@ -301,13 +301,13 @@ namespace InfinityDanger.Logic.Boss
                             wander_currentSteerRate = GameMath.Damping(wander_currentSteerRate, wander_desiredSteerRate, 0.98f);
                             wander_currentDirection += wander_currentSteerRate * stage.Timer.LastIntervalSeconds;
 
-                            wander_speed = GameMath.Damping(wander_speed, 40, 0.98f);
+                            wander_speed = GameMath.Damping(wander_speed, GameGlobals.Maneuver_Wander_Speed, 0.98f);
 
                             // Every 4 s a new steer target in the range ±0.5 rad/s is drawn. The
                             // current steer rate damps toward it.
-                            if (stage.Timer.TimeSince(wander_lastRotateChange) > 4000)
+                            if (stage.Timer.TimeSince(wander_lastRotateChange) > GameGlobals.Maneuver_Wander_RotateChangeInterval)
                             {
-                                wander_desiredSteerRate = GameMath.Random.NextFloat(-0.5f, 0.5f);
+                                wander_desiredSteerRate = GameMath.Random.NextFloat(-GameGlobals.Maneuver_Wander_MaxSteerRate, GameGlobals.Maneuver_Wander_MaxSteerRate);
                                 wander_lastRotateChange = stage.Timer.TotalTime;
                             }
 
@@ -317,7 +317,7 @@ namespace InfinityDanger.Logic.Boss
 
                             // Wander and RotateFast last 12 s. The two move maneuvers end only
                             // when the boss is within 10 units of the target.
-                            if (stage.Timer.TimeSince(maneuverStartTime) > 12000)
+                            if (stage.Timer.TimeSince(maneuverStartTime) > GameGlobals.Maneuver_Wander_Duration)
                             {
                                 StartManeuver();
                             }
@@ -328,13 +328,13 @@ namespace InfinityDanger.Logic.Boss
 
                             desiredSpeed=rotate_speed;
                          
-                            if (stage.Timer.TimeSince(rotate_lastRotateChange) > 5000)
+                            if (stage.Timer.TimeSince(rotate_lastRotateChange) > GameGlobals.Maneuver_Rotate_RotateChangeInterval)
                             {
-                                rotate_rotateSpeed = (GameMath.Random.NextBool() ? 1 : -1) * GameMath.Random.NextFloat(0.1f, 0.3f);
+                                rotate_rotateSpeed = (GameMath.Random.NextBool() ? 1 : -1) * GameMath.Random.NextFloat(GameGlobals.Maneuver_Rotate_MinRotateSpeed, GameGlobals.Maneuver_Rotate_MaxRotateSpeed);
                                 rotate_lastRotateChange = stage.Timer.TotalTime;
                             }
 
-                            if (stage.Timer.TimeSince(maneuverStartTime) > 12000)
+                            if (stage.Timer.TimeSince(maneuverStartTime) > GameGlobals.Maneuver_Rotate_Duration)
                             {
                                 StartManeuver();
                             }
@@ -342,7 +342,7 @@ namespace InfinityDanger.Logic.Boss
 
                         case FightManeuver.MoveToPoint:
                             var translateDirection = translate_target - coreAttachment.Transform.Translation;
-                            if (translateDirection.Length() < 10)
+                            if (translateDirection.Length() < GameGlobals.Maneuver_Translate_TargetReachRadius)
                             {
                                 StartManeuver();
                             }
@@ -360,18 +360,18 @@ namespace InfinityDanger.Logic.Boss
                                     // it can thrust while still easing into line.
                                     if (angleDifference > 0.02f)
                                     {
-                                        desiredRotateSpeed = 0.2f;
+                                        desiredRotateSpeed = GameGlobals.Maneuver_Translate_RotateSpeed;
                                     }
                                     else if (angleDifference < -0.02f)
                                     {
-                                        desiredRotateSpeed = -0.2f;
+                                        desiredRotateSpeed = -GameGlobals.Maneuver_Translate_RotateSpeed;
                                     }
 
                                     isThrusting = false;
                                     if (Math.Abs(angleDifference) <= 0.025f)
                                     {
                                         isThrusting = true;
-                                        GameMath.VectorSetLength(ref translateDirection, 80f, out desiredSpeed);
+                                        GameMath.VectorSetLength(ref translateDirection, GameGlobals.Maneuver_Translate_Speed, out desiredSpeed);
                                     }
                                 }
                             }
@@ -382,13 +382,13 @@ namespace InfinityDanger.Logic.Boss
                             isThrusting = false;
 
                             var distanceToOrigin = translate_target - coreAttachment.Transform.Translation;
-                            if (distanceToOrigin.Length() < 10)
+                            if (distanceToOrigin.Length() < GameGlobals.Maneuver_Translate_TargetReachRadius)
                             {
                                 StartManeuver();
                             }
                             else
                             {
-                                GameMath.VectorSetLength(ref distanceToOrigin, 80f, out desiredSpeed);
+                                GameMath.VectorSetLength(ref distanceToOrigin, GameGlobals.Maneuver_Translate_Speed, out desiredSpeed);
                             }
 
                             break;
@@ -396,9 +396,9 @@ namespace InfinityDanger.Logic.Boss
 
                     // For 150 ms after a qualifying piece death, a 400-unit push along the flee
                     // direction is added.
-                    if (stage.Timer.TimeSince(childExplosionTime) <= (150) && !GameMath.ZeroLength(childExplosionFleeDirection))
+                    if (stage.Timer.TimeSince(childExplosionTime) <= GameGlobals.Boss_ExplosionReactionTime && !GameMath.ZeroLength(childExplosionFleeDirection))
                     {
-                        desiredSpeed += GameMath.VectorSetLength(childExplosionFleeDirection, 400);
+                        desiredSpeed += GameMath.VectorSetLength(childExplosionFleeDirection, GameGlobals.Boss_ExplosionReactionBaseSpeed);
                     }
 
                     // Mobility scales the target speed, including the flee push. A 2% lerp each
@@ -443,14 +443,14 @@ namespace InfinityDanger.Logic.Boss
                     wander_lastRotateChange = maneuverStartTime;
                     wander_currentDirection = GameMath.RandomAngle();
                     wander_currentSteerRate = 0;
-                    wander_rotateSpeed = GameMath.Random.NextFloat(-0.1f, 0.1f);
+                    wander_rotateSpeed = GameMath.Random.NextFloat(-GameGlobals.Maneuver_Wander_MaxRotateSpeed, GameGlobals.Maneuver_Wander_MaxRotateSpeed);
 
-                    wander_desiredSteerRate = GameMath.Random.NextFloat(-0.5f, 0.5f);
+                    wander_desiredSteerRate = GameMath.Random.NextFloat(-GameGlobals.Maneuver_Wander_MaxSteerRate, GameGlobals.Maneuver_Wander_MaxSteerRate);
                     break;
                 case FightManeuver.RotateFast:
-                    rotate_speed = GameMath.VectorFromAngle(GameMath.RandomAngle(), GameMath.Random.NextFloat(20f));
+                    rotate_speed = GameMath.VectorFromAngle(GameMath.RandomAngle(), GameMath.Random.NextFloat(GameGlobals.Maneuver_Rotate_MaxSpeed));
                     rotate_lastRotateChange = maneuverStartTime;
-                    rotate_rotateSpeed = (GameMath.Random.NextBool() ? 1 : -1) * GameMath.Random.NextFloat(0.1f, 0.3f);
+                    rotate_rotateSpeed = (GameMath.Random.NextBool() ? 1 : -1) * GameMath.Random.NextFloat(GameGlobals.Maneuver_Rotate_MinRotateSpeed, GameGlobals.Maneuver_Rotate_MaxRotateSpeed);
                     break;
 
                 case FightManeuver.MoveToPoint:

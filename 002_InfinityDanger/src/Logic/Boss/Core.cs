@@ -30,10 +30,10 @@ namespace InfinityDanger.Logic.Boss
         
 
         /// <summary>
-        /// One slot per Weapon.WeaponType value; the casts in Weapon_OnHitPlayer and
-        /// CheckWeaponDestroyed assume the enum has exactly seven members numbered from 0.
+        /// One slot per Weapon.WeaponType value, indexed by the type as Weapon_OnHitPlayer and
+        /// CheckWeaponDestroyed cast it.
         /// </summary>
-        WeaponStats[] weaponStats = new WeaponStats[7];
+        WeaponStats[] weaponStats = new WeaponStats[(int)Weapon.WeaponType.Count];
         /// <summary>
         /// A mutable struct held in an array: the increments only stick because they are called on
         /// the array element itself, never on a copy.
@@ -60,7 +60,7 @@ namespace InfinityDanger.Logic.Boss
                     // Clamped to [0.5, 3]. With no data the weight is 1; 1 hit and no losses gives
                     // 9, clamped to 3; no hits and 10 losses gives 0.5. No type can ever drop out
                     // of the draw.
-                    return 1.0f * GameMath.Clamp(0.5f, 3.0f, (8.0f * killCount + 1.0f) / (0.1f * destroyCount + 1));
+                    return 1.0f * GameMath.Clamp(0.5f, 3.0f, (GameGlobals.Weapon_EvolveKilledWeight * killCount + 1.0f) / (GameGlobals.Weapon_EvolveDestroyedWeight * destroyCount + 1));
                 }
             }
         }
@@ -102,10 +102,9 @@ namespace InfinityDanger.Logic.Boss
         public Core(Stage stage)
             : base(stage, PieceDefinitionManager.Pieces["Core"], false, false)            
         {
-            // Reset sets health back to this same figure, so the two must change together.
-            maxHealth = health = 25000;
+            maxHealth = health = GameGlobals.Boss_CoreHealth;
 
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < weaponStats.Length; i++)
             {
                 weaponStats[i] = default(WeaponStats);
             }
@@ -259,13 +258,13 @@ namespace InfinityDanger.Logic.Boss
                 int index = 0;
 
 
-                foreach (AttachmentPoint apWeapon in piece.Attachments)
+                foreach (AttachmentPoint apPiece in piece.Attachments)
                 {
-                    if (!apWeapon.WeaponOnly)
+                    if (!apPiece.WeaponOnly)
                     {
                         if (index == pick)
                         {
-                            Piece att = apWeapon.AttachedItem as Piece;
+                            Piece att = apPiece.AttachedItem as Piece;
                             if (att == null) return;
 
                             EvolvePiece(att);
@@ -285,7 +284,7 @@ namespace InfinityDanger.Logic.Boss
         private Weapon.WeaponType GetWeaponEvolution()
         {
             float sum = 0.0f;
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < weaponStats.Length; i++)
             {
                 sum += weaponStats[i].Weight;
             }
@@ -294,7 +293,7 @@ namespace InfinityDanger.Logic.Boss
 
             sum = 0.0f;
 
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < weaponStats.Length; i++)
             {
                 sum += weaponStats[i].Weight;
                 if (sum > diceRoll)
@@ -349,13 +348,11 @@ namespace InfinityDanger.Logic.Boss
         {
             if (attachable is Weapon)
             {
-                Weapon wpn = attachable as Weapon;
-
                 // Each weapon in the tree has a one-in-five chance of being swapped for the
                 // current evolution type.
-                if (Quasar.Global.GameMath.Random.RollDice(0.2f))
+                if (Quasar.Global.GameMath.Random.RollDice(GameGlobals.Weapon_EvolveChance))
                 {
-                    EvolveWeapon(wpn.AttachedPoint);
+                    EvolveWeapon(attachable.AttachedPoint);
                 }
             }
             if (attachable is Piece)
@@ -477,7 +474,7 @@ namespace InfinityDanger.Logic.Boss
         public override void Reset()
         {
             base.Reset();
-            health = 25000;            
+            health = GameGlobals.Boss_CoreHealth;            
         }
 
         public void Evolve()

@@ -43,7 +43,7 @@ namespace InfinityDanger.Logic.Boss
 
         long beamStartTime;
         /// <summary>
-        /// Stored in seconds, while beamStartTime is in timer ticks taken from the weapon.
+        /// Stored in seconds, while beamStartTime is in milliseconds taken from the weapon.
         /// </summary>
         float attackStartTime;
 
@@ -56,7 +56,7 @@ namespace InfinityDanger.Logic.Boss
         {
             get { 
                 if(!IsBeam){ return false; }
-                return stage.Timer.TimeSince(beamStartTime) >= 1000;
+                return stage.Timer.TimeSince(beamStartTime) >= GameGlobals.BeamChargeTime;
             }
         }
 
@@ -84,7 +84,7 @@ namespace InfinityDanger.Logic.Boss
                 case AttackType.Needle:
                     // Needles fan out in eight directions spaced 45 degrees apart, picked by
                     // needleId.
-                    direction = GameMath.VectorFromAngle(initData.needleId * MathHelper.TwoPi / 8f);
+                    direction = GameMath.VectorFromAngle(initData.needleId * MathHelper.TwoPi / GameGlobals.NeedleAttackCount);
                     break;
                 case AttackType.Ballistic:
                     {
@@ -94,7 +94,7 @@ namespace InfinityDanger.Logic.Boss
                     } break;
                 case AttackType.Smash:
                     {
-                        float rand = GameMath.Random.NextFloat(-0.7f, 0.7f);
+                        float rand = GameMath.Random.NextFloat(-GameGlobals.Smash_RandomAngle, GameGlobals.Smash_RandomAngle);
                         direction = GameMath.VectorFromAngle(source.Transform.WorldMatrix.Rotation + rand);
                     } break;
                 default:
@@ -121,8 +121,6 @@ namespace InfinityDanger.Logic.Boss
         /// </summary>
         public bool Update()
         {
-            float timeInterval = stage.Timer.LastIntervalSeconds;
-
             switch (type)
             {
                 case AttackType.Vulcan:
@@ -144,7 +142,7 @@ namespace InfinityDanger.Logic.Boss
 
                     // A beam lasts 1500 ms from its burst start: 1000 ms of warm-up and 500 ms of
                     // being active.
-                    if (stage.Timer.TimeSince(beamStartTime) > 1500)
+                    if (stage.Timer.TimeSince(beamStartTime) > GameGlobals.BeamTotalTime)
                     {
                         return true;
                     }
@@ -168,7 +166,7 @@ namespace InfinityDanger.Logic.Boss
                 {
                     // The hit test runs along the whole segment moved this frame, so fast shots
                     // cannot skip past the player between frames.
-                    if (GameMath.DistancePointToLine(position, position + travelled, stage.Player.Position) < 12.5f)
+                    if (GameMath.DistancePointToLine(position, position + travelled, stage.Player.Position) < GameGlobals.PlayerRadius)
                     {
                         // The attack type is cast directly to a death reason, so the order of both
                         // enums must stay in step.

@@ -116,7 +116,7 @@ namespace InfinityDanger.Logic.Boss
             : base(stage, flipX, flipY)
         {
             attachments = new List<AttachmentPoint>(4);
-            maxHealth = health = 15000;
+            maxHealth = health = GameGlobals.Boss_PieceHealth;
 
 
             //Init properties
@@ -232,7 +232,7 @@ namespace InfinityDanger.Logic.Boss
 
         public override void Reset()
         {
-            health = 15000;
+            health = GameGlobals.Boss_PieceHealth;
 
             foreach (AttachmentPoint p in Attachments)
             {

@@ -50,7 +50,7 @@ namespace InfinityDanger.Logic.Boss
                 if (!IsBeam || !performingAttack) { return false; }
                 // A beam warms up for 1000 ms after its burst starts and only counts as active
                 // after that, matching EnemyAttack.IsBeamActive, until the burst ends.
-                return stage.Timer.TimeSince(attackStartTime) >= 1000;
+                return stage.Timer.TimeSince(attackStartTime) >= GameGlobals.BeamChargeTime;
             }
         }
 
@@ -72,8 +72,8 @@ namespace InfinityDanger.Logic.Boss
         {
             this.type = type;
 
-            randomWait = GameMath.Random.NextFloat(0.8f, 2f);
-            maxHealth = health = 7500;
+            randomWait = GameMath.Random.NextFloat(GameGlobals.Weapon_MinRandomShootTime, GameGlobals.Weapon_MaxRandomShootTime);
+            maxHealth = health = GameGlobals.Boss_WeaponHealth;
         }
 
 
@@ -94,7 +94,7 @@ namespace InfinityDanger.Logic.Boss
                 float toAngle = GameMath.AngleDifferenceRadians(playerAngle, transform.Parent.Rotation);
                 // The turn speed is capped per second and scaled by frame time, so aiming speed
                 // does not depend on frame rate.
-                float maxRotateAmount = 0.3f * stage.Boss.TurretFactor * stage.Timer.LastIntervalSeconds;
+                float maxRotateAmount = GameGlobals.WeaponRotationSpeed * stage.Boss.TurretFactor * stage.Timer.LastIntervalSeconds;
                 transform.Rotation = GameMath.AngleApproximate(transform.Rotation, toAngle, maxRotateAmount);
             }
 
@@ -177,7 +177,7 @@ namespace InfinityDanger.Logic.Boss
 
                 // A new wait is drawn only when a burst finishes, so each cool-down gets its own
                 // random length.
-                randomWait = GameMath.Random.NextFloat(0.8f, 2f);
+                randomWait = GameMath.Random.NextFloat(GameGlobals.Weapon_MinRandomShootTime, GameGlobals.Weapon_MaxRandomShootTime);
             }
         }
 
@@ -212,7 +212,7 @@ namespace InfinityDanger.Logic.Boss
 
         public override void Reset()
         {
-            health = 7500;
+            health = GameGlobals.Boss_WeaponHealth;
             performingAttack = false;
             // Starting the cool-down from the reset time stops every turret from firing the moment
             // it respawns.

@@ -165,12 +165,12 @@ namespace InfinityDanger.Logic.Mode.Arcade
                     AwardManager.Instance.IncAwardProgress(Stage.Player.Owner, GameAwards.TurretHell, 1);
                     // A turret is worth 1000 × (1 + 0.2 × wave) and a piece below twice that. At
                     // wave 5 that is 2000 and 4000.
-                    addScore((int)(1000 * (1 + 0.2f * Stage.WaveManager.CurrentWave)));
+                    addScore((int)(GameGlobals.Score_WeaponDestroy * (1 + GameGlobals.Score_LevelFactor * Stage.WaveManager.CurrentWave)));
                 }
                 else if (piece is Piece)
                 {
                     // Pieza destruida... puntos, y piezas hijas inclusive, sin premio!
-                    addScore((int)(2000 * (1 + 0.2f * Stage.WaveManager.CurrentWave)));
+                    addScore((int)(GameGlobals.Score_PieceDestroy * (1 + GameGlobals.Score_LevelFactor * Stage.WaveManager.CurrentWave)));
                     StatsManager.Instance.IncStatProgress(Stage.Player.Owner, GameStats.PiecesDestroyed, 1);
 
                     // También hay que anotar, puerco
@@ -244,27 +244,27 @@ namespace InfinityDanger.Logic.Mode.Arcade
             int levelTime = (int)Stage.Timer.TimeSince(Stage.WaveStartTime);
 
             // Handling puntuación
-            int parTime = (int)(30000* (1+0.2f*wave)); // 30 segundos x oleada modificados por dificultad
+            int parTime = (int)(GameGlobals.Score_ParTime * (1 + GameGlobals.Score_LevelTimeFactor * wave)); // 30 segundos x oleada modificados por dificultad
             // parTime at wave 5 is 30000 × 2 = 60000 ms. Finishing in 40000 ms gives (60000 -
             // 40000) × 0.001 × 1500 = 30000 points, so 1500 per second saved.
             int timeScore = 0;
 
             if (levelTime < parTime)
             {
-                timeScore = (int)((parTime - levelTime) * 0.001f * 1500); //1.5 pptos x cada segundo ahorrado
+                timeScore = (int)((parTime - levelTime) * 0.001f * GameGlobals.Score_TimeScore); //1.5 pptos x cada segundo ahorrado
             }
 
             int flawlessScore = 0; // Si no me han matado en esta vida, satisfechísimo
             
             if (!playerDied)
             {
-                flawlessScore = 25000;
+                flawlessScore = GameGlobals.Score_FlawlessExtraScore;
             }
 
-            int waveEndScore = 50000;
+            int waveEndScore = GameGlobals.Score_BossDestroy;
 
             // At wave 5 this is 2.0.
-            float scoreFactor = 1 + wave * 0.2f; // Puntuación x20% más por cada boss machacado u.u
+            float scoreFactor = 1 + wave * GameGlobals.Score_LevelFactor; // Puntuación x20% más por cada boss machacado u.u
             
             // Wave 5, flawless, done in 40 s: (25000 + 30000 + 50000) × 2 = 210000.
             int totalScore = (int)((flawlessScore + timeScore + waveEndScore) * scoreFactor);
@@ -309,8 +309,6 @@ namespace InfinityDanger.Logic.Mode.Arcade
                     Stage.StartGame();
                     break;
                 case StageState.Playing:
-
-                    SoloGameConfig solo = persistentData.Config as SoloGameConfig;
 
                     if (Stage.Player.IsShooting)
                     {
@@ -378,11 +376,11 @@ namespace InfinityDanger.Logic.Mode.Arcade
 
                 
                 List<GameHighscore> highs = new List<GameHighscore>();
-                int score =  GameP2PScoreManager.Instance.GetFriendHighScores(highs, c.PlayerIndex);
+                int friendCount = GameP2PScoreManager.Instance.GetFriendHighScores(highs, c.PlayerIndex);
 
                 // WorldsWorstFriend needs the call to return at least 5 and the first list entry
                 // to carry the player's name.
-                if (score >= 5 && highs[0].Gamer == Quasar.GameUtils.Player.Player.GetPlayerName(c.PlayerIndex))
+                if (friendCount >= 5 && highs[0].Gamer == Quasar.GameUtils.Player.Player.GetPlayerName(c.PlayerIndex))
                 {
                     AwardManager.Instance.UnlockAward(c.PlayerIndex, GameAwards.WorldsWorstFriend);                
                 }
