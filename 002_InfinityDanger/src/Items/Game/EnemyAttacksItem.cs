@@ -120,7 +120,7 @@ namespace InfinityDanger.Items.Game
 
             vulcanAudio = new SimpleAudio(SoundEffectManager.SoundEffects["Bullets/Vulcan"]);
             laserAudio = new SimpleAudio(SoundEffectManager.SoundEffects["Bullets/Laser"]);
-            (laserAudio as SimpleAudio).Loop = true;
+            laserAudio.Loop = true;
             needleAudio = new SimpleAudio(SoundEffectManager.SoundEffects["Bullets/Needle"]);
             smashAudio = new SimpleAudio(SoundEffectManager.SoundEffects["Bullets/Smash"]);
             rocketAudio = new SimpleAudio(SoundEffectManager.SoundEffects["Bullets/Rocket"]);

@@ -23,8 +23,6 @@ namespace InfinityDanger.Items.Game
   {
     static PieceItem()
     {
-      pools = new Dictionary<string, CustomPool<RenderItem>>(10);
-
       pools = new Dictionary<string, CustomPool<RenderItem>>(PieceDefinitionManager.Pieces.Count);
 
       // One pool per piece definition, keyed by name; pieces eligible for random spawning get 24

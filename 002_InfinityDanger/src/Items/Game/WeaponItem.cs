@@ -45,7 +45,7 @@ namespace InfinityDanger.Items.Game
 		{
 			// All seven types are registered. A type without an entry would throw
 			// KeyNotFoundException in the constructor.
-			pools = new Dictionary<Weapon.WeaponType, CustomPool<Mesh>>(7);
+			pools = new Dictionary<Weapon.WeaponType, CustomPool<Mesh>>((int)Weapon.WeaponType.Count);
 
 			pools.Add(Weapon.WeaponType.Ballistic, new CustomPool<Mesh>(new ModelPool("Boss/WeaponBallistic"), 20));
 			pools.Add(Weapon.WeaponType.Beam, new CustomPool<Mesh>(new ModelPool("Boss/WeaponLaser"), 20));

@@ -31,7 +31,7 @@ namespace InfinityDanger.Items.Game.HUD
     /// <summary>
     /// Called with Continue for exit, or Retry.
     /// </summary>
-    public delegate void FinishConfirmation (HUDScene.EFinishAction retry);
+    public delegate void FinishConfirmation (HUDScene.EFinishAction action);
 
     public ArcadeResultsNode (Stage stage)
     {
@@ -192,12 +192,12 @@ namespace InfinityDanger.Items.Game.HUD
     {
       if (Visible)
       {
-        long elapsedTime = Timer.DefaultTimer.TotalTime;
+        long now = Timer.DefaultTimer.TotalTime;
 
         const uint delay = 3000;
 
         // Before 3000 ms only the place text is shown; after that the chart replaces it.
-        if (elapsedTime - showTime > delay)
+        if (now - showTime > delay)
         {
           scoreChartItem.Visible = true;
           tipItem.Visible = true;
@@ -209,13 +209,13 @@ namespace InfinityDanger.Items.Game.HUD
           tipItem.Visible = false;
           this.finishPlaceNode.Visible = true;
           // For the first 125 ms the place text shrinks from 2x to 1x; at 62.5 ms it is 1.5x.
-          if (elapsedTime - showTime > 125)
+          if (now - showTime > 125)
           {
             this.finishPlaceNode.Transform.Scale = Vector3.One;
           }
           else
           {
-            finishPlaceNode.Transform.Scale = new Vector3(GameMath.Interpolate(2f, 1f, (elapsedTime - showTime) / 125f));
+            finishPlaceNode.Transform.Scale = new Vector3(GameMath.Interpolate(2f, 1f, (now - showTime) / 125f));
           }
         }
 

@@ -75,9 +75,9 @@ namespace InfinityDanger.Items.Game.HUD
             parTime.Offset = new Vector2(Camera2D.PseudoBackBufferWidth * 0.1f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 1);
             waveResults.addMesh(parTime);
 
-            TextMesh par_score = createTitleText(LanguageExtender.Translate("TIME_SCORE"));
-            par_score.Offset = new Vector2(-Camera2D.PseudoBackBufferWidth * 0.05f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 2);
-            waveResults.addMesh(par_score);
+            TextMesh timeScoreTitle = createTitleText(LanguageExtender.Translate("TIME_SCORE"));
+            timeScoreTitle.Offset = new Vector2(-Camera2D.PseudoBackBufferWidth * 0.05f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 2);
+            waveResults.addMesh(timeScoreTitle);
 
             timeScore = createScoreText();
             timeScore.Offset = new Vector2(Camera2D.PseudoBackBufferWidth * 0.1f,  Camera2D.PseudoBackBufferHeight * 0.15f - Y_OFFSET * 2);
@@ -143,9 +143,7 @@ namespace InfinityDanger.Items.Game.HUD
         /// </summary>
         protected TextMesh createScoreText()
         {
-            TextMesh mesh = new TextMesh(ExtendedGameTemplate.HUDFont, new TextDrawProperties(0.5f, HorizontalAlignment.Right), 20, true);
-
-            return mesh;
+            return new TextMesh(ExtendedGameTemplate.HUDFont, new TextDrawProperties(0.5f, HorizontalAlignment.Right), 20, true);
         }
 
         /// <summary>

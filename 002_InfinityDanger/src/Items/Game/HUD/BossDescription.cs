@@ -32,10 +32,10 @@ namespace InfinityDanger.Items.Game.HUD
 
         TextMesh[] bossStats;
         /// <summary>
-        /// Holds the stat indices 0..3, not levels. GetStatName re-sorts it in place so the
+        /// Holds the stat indices 0..3. GetStatName re-sorts it in place so the
         /// highest-level stat comes first.
         /// </summary>
-        List<int> bossStatLevels = new List<int>(4);
+        List<int> statIndices = new List<int>(4);
         Stage stage;
         WeaponAmountMesh weaponAmountMesh;
         TextMesh waveText, bossNameText;
@@ -74,10 +74,10 @@ namespace InfinityDanger.Items.Game.HUD
             addChild(warningItem);
 
             RenderItem bossStatsItem = new RenderItem();
-            bossStats = new TextMesh[4];
+            bossStats = new TextMesh[(int)Boss.Boss.BossStat.Count];
             for (int i = 0; i < bossStats.Length; ++i)
             {
-                bossStatLevels.Add(i);
+                statIndices.Add(i);
 
                 bossStats[i] = new TextMesh(ExtendedGameTemplate.HUDFont, new TextDrawProperties(0.6f,
                     new Vector2(10 * i, -40 * i), HorizontalAlignment.Right), 40, false);
@@ -96,9 +96,9 @@ namespace InfinityDanger.Items.Game.HUD
 
             // Places the seven weapon labels evenly around a circle, starting at Pi/2 and spaced
             // 2*Pi/7 apart.
-            for (int i = 0; i < 7; ++i)
+            for (int i = 0; i < (int)Weapon.WeaponType.Count; ++i)
             {
-                float angle = MathHelper.Pi / 2 + (MathHelper.Pi * 2 * i / 7);
+                float angle = MathHelper.Pi / 2 + (MathHelper.Pi * 2 * i / (int)Weapon.WeaponType.Count);
 
                 TextMesh name = new TextMesh(ExtendedGameTemplate.HUDFont, new TextDrawProperties(0.4f, new Vector2(190, 12), HorizontalAlignment.Center), 40, false);
                 name.Text = LanguageManager.Texts[((Weapon.WeaponType)i).ToString().ToUpper()];
@@ -133,7 +133,7 @@ namespace InfinityDanger.Items.Game.HUD
             // Stored here but not read anywhere in this class.
             waveStartTime = s.Timer.TotalTime;
 
-            for (int i = 0; i < 4; ++i)
+            for (int i = 0; i < bossStats.Length; ++i)
             {
                 // Stat levels are stored from zero and shown from one, so a stored level of 2
                 // reads "Lvl 3".
@@ -209,15 +209,15 @@ namespace InfinityDanger.Items.Game.HUD
         /// </summary>
         public string GetStatName()
         {
-            bossStatLevels.Sort(this);
-            int max = stage.Boss.GetStatLevel((Boss.Boss.BossStat)bossStatLevels[0]);
+            statIndices.Sort(this);
+            int max = stage.Boss.GetStatLevel((Boss.Boss.BossStat)statIndices[0]);
             int numEquals = 0;
             bool isDifferent = false;
             // Stops at the first level below the maximum. Only stats tied with the top one are
             // counted.
-            for (int i = 1; i < bossStatLevels.Count; ++i)
+            for (int i = 1; i < statIndices.Count; ++i)
             {
-                int n = stage.Boss.GetStatLevel((Boss.Boss.BossStat)bossStatLevels[i]);
+                int n = stage.Boss.GetStatLevel((Boss.Boss.BossStat)statIndices[i]);
                 if (n == max)
                 {
                     ++numEquals;
@@ -242,10 +242,10 @@ namespace InfinityDanger.Items.Game.HUD
             // indices make it independent of how the sort ordered the tie.
             if (numEquals == 1)
             {
-                switch ((Boss.Boss.BossStat)Math.Max(bossStatLevels[0], bossStatLevels[1]))
+                switch ((Boss.Boss.BossStat)Math.Max(statIndices[0], statIndices[1]))
                 {
                     case Boss.Boss.BossStat.Shot:
-                        switch ((Boss.Boss.BossStat)Math.Min(bossStatLevels[0], bossStatLevels[1]))
+                        switch ((Boss.Boss.BossStat)Math.Min(statIndices[0], statIndices[1]))
                         {
                             case Boss.Boss.BossStat.Turret:
                                 return "GUNNER";
@@ -255,7 +255,7 @@ namespace InfinityDanger.Items.Game.HUD
                                 return "CRUISER";
                         }
                     case Boss.Boss.BossStat.Turret:
-                        switch ((Boss.Boss.BossStat)Math.Min(bossStatLevels[0], bossStatLevels[1]))
+                        switch ((Boss.Boss.BossStat)Math.Min(statIndices[0], statIndices[1]))
                         {
                             case Boss.Boss.BossStat.Armor:
                                 return "BOMBER";
@@ -269,7 +269,7 @@ namespace InfinityDanger.Items.Game.HUD
                 }
             }
 
-            switch ((Boss.Boss.BossStat)bossStatLevels[0])
+            switch ((Boss.Boss.BossStat)statIndices[0])
             {
                 case Boss.Boss.BossStat.Armor:
                     return isDifferent ? "PROTECTOR" : "DEFENDER";

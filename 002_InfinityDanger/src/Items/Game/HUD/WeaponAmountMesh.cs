@@ -66,7 +66,7 @@ namespace InfinityDanger.Items.Game.HUD
 
 			// One slot per weapon type, indexed by (int)Weapon.Type. A type value of 7 or higher
 			// would overflow the array.
-			weaponCount = new int[7];
+			weaponCount = new int[(int)Weapon.WeaponType.Count];
 
 			// Initialize the mesh
 			initMesh();
@@ -101,11 +101,11 @@ namespace InfinityDanger.Items.Game.HUD
 		/// </summary>
 		private void initMesh()
 		{
-			int linesCount = 7;
+			int typeCount = (int)Weapon.WeaponType.Count;
 			// 7 types × 4 vertices = 28 vertices, giving 14 lines.
-			initMesh(linesCount * 4);
+			initMesh(typeCount * 4);
 
-			for (int i = 0; i < linesCount; i++)
+			for (int i = 0; i < typeCount; i++)
 			{
 				verticesBuffer[i * 4].UV = Vector2.Zero;
 				verticesBuffer[i * 4 + 1].UV = Vector2.One;
@@ -119,7 +119,7 @@ namespace InfinityDanger.Items.Game.HUD
 				verticesBuffer[i * 4 + 3].Color = Color.DarkGray;
 			}
 
-			PrimitiveCount = 2 * linesCount;
+			PrimitiveCount = 2 * typeCount;
 		}
 
 		/// <summary>
@@ -169,7 +169,7 @@ namespace InfinityDanger.Items.Game.HUD
 			long interval = stage.Timer.TimeSince(updateTime);
 			// Ramps from 0 to 1 over 1500 ms. SmoothStep clamps, so the value stays at 1
 			// afterwards.
-			float main = MathHelper.SmoothStep(0, 1.0f, interval / (float)APPEAR_TIME);
+			float appearProgress = MathHelper.SmoothStep(0, 1.0f, interval / (float)APPEAR_TIME);
 
 			for (int i = 0; i < weaponCount.Length; i++)
 			{
@@ -180,9 +180,9 @@ namespace InfinityDanger.Items.Game.HUD
 				// The radius grows with this type's share of all weapons, e.g. 3 of 10 puts the
 				// point 0.3 of the way from 0.04 to 0.9 of RADIUS. With no weapons, every point
 				// sits at 0.04.
-				verticesBuffer[i * 4].Position = new Vector3(GameMath.VectorFromAngle(a1, GameMath.Interpolate(0.04f, 0.9f, (main * weaponCount[i]) / Math.Max(1, totalWeaponCount)) * RADIUS), 0);
+				verticesBuffer[i * 4].Position = new Vector3(GameMath.VectorFromAngle(a1, GameMath.Interpolate(0.04f, 0.9f, (appearProgress * weaponCount[i]) / Math.Max(1, totalWeaponCount)) * RADIUS), 0);
 				// Joins this type's point to the next type's, wrapping the last back to the first.
-				verticesBuffer[i * 4 + 1].Position = new Vector3(GameMath.VectorFromAngle(a2, GameMath.Interpolate(0.04f, 0.9f, (main * weaponCount[(i + 1) % weaponCount.Length]) / Math.Max(1, totalWeaponCount)) * RADIUS), 0);
+				verticesBuffer[i * 4 + 1].Position = new Vector3(GameMath.VectorFromAngle(a2, GameMath.Interpolate(0.04f, 0.9f, (appearProgress * weaponCount[(i + 1) % weaponCount.Length]) / Math.Max(1, totalWeaponCount)) * RADIUS), 0);
 
 				// Spoke from the centre to the full radius at the sector start.
 				verticesBuffer[i * 4 + 2].Position = Vector3.Zero;
