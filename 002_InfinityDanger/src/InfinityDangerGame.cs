@@ -103,14 +103,14 @@ namespace InfinityDanger
 
         protected override bool IsSignInSafe(int state) 
         {
-            // Sign-in changes are refused while in state 5 or loading.
-            return state != 5 && state != LOADING;
+            // Sign-in changes are refused while while playing or loading.
+            return state != ExtendedGameState.Playing && state != LOADING;
         }
 
         protected override bool IsMenuState(int state)
         {
-            // States 5, 1 and 2 are not treated as menus.
-            return state != 5 && state != 1 && state != 2;
+            // Playing and states 1 and 2 are not treated as menus.
+            return state != ExtendedGameState.Playing && state != 1 && state != 2;
         }
 
         public override GameSection GetSection(int sectionId)

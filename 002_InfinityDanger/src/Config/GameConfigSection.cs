@@ -8,7 +8,7 @@ namespace InfinityDanger.Config
 		private const string NEXT_TIP = "Next_Tip";
 
 		public GameConfigSection()
-			: base("Game")
+			: base(GAME)
 		{
 			AddItem(ConfigParameter.CreateIntParameter(NEXT_TIP, 0));
 		}

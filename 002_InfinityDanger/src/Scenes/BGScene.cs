@@ -47,7 +47,7 @@ namespace InfinityDanger.Scenes
             Add(bg);
             bg.Transform.Translation = new Vector3(-50f, -25f, -40f);
             // 0.0174532925 is pi/180, so the panel turns 58.5 degrees about the vertical axis.
-            bg.Transform.Rotation = Quaternion.CreateFromAxisAngle(Vector3.Up, (float)(58.5f*.0174532925f));            
+            bg.Transform.Rotation = Quaternion.CreateFromAxisAngle(Vector3.Up, 58.5f*.0174532925f);            
 
             ship = ElementLoader.Load("Models/Player/Player");
             Add(ship);
@@ -88,10 +88,10 @@ namespace InfinityDanger.Scenes
             float oFac = (float)Math.Sin(seconds * .5f);
             float rFac = (float)Math.Sin(seconds);
 
-            float oX = oFac * 9f;
-            float oZ = rFac * 2f;
+            float oZ = oFac * 9f;
+            float oY = rFac * 2f;
 
-            ship.Transform.Translation = new Vector3(0f, oZ + 5f, oX + 10f);
+            ship.Transform.Translation = new Vector3(0f, oY + 5f, oZ + 10f);
             ship.Transform.Rotation = Quaternion.CreateFromYawPitchRoll(0, -rFac*.1f, -oFac * .1f);
             
             // The camera bobs ±6 on Y using the same half-speed sine as the ship's sway, so the

@@ -54,7 +54,7 @@ namespace InfinityDanger.Scores
 
             if (gh == null) return "";
 
-            // Both the score and the rank are shown as 1-based with thousands separators. Table
+            // The score and the rank are shown with thousands separators; the rank is 1-based, so table
             // position 0 is shown as 1.
             return string.Format(LanguageManager.Texts["SCORE_NOTIFY_{0}_{1}_{2}"],
                                                             GameMath.LongToString(gh.Score, "#,0"),

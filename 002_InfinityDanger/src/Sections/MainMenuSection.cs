@@ -123,8 +123,7 @@ namespace InfinityDanger.Sections
         {
             // Order matters: the config must be set before StartGame reads it, and the section
             // switch comes last.
-            GameConfig gameConfig = new SoloGameConfig(whoPressed);
-            GameManager.SetConfig(gameConfig);
+            GameManager.SetConfig(new SoloGameConfig(whoPressed));
             Controls.SetIndex(whoPressed);
             GameManager.StartGame();
             Engine.Game.NextGameSectionId = ExtendedGameState.Loading;

@@ -98,7 +98,7 @@ namespace InfinityDanger.Sections
 			if(volumeMusic == null)
 				return;
 
-			// Add ten options for each
+			// Add eleven options (0 to 10) for each
 			for (int i = 0; i <= 10; i++)
 			{
 				// Eleven options from 0 to 10, shown as 0% to 100%.
@@ -174,7 +174,7 @@ namespace InfinityDanger.Sections
 		#endregion
 
 		/// <summary>
-		/// Go back to the main menu
+		/// Go back to the extras menu
 		/// </summary>
 		private void GoBack()
 		{

@@ -266,12 +266,11 @@ namespace InfinityDanger.Sections
 
         /// <summary>
         /// Only ArcadeSolo picks a next section. Retry reloads arcade, and every other action
-        /// returns to Start. Other modes leave NextGameSectionId as it is.
+        /// returns to the main menu. Other modes leave NextGameSectionId as it is.
         /// </summary>
         void Finish(HUDScene.EFinishAction action)
         {
-            var current = GameManager.GameMode;
-            switch ((GameMode)current)
+            switch ((GameMode)GameManager.GameMode)
             {
                 case GameMode.ArcadeSolo:
                     switch (action)
@@ -294,8 +293,7 @@ namespace InfinityDanger.Sections
             foreach (var gamer in SignedInGamer.SignedInGamers)
             {
                 gamer.Presence.PresenceMode = GamerPresenceMode.BoostWithFriends;
-                var current = GameManager.GameMode;
-                switch ((GameMode)current)
+                switch ((GameMode)GameManager.GameMode)
                 {
                     case GameMode.ArcadeSolo:
                         var game = GameManager.CurrentGame as ArcadeGameData;
@@ -310,9 +308,7 @@ namespace InfinityDanger.Sections
             // menu.
             HUDScene.Enabled = !stage.IsPaused;
 
-            bool desiredPause = stage.IsPaused;
-
-            if (desiredPause)
+            if (stage.IsPaused)
             {
                 // Music plays at half volume while paused and full volume in play. The checks
                 // avoid setting the volume on every frame.

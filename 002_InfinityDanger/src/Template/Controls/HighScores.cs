@@ -20,7 +20,7 @@ using QuasarPlayer = Quasar.GameUtils.Player.Player;
 
 namespace InfinityDanger.Template.Controls
 {
-    /// <summary> Displayed with the selector son high score section. </summary>
+    /// <summary> The selector of the high scores section. </summary>
     class HighScores : Selector 
     {
         /// <summary>

@@ -104,19 +104,19 @@ namespace InfinityDanger.Template.Controls
 
         protected override void DoUpdate()
         {
-            int gametype = selector.CurrentOption;
+            int option = selector.CurrentOption;
             int currentPage = selector.CurrentPage;
             
-            if (gametype != lastOption || currentPage != lastPage)
+            if (option != lastOption || currentPage != lastPage)
             {
-                UpdateData(gametype);
+                UpdateData(option);
             }
             lastPage = currentPage;
-            lastOption = gametype;
+            lastOption = option;
             base.DoUpdate();
         }
 
-        private void UpdateData(int levelNumber)
+        private void UpdateData(int option)
         {
             var data = selector.GetEntries();                        
 
