@@ -311,20 +311,20 @@ namespace InfinityDanger.Logic.Boss
         /// </summary>
         private void EvolveWeapon(AttachmentPoint point)
         {
-            Attachable bg = point.AttachedItem;
+            Attachable attached = point.AttachedItem;
 
-            if (bg == null) return;
+            if (attached == null) return;
             // pick one of the weapons
             AttachmentPoint primaryPoint, siblingPoint;
 
-            if (bg.IsBigSibling)
+            if (attached.IsBigSibling)
             {
                 primaryPoint = point;
-                siblingPoint = bg.Sibling.AttachedPoint;
+                siblingPoint = attached.Sibling.AttachedPoint;
             }
             else
             {
-                primaryPoint = bg.Sibling.AttachedPoint;
+                primaryPoint = attached.Sibling.AttachedPoint;
                 siblingPoint = point;
             }
 
@@ -378,21 +378,21 @@ namespace InfinityDanger.Logic.Boss
         {
             PieceDefinition pd = PieceDefinitionManager.GetRandomPieceDefinition;
 
-            Attachable bg = ap.AttachedItem;
+            Attachable attached = ap.AttachedItem;
 
-            if (bg == null) return;
+            if (attached == null) return;
 
             // pick one of the weapons
             AttachmentPoint primaryPoint, siblingPoint;
 
-            if (bg.IsBigSibling)
+            if (attached.IsBigSibling)
             {
                 primaryPoint = ap;
-                siblingPoint = bg.Sibling.AttachedPoint;    
+                siblingPoint = attached.Sibling.AttachedPoint;    
             }
             else
             {
-                primaryPoint = bg.Sibling.AttachedPoint;
+                primaryPoint = attached.Sibling.AttachedPoint;
                 siblingPoint = ap;
             }
 
