@@ -103,7 +103,7 @@ namespace InfinityDanger
 
         protected override bool IsSignInSafe(int state) 
         {
-            // Sign-in changes are refused while while playing or loading.
+            // Sign-in changes are refused while playing or loading.
             return state != ExtendedGameState.Playing && state != LOADING;
         }
 
