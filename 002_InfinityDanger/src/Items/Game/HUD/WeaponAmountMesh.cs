@@ -170,6 +170,8 @@ namespace InfinityDanger.Items.Game.HUD
 			// Ramps from 0 to 1 over 1500 ms. SmoothStep clamps, so the value stays at 1
 			// afterwards.
 			float appearProgress = MathHelper.SmoothStep(0, 1.0f, interval / (float)APPEAR_TIME);
+			// At least 1, so with no weapons every point sits at the inner radius.
+			int shareDivisor = Math.Max(1, totalWeaponCount);
 
 			for (int i = 0; i < weaponCount.Length; i++)
 			{
@@ -178,11 +180,10 @@ namespace InfinityDanger.Items.Game.HUD
 				float a2 = MathHelper.PiOver2 + (i + 1) * MathHelper.TwoPi / weaponCount.Length;
 
 				// The radius grows with this type's share of all weapons, e.g. 3 of 10 puts the
-				// point 0.3 of the way from 0.04 to 0.9 of RADIUS. With no weapons, every point
-				// sits at 0.04.
-				verticesBuffer[i * 4].Position = new Vector3(GameMath.VectorFromAngle(a1, GameMath.Interpolate(0.04f, 0.9f, (appearProgress * weaponCount[i]) / Math.Max(1, totalWeaponCount)) * RADIUS), 0);
+				// point 0.3 of the way from 0.04 to 0.9 of RADIUS.
+				verticesBuffer[i * 4].Position = new Vector3(GameMath.VectorFromAngle(a1, GameMath.Interpolate(0.04f, 0.9f, (appearProgress * weaponCount[i]) / shareDivisor) * RADIUS), 0);
 				// Joins this type's point to the next type's, wrapping the last back to the first.
-				verticesBuffer[i * 4 + 1].Position = new Vector3(GameMath.VectorFromAngle(a2, GameMath.Interpolate(0.04f, 0.9f, (appearProgress * weaponCount[(i + 1) % weaponCount.Length]) / Math.Max(1, totalWeaponCount)) * RADIUS), 0);
+				verticesBuffer[i * 4 + 1].Position = new Vector3(GameMath.VectorFromAngle(a2, GameMath.Interpolate(0.04f, 0.9f, (appearProgress * weaponCount[(i + 1) % weaponCount.Length]) / shareDivisor) * RADIUS), 0);
 
 				// Spoke from the centre to the full radius at the sector start.
 				verticesBuffer[i * 4 + 2].Position = Vector3.Zero;
